@@ -110,7 +110,7 @@ namespace SeltaTro.Controls
             get { 
                 if (base.UseTheme)
                 {
-                    return base.ThemedControl.Theme.Keyboard_GradientEnd;
+                    return ThemedControl.Theme.Keyboard_GradientEnd;
                 }
                 return this._GradientEnd; 
             }
@@ -130,7 +130,7 @@ namespace SeltaTro.Controls
             get {
                 if (base.UseTheme)
                 {
-                    return base.ThemedControl.Theme.Keyboard_GradientStart;
+                    return ThemedControl.Theme.Keyboard_GradientStart;
                 }
                 return this._GradientStart; 
             }
@@ -205,7 +205,7 @@ namespace SeltaTro.Controls
             get { 
                 if (base.UseTheme)
                 {
-                    return base.ThemedControl.Theme.Keyboard_UseGradient;
+                    return ThemedControl.Theme.Keyboard_UseGradient;
                 }
                 return this._UseGradient; 
             }

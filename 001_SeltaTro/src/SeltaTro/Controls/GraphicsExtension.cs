@@ -328,7 +328,7 @@ namespace SeltaTro.Controls
         ///	<param name="shadow">The shadow color.</param>
         ///	<param name="Rotation">The angle of rotation.</param>
         public static void Draw3DText(this Graphics gr, string s, System.Drawing.Font font, Brush brush, Rectangle layoutRectangle, TextAlignment align, 
-			TextStyle style, int depth, Color highlight, Color shadow, int Rotation) 
+			TextStyle style, int depth, Color highlight, Color shadow, int Rotation = 0) 
 		{
 			if(string.IsNullOrEmpty(s) || font == null)  
 				return;

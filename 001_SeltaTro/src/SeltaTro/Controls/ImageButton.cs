@@ -228,7 +228,7 @@ namespace SeltaTro.Controls
         {
             // While UseTheme is true the theme's value wins; a value set here is stored but unused
             // until UseTheme is false.
-            get { return this.UseTheme ? this.ThemedControl.Theme.ImageButton_BorderColor : _BorderColor; }
+            get { return this.UseTheme ? ThemedControl.Theme.ImageButton_BorderColor : _BorderColor; }
             set { _BorderColor = value; this.Refresh(); }
         }
 
@@ -236,7 +236,7 @@ namespace SeltaTro.Controls
 
         public short Radius
         {
-            get { return this.UseTheme ? this.ThemedControl.Theme.ImageButton_Radius : _Radius; }
+            get { return this.UseTheme ? ThemedControl.Theme.ImageButton_Radius : _Radius; }
             set { _Radius = value; this.Refresh(); }
         }
 
@@ -244,19 +244,19 @@ namespace SeltaTro.Controls
 
         public Color ShadowColor
         {
-            get { return this.UseTheme ? this.ThemedControl.Theme.ImageButton_ShadowColor : _ShadowColor; }
+            get { return this.UseTheme ? ThemedControl.Theme.ImageButton_ShadowColor : _ShadowColor; }
             set { _ShadowColor = value; this.Refresh(); }
         }
 
         public int ShadowDepth
         {
-            get { return this.UseTheme ? this.ThemedControl.Theme.ImageButton_ShadowDepth : _ShadowDepth; }
+            get { return this.UseTheme ? ThemedControl.Theme.ImageButton_ShadowDepth : _ShadowDepth; }
             set { _ShadowDepth = value; this.Refresh(); }
         }
 
         public Color GradientEnd
         {
-            get { return this.UseTheme ? this.ThemedControl.Theme.ImageButton_GradientEnd : _GradientEnd; }
+            get { return this.UseTheme ? ThemedControl.Theme.ImageButton_GradientEnd : _GradientEnd; }
             set
             {
                 // Only gradient colors and ImageName skip unchanged values; other setters always
@@ -272,7 +272,7 @@ namespace SeltaTro.Controls
 
         public Color GradientStart
         {
-            get { return this.UseTheme ? this.ThemedControl.Theme.ImageButton_GradientStart : _GradientStart; }
+            get { return this.UseTheme ? ThemedControl.Theme.ImageButton_GradientStart : _GradientStart; }
             set
             {
                 if (value != _GradientStart)
@@ -317,7 +317,7 @@ namespace SeltaTro.Controls
 
         public TextStyle TextStyle
         {
-            get { return this.UseTheme ? this.ThemedControl.Theme.Text_TextStyle : _TextStyle; }
+            get { return this.UseTheme ? ThemedControl.Theme.Text_TextStyle : _TextStyle; }
             set { _TextStyle = value; this.Refresh(); }
         }
         #endregion

@@ -236,7 +236,7 @@ namespace SeltaTro.Controls
 
 				if (result == "3304718900")
 				{
-					AdminPageItem ble = MessageDialog.ShowMessage("Password Reset", "Reset User and Tech passwords?", new[] {"YES", "NO"});
+					var ble = MessageDialog.ShowMessage("Password Reset", "Reset User and Tech passwords?", new[] {"YES", "NO"});
 					if (ble.Caption == "YES")
 					{
 						LocalSettings.WriteString("Passwords", "User", _UserPassword);

@@ -287,7 +287,7 @@ namespace SeltaTro.Data
 					throw new DBException(string.Format("Remote: {0}", E.Message));
 				}
 
-				if (job.Direction == DataSyncDirection.Bidirectional || job.Direction == DataSyncDirection.LocalToRemote)
+				if (job.Direction == DataSyncDirection.Both || job.Direction == DataSyncDirection.LocalToRemote)
 				{
 					Trace.WriteLine("-- >> Local To Remote << --");
 					SyncTables(job, args.Local, args.Remote, DataSyncDirection.LocalToRemote);
@@ -306,7 +306,7 @@ namespace SeltaTro.Data
 					Remote.ApplyUpdates(table);
 				}
 
-				if (job.Direction == DataSyncDirection.Bidirectional || job.Direction == DataSyncDirection.RemoteToLocal)
+				if (job.Direction == DataSyncDirection.Both || job.Direction == DataSyncDirection.RemoteToLocal)
 				{
 					Trace.WriteLine("-- >> Remote To Local << --");
 					SyncTables(job, args.Remote, args.Local, DataSyncDirection.RemoteToLocal);
@@ -498,7 +498,7 @@ namespace SeltaTro.Data
 		/// <param name="session"></param>
 		protected void DoDeleteAfterCopy(DataSyncJob job, DataTable source, Session session)
 		{
-			if (job.Direction == DataSyncDirection.Bidirectional)
+			if (job.Direction == DataSyncDirection.Both)
 			{
 				DoJobError(job, "DeleteAfterCopy not valid with bidirectional copy");
 				return;

@@ -66,7 +66,7 @@ namespace SeltaTro.Data
             {
                 if (value != _DeleteAfterCopy)
                 {
-                    if (Direction != DataSyncDirection.Bidirectional)
+                    if (Direction != DataSyncDirection.Both)
                     {
                         _DeleteAfterCopy = value;
                         if (value)

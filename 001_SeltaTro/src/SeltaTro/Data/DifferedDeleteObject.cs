@@ -1,5 +1,4 @@
 using System.Data;
-using VistaDB.Provider;
 using System.Data.SqlClient;
 
 namespace SeltaTro.Data

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Unattended;
 using System.Xml.Serialization;
 
 namespace SeltaTro.Data

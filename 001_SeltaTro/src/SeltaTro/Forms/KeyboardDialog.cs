@@ -7,7 +7,6 @@ using SeltaTro.Utility;
 
 using SeltaTro.Controls;
 using System.Diagnostics;
-using Generic.Drawing;
 using SeltaTro.Themes;
 
 namespace SeltaTro.Forms
@@ -350,7 +349,7 @@ namespace SeltaTro.Forms
             this.headerControl1.Size = new System.Drawing.Size(640, 44);
             this.headerControl1.TabIndex = 4;
             this.headerControl1.Text = "Caption";
-            this.headerControl1.TextStyle = Generic.Drawing.TextStyle.Shadow;
+            this.headerControl1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.headerControl1.UseTheme = false;
             // 
             // textBox1
@@ -359,11 +358,11 @@ namespace SeltaTro.Forms
             this.textBox1.BorderColor = System.Drawing.Color.Black;
             this.textBox1.BorderWidth = 0;
             this.textBox1.Caption = null;
-            this.textBox1.CursorStyle = Generic.Drawing.CursorStyle.Vertical;
-            this.textBox1.DataType = SeltaTro.Controls.EditValueType.Integer;
+            this.textBox1.CursorStyle = SeltaTro.CursorStyle.Vertical;
+            this.textBox1.DataType = SeltaTro.EditValueType.Integer;
             this.textBox1.Dock = System.Windows.Forms.DockStyle.Top;
             this.textBox1.Font = new System.Drawing.Font("Arial", 20F, System.Drawing.FontStyle.Regular);
-            this.textBox1.Keyboard = SeltaTro.Controls.KeypoardType.None;
+            this.textBox1.Keyboard = SeltaTro.KeypoardType.None;
             this.textBox1.Location = new System.Drawing.Point(0, 44);
             this.textBox1.Name = "textBox1";
             this.textBox1.SelectionLength = 0;

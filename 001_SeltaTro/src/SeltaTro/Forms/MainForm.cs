@@ -8,18 +8,9 @@ using System.Drawing.Printing;
 using System.Xml.Serialization;
 using SeltaTro.Utility;
 using System.Drawing;
-using SeltaTro.Printer;
-using SeltaTro.License;
-using SeltaTro.QualiPro;
 using System.Security;
-using Kjs.AppLife.Update.Controller;
 
-using DevExpress.XtraReports;
-using SeltaTro.Logging;
 using SeltaTro.Forms;
-using SeltaTro.Management;
-using SeltaTro.Conexant;
-using SeltaTro.Xml;
 using SeltaTro.Controls;
 
 namespace SeltaTro.Forms

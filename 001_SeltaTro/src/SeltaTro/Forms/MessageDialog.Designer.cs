@@ -60,8 +60,8 @@ namespace SeltaTro.Forms
             this.label3D1.Size = new System.Drawing.Size(384, 75);
             this.label3D1.TabIndex = 5;
             this.label3D1.Text = "label3D1";
-            this.label3D1.TextPosition = SeltaTro.Controls.TextAlignment.TopLeft;
-            this.label3D1.TextStyle = SeltaTro.Controls.TextStyle.Flat;
+            this.label3D1.TextPosition = SeltaTro.TextAlignment.TopLeft;
+            this.label3D1.TextStyle = SeltaTro.TextStyle.Flat;
             this.label3D1.UseTheme = false;
             this.label3D1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.MessageDialog_KeyUp);
             this.label3D1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.MessageDialog_KeyPress);
@@ -91,7 +91,7 @@ namespace SeltaTro.Forms
             this.buttonBar1.TabIndex = 4;
             this.buttonBar1.Text = "buttonBar1";
             this.buttonBar1.TextColorPressed = System.Drawing.Color.Black;
-            this.buttonBar1.TextStyle = SeltaTro.Controls.TextStyle.Shadow;
+            this.buttonBar1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.buttonBar1.UseTheme = false;
             this.buttonBar1.ButtonClick += new SeltaTro.Controls.ButtonBar.ButtonClickEventHandler(this.buttonBar1_ButtonClick);
             this.buttonBar1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.MessageDialog_KeyUp);
@@ -122,7 +122,7 @@ namespace SeltaTro.Forms
             this.headerControl1.Size = new System.Drawing.Size(384, 44);
             this.headerControl1.TabIndex = 3;
             this.headerControl1.Text = "Caption";
-            this.headerControl1.TextStyle = SeltaTro.Controls.TextStyle.Shadow;
+            this.headerControl1.TextStyle = SeltaTro.TextStyle.Shadow;
             this.headerControl1.UseTheme = false;
             this.headerControl1.KeyUp += new System.Windows.Forms.KeyEventHandler(this.MessageDialog_KeyUp);
             this.headerControl1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.MessageDialog_KeyPress);

@@ -185,7 +185,7 @@ namespace SeltaTro.Forms
         /// <param name="msg">the message to show</param>
         /// <param name="buttons">the buttons to show</param>
         /// <returns></returns>
-        public static ButtonBarItem ShowMessage(String caption, String msg, String[] buttons)
+        public static ButtonBarItem ShowMessage(String caption, String msg, params String[] buttons)
         {
             return ShowMessage(caption, msg, -1, 0, buttons);
         }

@@ -57,7 +57,7 @@ namespace SeltaTro.Forms
 			this.buttonBar1.TabIndex = 6;
 			this.buttonBar1.Text = "buttonBar1";
 			this.buttonBar1.TextColorPressed = System.Drawing.Color.Black;
-			this.buttonBar1.TextStyle = SeltaTro.Controls.TextStyle.Shadow;
+			this.buttonBar1.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.buttonBar1.UseTheme = true;
 			this.buttonBar1.ButtonsPerPage = 2;
 			this.buttonBar1.ButtonClick += new SeltaTro.Controls.ButtonBar.ButtonClickEventHandler( this.buttonBar1_ButtonClick );
@@ -85,7 +85,7 @@ namespace SeltaTro.Forms
 			this.headerControl1.Size = new System.Drawing.Size(640, 48);
 			this.headerControl1.TabIndex = 4;
 			this.headerControl1.Text = "headerControl1";
-			this.headerControl1.TextStyle = SeltaTro.Controls.TextStyle.Shadow;
+			this.headerControl1.TextStyle = SeltaTro.TextStyle.Shadow;
 			this.headerControl1.UseTheme = true;
 			this.headerControl1.OnIconClicked += new SeltaTro.Controls.HeaderControl.IconClickedEventHandler( this.headerControl1_OnIconClicked );
 			// 

@@ -82,7 +82,7 @@ namespace SeltaTro.Utility
             while (!Directory.Exists(@"\Hard disk"))
             {
                 string text = @"Please plug-in a USB Flash Drive then click 'OK'. If the Flash Drive is not detected after several tries then please make sure it is formatted as FAT or FAT32 and try again.";
-                AdminPageItem item = MessageDialog.ShowMessage("USB Drive", text, "OK", "CANCEL");
+                var item = MessageDialog.ShowMessage("USB Drive", text, "OK", "CANCEL");
                 if (item.Caption == "CANCEL")
                     throw new Exception("Operation canceled by user.");
             }
@@ -119,7 +119,7 @@ namespace SeltaTro.Utility
         {
             try
             {
-                AdminPageItem item = MessageDialog.ShowMessage("Restore Settings", "Restore application settings now?", "YES", "NO");
+                var item = MessageDialog.ShowMessage("Restore Settings", "Restore application settings now?", "YES", "NO");
                 if (item.Caption == "NO")
                     return;
 
