@@ -165,13 +165,13 @@ namespace SeltaTro.Controls
             if (e.Shift)
             {
                 // Uppercase alpha chars
-                if (e.KeyValue > 64 && e.KeyValue < 91)
+                if ((int)e.KeyCode > 64 && (int)e.KeyCode < 91)
                 {
-                    return (char)e.KeyValue;
+                    return (char)(int)e.KeyCode;
                 }
 
                 // Special chars
-                switch (e.KeyValue)
+                switch ((int)e.KeyCode)
                 {
                     case 48:
                         return ')';
@@ -224,31 +224,31 @@ namespace SeltaTro.Controls
             else
             {
                 // Lowercase alpha chars
-                if (e.KeyValue > 64 && e.KeyValue < 91)
+                if ((int)e.KeyCode > 64 && (int)e.KeyCode < 91)
                 {
                     // Without Shift, key values 65..90 gain 32 to become lowercase. For example,
                     // 65 gives 'a'.
-                    return (char)(e.KeyValue + 32);
+                    return (char)((int)e.KeyCode + 32);
                 }
 
                 // Numerals
-                if (e.KeyValue > 47 && e.KeyValue < 58)
+                if ((int)e.KeyCode > 47 && (int)e.KeyCode < 58)
                 {
-                    return (char)e.KeyValue;
+                    return (char)(int)e.KeyCode;
                 }
 
                 // Numpad digits
-                if (e.KeyValue > 95 && e.KeyValue < 106)
+                if ((int)e.KeyCode > 95 && (int)e.KeyCode < 106)
                 {
                     // Numpad keys 96..105 shift down by 48 to '0'..'9'. For example, 96 gives '0'.
-                    return (char)(e.KeyValue - 48);
+                    return (char)((int)e.KeyCode - 48);
                 }
 
                 // Special chars
-                switch (e.KeyValue)
+                switch ((int)e.KeyCode)
                 {
                     case 8:
-                        return (char)e.KeyValue;
+                        return (char)(int)e.KeyCode;
                     case 32: 
                         return ' ';
                     case 107:

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+
+namespace SeltaTro.Tests
+{
+    // Mono's WinForms binds each window to the thread that made it, so every test that shows a
+    // window runs on this one long-lived STA thread.
+    static class UiThread
+    {
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static UiThread()
+        {
+            // Windows take focus, and SendKeys reaches them, only under a window manager, as on a desktop.
+            try { Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false }); Thread.Sleep(1000); }
+            catch (Exception) { }
+            var thread = new Thread(() => { foreach (var action in work.GetConsumingEnumerable()) action(); });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static T Run<T>(Func<T> func)
+        {
+            T result = default(T);
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                work.Add(() => { try { result = func(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+                if (!done.Wait(TimeSpan.FromSeconds(20))) throw new TimeoutException("the window did not close");
+            }
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            return result;
+        }
+
+        // Types the keys into whatever window is active once the dialog has shown itself.
+        public static void TypeWhenShown(string keys)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            timer.Tick += (s, e) => { timer.Stop(); timer.Dispose(); System.Windows.Forms.SendKeys.Send(keys); };
+            timer.Start();
+        }
+    }
+}
