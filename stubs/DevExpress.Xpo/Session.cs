@@ -279,7 +279,7 @@ namespace DevExpress.Xpo {
 			}
 		}
 
-		/// <summary>Marks the row deleted (GCRecord), and the aggregated children with it.</summary>
+		/// <summary>Marks the row deleted (GCRecord) and counts it as a save, and the aggregated children with it.</summary>
 		internal void Delete(XPObject obj) {
 			lock (this) {
 				if (obj.IsDeleted)
@@ -288,7 +288,8 @@ namespace DevExpress.Xpo {
 				XPClassInfo info = Dictionary.GetClassInfo(obj.GetType());
 				if (obj.Oid > 0) {
 					List<object> values = new List<object>();
-					Execute(string.Format("UPDATE {0} SET \"GCRecord\" = {1} WHERE \"Oid\" = {2}", Quote(info.TableName), Parameter(values, gcRecords.Next(1, int.MaxValue)), Parameter(values, obj.Oid)), values);
+					Execute(string.Format("UPDATE {0} SET \"GCRecord\" = {1}, \"OptimisticLockField\" = COALESCE(\"OptimisticLockField\", 0) + 1 WHERE \"Oid\" = {2}", Quote(info.TableName), Parameter(values, gcRecords.Next(1, int.MaxValue)), Parameter(values, obj.Oid)), values);
+					obj.LockField++;
 				}
 				foreach (System.Reflection.PropertyInfo property in info.AggregatedCollections)
 					foreach (XPObject child in ((XPCollection)property.GetValue(obj, null)).Snapshot())

@@ -27,31 +27,27 @@ namespace SeltaTro.Tests
     public class XpoSessionTests
     {
         [Fact]
-        public void SavesThroughAssociationsAndDeletesSoftly()
+        public void SavesThroughAssociationsAndDeletesSoftlyAcrossSessions()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".vdb4");
             string connection = string.Format("XpoProvider=VistaDB5;Data Source={0};Pooling=True;Transaction Mode=Ignore", file);
-            using (Session session = new Session())
+            using (Session manager = new Session { ConnectionString = connection })
+            using (Session server = new Session { ConnectionString = connection })
             {
-                session.ConnectionString = connection;
-                session.Connect();
-                Owner owner = new Owner(session) { Name = "Depot" };
-                owner.Parts.Add(new Part(session) { Text = "a" });
-                new Part(session) { Text = "b", Owner = owner };
+                Owner owner = new Owner(manager) { Name = "Depot" };
+                owner.Parts.Add(new Part(manager) { Text = "a" });
+                new Part(manager) { Text = "b", Owner = owner };
                 owner.Save();
-                Assert.Equal(2, owner.Parts.Count);
-                Assert.Same(owner, session.FindObject<Owner>(new BinaryOperator("Name", "Dep%", BinaryOperatorType.Like)));
-            }
-            using (Session other = new Session())
-            {
-                other.ConnectionString = connection;
-                Owner owner = other.FindObject<Owner>(new BinaryOperator("Name", "Depot"));
-                Assert.Equal(new[] { "a", "b" }, Array.ConvertAll(new[] { owner.Parts[0], owner.Parts[1] }, p => p.Text));
-                Assert.Same(owner, other.FindObject<Part>(new BinaryOperator("Owner", owner)).Owner);
+                Assert.Same(owner, manager.FindObject<Owner>(new BinaryOperator("Name", "Dep%", BinaryOperatorType.Like)));
+
+                Owner read = server.FindObject<Owner>(new BinaryOperator("Name", "Depot"));
+                Assert.Equal(new[] { "a", "b" }, Array.ConvertAll(new[] { read.Parts[0], read.Parts[1] }, p => p.Text));
+                Assert.Same(read, server.FindObject<Part>(new BinaryOperator("Owner", read)).Owner);
+
                 owner.Delete();
-                Assert.Null(other.FindObject<Part>(null));
-                XPCollection<Part> deleted = new XPCollection<Part>(other) { SelectDeleted = true };
-                Assert.True(deleted.Count == 2 && deleted[0].IsDeleted);
+                Assert.Null(server.FindObject<Part>(null));
+                XPCollection<Part> parts = new XPCollection<Part>(server) { SelectDeleted = true };
+                Assert.True(parts.Count == 2 && parts[0].IsDeleted && read.Parts.Count == 0);
             }
             File.Delete(file);
         }

@@ -341,7 +341,7 @@ namespace MyVistaDBProvider {
 			if (uniType.ContainsKey((int)uniDbType))
 				return (VistaDBType)uniType[(int)uniDbType];
 			// Raised for a universal type that was never assigned.
-			throw new ArgumentException(string.Format("{0} data type id not supported by Firebird Data Provider", uniDbType.ToString()));
+			throw new ArgumentException(string.Format("{0} data type id not supported by VistaDB Data Provider", uniDbType.ToString()));
 		}
 	}
 }
