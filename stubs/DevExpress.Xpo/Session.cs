@@ -364,7 +364,10 @@ namespace DevExpress.Xpo {
 			return "@p" + (values.Count - 1);
 		}
 
+		/// <summary>A command on the connection, opened again after a Disconnect.</summary>
 		private DbCommand Command(string sql, List<object> values) {
+			if (connection == null || connection.State != ConnectionState.Open)
+				Connect();
 			DbCommand command = connection.CreateCommand();
 			command.CommandText = sql;
 			for (int i = 0; i < values.Count; i++) {
