@@ -158,6 +158,8 @@ namespace DevExpress.Xpo {
 
 		/// <summary>The columns of the object type, or of the element type of a nested collection property.</summary>
 		public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) {
+			if (ObjectType == null)
+				return new PropertyDescriptorCollection(null);
 			if (listAccessors == null || listAccessors.Length == 0)
 				return TypeDescriptor.GetProperties(ObjectType);
 			Type type = listAccessors[listAccessors.Length - 1].PropertyType;
