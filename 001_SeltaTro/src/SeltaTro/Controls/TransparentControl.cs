@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using DevExpress.Skins;
 using SeltaTro.Themes;
 using System.Reflection;
 

@@ -4,6 +4,9 @@ using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
+using DevExpress.Utils;
+using DevExpress.Skins;
+using DevExpress.LookAndFeel;
 
 using SeltaTro.Forms;
 using SeltaTro.Utility;

@@ -1,0 +1,247 @@
+// Stand-in for DevExpress.XtraEditors.Controls: the items and event data the editors use.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+
+    public class RadioGroupItem
+    {
+        public RadioGroupItem()
+        {
+        }
+
+        public RadioGroupItem(object value, string description)
+        {
+            Value = value;
+            Description = description;
+        }
+
+        public object Value { get; set; }
+
+        public string Description { get; set; }
+
+        public override string ToString()
+        {
+            return Description;
+        }
+    }
+
+    public class RadioGroupItemCollection : List<RadioGroupItem>
+    {
+        public event EventHandler CollectionChanged;
+
+        public new void Add(RadioGroupItem item)
+        {
+            base.Add(item);
+            OnCollectionChanged();
+        }
+
+        public new void AddRange(IEnumerable<RadioGroupItem> items)
+        {
+            base.AddRange(items);
+            OnCollectionChanged();
+        }
+
+        public new void Clear()
+        {
+            base.Clear();
+            OnCollectionChanged();
+        }
+
+        private void OnCollectionChanged()
+        {
+            if (CollectionChanged != null)
+                CollectionChanged(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>An item of a CheckedListBoxControl; once added, its CheckState is the list's.</summary>
+    public class CheckedListBoxItem
+    {
+        private CheckState checkState;
+
+        public CheckedListBoxItem()
+        {
+        }
+
+        public CheckedListBoxItem(object value, string description) : this(value, description, CheckState.Unchecked)
+        {
+        }
+
+        public CheckedListBoxItem(object value, string description, CheckState checkState)
+        {
+            Value = value;
+            Description = description;
+            this.checkState = checkState;
+        }
+
+        public object Value { get; set; }
+
+        public string Description { get; set; }
+
+        internal CheckedListBox Owner { get; set; }
+
+        public CheckState CheckState
+        {
+            get
+            {
+                int index = Owner == null ? -1 : Owner.Items.IndexOf(this);
+                return index < 0 ? checkState : Owner.GetItemCheckState(index);
+            }
+            set
+            {
+                checkState = value;
+                int index = Owner == null ? -1 : Owner.Items.IndexOf(this);
+                if (index >= 0)
+                    Owner.SetItemCheckState(index, value);
+            }
+        }
+
+        public override string ToString()
+        {
+            return Description ?? (Value == null ? string.Empty : Value.ToString());
+        }
+    }
+
+    public class CheckedListBoxItemCollection : IEnumerable
+    {
+        private readonly CheckedListBox owner;
+
+        internal CheckedListBoxItemCollection(CheckedListBox owner)
+        {
+            this.owner = owner;
+        }
+
+        public int Count
+        {
+            get { return owner.Items.Count; }
+        }
+
+        public CheckedListBoxItem this[int index]
+        {
+            get { return (CheckedListBoxItem)owner.Items[index]; }
+        }
+
+        public void Add(CheckedListBoxItem item)
+        {
+            CheckState state = item.CheckState;
+            item.Owner = owner;
+            owner.Items.Add(item, state);
+        }
+
+        public void AddRange(CheckedListBoxItem[] items)
+        {
+            foreach (CheckedListBoxItem item in items)
+                Add(item);
+        }
+
+        public void Clear()
+        {
+            owner.Items.Clear();
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return owner.Items.GetEnumerator();
+        }
+    }
+
+    public enum ButtonPredefines { Ellipsis, Glyph, Combo, DropDown, OK, Close, Delete, Right, Left, Up, Down, Plus, Minus }
+
+    public class EditorButton
+    {
+        public EditorButton() : this(ButtonPredefines.Ellipsis)
+        {
+        }
+
+        public EditorButton(ButtonPredefines kind)
+        {
+            Kind = kind;
+            Visible = true;
+            Enabled = true;
+        }
+
+        public ButtonPredefines Kind { get; set; }
+
+        public string Caption { get; set; }
+
+        public bool Visible { get; set; }
+
+        public bool Enabled { get; set; }
+    }
+
+    public class EditorButtonCollection : List<EditorButton>
+    {
+    }
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; private set; }
+    }
+
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    /// <summary>Combo items, kept in the ComboBox they belong to or, for a repository item, in a list.</summary>
+    public class ComboBoxItemCollection : IEnumerable
+    {
+        private readonly IList items;
+
+        internal ComboBoxItemCollection(IList items)
+        {
+            this.items = items;
+        }
+
+        public int Count
+        {
+            get { return items.Count; }
+        }
+
+        public object this[int index]
+        {
+            get { return items[index]; }
+        }
+
+        public int Add(object item)
+        {
+            return items.Add(item);
+        }
+
+        public void AddRange(object[] range)
+        {
+            foreach (object item in range)
+                items.Add(item);
+        }
+
+        public void Clear()
+        {
+            items.Clear();
+        }
+
+        public int IndexOf(object item)
+        {
+            return items.IndexOf(item);
+        }
+
+        public void Remove(object item)
+        {
+            items.Remove(item);
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return items.GetEnumerator();
+        }
+    }
+}
