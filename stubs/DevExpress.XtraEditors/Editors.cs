@@ -28,7 +28,7 @@ namespace DevExpress.XtraEditors
             TextImageRelation = TextImageRelation.ImageBeforeText;
         }
 
-        public new AppearanceObject Appearance { get; private set; }
+        public AppearanceObject Appearance { get; private set; }
     }
 
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
@@ -143,7 +143,7 @@ namespace DevExpress.XtraEditors
             get { return SelectedItem ?? Text; }
             set
             {
-                int index = Items.IndexOf(value);
+                int index = value == null ? -1 : Items.IndexOf(value);
                 if (index >= 0)
                     SelectedIndex = index;
                 else

@@ -156,7 +156,6 @@ namespace DevExpress.XtraGrid
                 ColumnView view = levels[i];
                 DataGridView grid = view.Grid;
                 grid.Dock = i == 0 ? DockStyle.Fill : DockStyle.Bottom;
-                grid.Height = Height / (levels.Count + 1);
                 grid.Enter -= OnGridEnter;
                 grid.Enter += OnGridEnter;
                 grid.DoubleClick -= OnGridDoubleClick;
@@ -166,6 +165,15 @@ namespace DevExpress.XtraGrid
                 Controls.Add(grid);
             }
             main.Bind(dataSource);
+            OnResize(EventArgs.Empty);
+        }
+
+        /// <summary>Each detail grid takes an equal share of the height; the main grid keeps the rest.</summary>
+        protected override void OnResize(EventArgs eventargs)
+        {
+            base.OnResize(eventargs);
+            for (int i = 1; i < levels.Count; i++)
+                levels[i].Grid.Height = Height / (levels.Count + 1);
         }
 
         private void OnGridEnter(object sender, EventArgs e)
