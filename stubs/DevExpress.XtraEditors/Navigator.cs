@@ -169,7 +169,7 @@ namespace DevExpress.XtraEditors
         {
             Buttons = new NavigatorButtons();
             foreach (NavigatorButtonBase button in Buttons.All)
-                button.Changed += (sender, e) => CreateButtons();
+                button.Changed += OnButtonChanged;
             Buttons.CustomButtons.Changed += (sender, e) =>
             {
                 foreach (NavigatorButtonBase button in Buttons.CustomButtons)

@@ -245,12 +245,6 @@ namespace DevExpress.XtraReports.UserDesigner
             opening = false;
             ReportState = ReportState.Opened;
         }
-
-        /// <summary>Replaces the layout text, as a person typing it would.</summary>
-        public void SetLayoutText(string text)
-        {
-            editor.Text = text;
-        }
     }
 
     /// <summary>The report designer: one design panel, filling the control.</summary>

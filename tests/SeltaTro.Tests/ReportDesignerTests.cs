@@ -26,7 +26,7 @@ namespace SeltaTro.Tests
                 timer.Stop();
                 Form form = Application.OpenForms.OfType<ReportDesigner>().Single();
                 XRDesignPanel panel = form.Controls.OfType<XRDesignMdiController>().Single().ActiveDesignPanel;
-                panel.SetLayoutText("new layout");
+                panel.Controls.OfType<TextBox>().Single().Text = "new layout";
                 state = panel.ReportState;
                 form.Close();
             };
