@@ -2,6 +2,7 @@
 // the environment variable SERIAL_COMn (e.g. a pseudo-terminal), else COMn on Windows and
 // /dev/ttyS(n-1) elsewhere.
 using System;
+using System.IO;
 using System.IO.Ports;
 using System.Threading;
 
@@ -30,6 +31,7 @@ namespace ZylSerialPort
         public enum SerialParityBits { ParityNone, ParityOdd, ParityEven }
 
         private System.IO.Ports.SerialPort port;
+        private Stream stream;
         private Thread reader;
 
         public SerialBaudRate BaudRate { get; set; } = SerialBaudRate.Baud9600;
@@ -55,24 +57,35 @@ namespace ZylSerialPort
             Close();
             var parity = ParityBits == SerialParityBits.ParityOdd ? Parity.Odd :
                 ParityBits == SerialParityBits.ParityEven ? Parity.Even : Parity.None;
-            port = new System.IO.Ports.SerialPort(DeviceName(Port), (int)BaudRate, parity, (int)DataWidth, StopBits.One);
-            port.ReadTimeout = 200;
-            port.Open();
+            var opened = new System.IO.Ports.SerialPort(DeviceName(Port), (int)BaudRate, parity, (int)DataWidth, StopBits.One);
+            opened.ReadTimeout = 200;
+            try
+            {
+                opened.Open();
+                port = opened;
+                stream = opened.BaseStream;
+            }
+            catch (IOException)
+            {
+                // Mono sets the modem lines on open, which a pseudo-terminal lacks: such a device is
+                // read as a file, with the line settings it already has.
+                stream = new FileStream(DeviceName(Port), FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
+            }
             // Mono does not raise DataReceived, so a thread reads and raises Received.
             reader = new Thread(Read) { IsBackground = true };
-            reader.Start(port);
+            reader.Start(stream);
         }
 
         private void Read(object state)
         {
-            var p = (System.IO.Ports.SerialPort)state;
+            var source = (Stream)state;
             var buffer = new byte[256];
-            while (p.IsOpen)
+            while (true)
             {
                 int count;
                 try
                 {
-                    count = p.BaseStream.Read(buffer, 0, buffer.Length);
+                    count = source.Read(buffer, 0, buffer.Length);
                 }
                 catch (TimeoutException)
                 {
@@ -82,7 +95,9 @@ namespace ZylSerialPort
                 {
                     return;
                 }
-                if (count > 0 && Received != null)
+                if (count == 0)
+                    return;
+                if (Received != null)
                 {
                     var data = new byte[count];
                     Array.Copy(buffer, data, count);
@@ -93,12 +108,17 @@ namespace ZylSerialPort
 
         public void Close()
         {
-            if (port == null)
+            if (stream == null)
                 return;
-            port.Close();
+            if (port != null)
+                port.Close();
+            else
+                stream.Close();
+            // A read on a plain device may not end when it is closed; the thread is a background one.
             if (reader != Thread.CurrentThread)
-                reader.Join();
+                reader.Join(1000);
             port = null;
+            stream = null;
         }
 
         public void Dispose()

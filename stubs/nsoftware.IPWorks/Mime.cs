@@ -45,7 +45,7 @@ namespace nsoftware.IPWorks
 
         public void EncodeToString()
         {
-            var boundary = "boundary_" + Guid.NewGuid().ToString("N");
+            var boundary = Guid.NewGuid().ToString("N");
             var body = new StringBuilder();
             foreach (var part in Parts)
             {
