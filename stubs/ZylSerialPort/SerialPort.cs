@@ -41,7 +41,7 @@ namespace ZylSerialPort
 
         public event DataEventHandler Received;
 
-        public static string DeviceName(SerialCommPort port)
+        private static string DeviceName(SerialCommPort port)
         {
             int n = (int)port;
             var name = System.Environment.GetEnvironmentVariable("SERIAL_COM" + n);

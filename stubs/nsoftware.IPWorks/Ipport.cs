@@ -38,7 +38,7 @@ namespace nsoftware.IPWorks
 
         public bool Connected
         {
-            get { return client != null && client.Connected; }
+            get { return client != null && client.Client != null && client.Connected; }
         }
 
         public string DataToSend
