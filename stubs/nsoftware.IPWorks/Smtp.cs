@@ -73,7 +73,7 @@ namespace nsoftware.IPWorks
 
         public void ResetHeaders()
         {
-            Subject = SendTo = From = OtherHeaders = MessageText = null;
+            Subject = SendTo = From = OtherHeaders = null;
         }
 
         public void Send()
