@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using SeltaTro.Controls;
 using SeltaTro.Forms;
 using Xunit;
 
@@ -22,13 +28,23 @@ namespace SeltaTro.Tests
         }
 
         [Fact]
-        public void KeyboardDialogReturnsWhatWasTyped()
+        public void KeyboardDialogReturnsWhatWasTouchedOrTyped()
         {
             string text = "";
             int number = 0;
-            UiThread.Run(() => { UiThread.TypeWhenShown("TRUCK 7{ENTER}"); return KeyboardDialog.GetStringValue("Truck", ref text); });
+            UiThread.Run(() =>
+            {
+                // The alpha keypad opens in Shift mode: T, R, K on its top and third rows, then ENTER.
+                UiThread.ClickWhenShown(() =>
+                {
+                    var pad = Application.OpenForms.OfType<KeyboardDialog>().Single().Controls.Find("gradientPanel2", true).Single().Controls.OfType<CustomKeyboard>().Single();
+                    Func<int, int, Point> key = (row, column) => pad.PointToScreen(new Point((2 * column + 1) * pad.Width / (2 * pad.Columns), (2 * row + 1) * pad.Height / (2 * pad.Rows)));
+                    return new[] { key(0, 4), key(0, 3), key(1, 7), key(3, 9) };
+                });
+                return KeyboardDialog.GetStringValue("Truck", ref text);
+            });
             UiThread.Run(() => { UiThread.TypeWhenShown("1250{ENTER}"); return KeyboardDialog.GetIntegerValue("Tare", ref number); });
-            Assert.Equal("TRUCK 7", text);
+            Assert.Equal("TRK", text);
             Assert.Equal(1250, number);
         }
 
@@ -37,6 +53,22 @@ namespace SeltaTro.Tests
         {
             var entered = UiThread.Run(() => { UiThread.TypeWhenShown("4321{ENTER}"); return PasswordDialog.GetPassword(); });
             Assert.Equal("4321", entered);
+        }
+    
+        [Fact]
+        public void SelectionDialogNarrowsToTheTypedPrefixAndReturnsThePick()
+        {
+            var picked = UiThread.Run(() =>
+            {
+                UiThread.TypeWhenShown("Ba");
+                UiThread.ClickWhenShown(() =>
+                {
+                    var bar = Application.OpenForms.OfType<SelectionDialog>().Single().Controls.Find("buttonBar1", true).Single();
+                    return new[] { bar.PointToScreen(new Point(bar.Width / 4, bar.Height / 2)) };
+                });
+                return SelectionDialog.Choose(new List<string> { "Apple", "Banana", "Cherry" }, "Product", false);
+            });
+            Assert.Equal("Banana", picked);
         }
     }
 }

@@ -36,11 +36,26 @@ namespace SeltaTro.Tests
             return result;
         }
 
+        // Touches (clicks) the screen points that where() gives, in turn, once the dialog has shown itself.
+        public static void ClickWhenShown(Func<System.Drawing.Point[]> where)
+        {
+            After(1000, () =>
+            {
+                var clicks = string.Join(" ", Array.ConvertAll(where(), p => string.Format("mousemove {0} {1} click 1 sleep 0.3", p.X, p.Y)));
+                Process.Start(new ProcessStartInfo("xdotool", clicks) { UseShellExecute = false });
+            });
+        }
+
         // Types the keys into whatever window is active once the dialog has shown itself.
         public static void TypeWhenShown(string keys)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 500 };
-            timer.Tick += (s, e) => { timer.Stop(); timer.Dispose(); System.Windows.Forms.SendKeys.Send(keys); };
+            After(500, () => System.Windows.Forms.SendKeys.Send(keys));
+        }
+
+        static void After(int milliseconds, Action action)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = milliseconds };
+            timer.Tick += (s, e) => { timer.Stop(); timer.Dispose(); action(); };
             timer.Start();
         }
     }

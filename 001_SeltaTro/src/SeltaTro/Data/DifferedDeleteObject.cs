@@ -1,4 +1,5 @@
 using System.Data;
+using VistaDB.Provider;
 using System.Data.SqlClient;
 
 namespace SeltaTro.Data

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Unattended;
 using System.Xml.Serialization;
 
 namespace SeltaTro.Data

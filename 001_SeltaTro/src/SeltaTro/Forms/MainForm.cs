@@ -9,7 +9,9 @@ using System.Xml.Serialization;
 using SeltaTro.Utility;
 using System.Drawing;
 using System.Security;
+using Kjs.AppLife.Update.Controller;
 
+using DevExpress.XtraReports;
 using SeltaTro.Forms;
 using SeltaTro.Controls;
 
