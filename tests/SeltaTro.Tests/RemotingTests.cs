@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using Kiosk;
 using RemObjects.SDK;
 using RemObjects.SDK.Server;
@@ -11,19 +9,10 @@ namespace SeltaTro.Tests
 {
 	public class RemotingTests
 	{
-		static int FreePort()
-		{
-			var listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-			return port;
-		}
-
 		[Fact]
 		public void KioskProxyCallsTheKioskServiceOverLoopbackHttp()
 		{
-			int port = FreePort();
+			int port = CameraMonitorTests.FreePort();
 			var server = new IpHttpServerChannel { Port = port };
 			server.Dispatchers.Add("soap", new SoapMessage());
 			server.Active = true;
@@ -50,7 +39,7 @@ namespace SeltaTro.Tests
 		public void ScaleClientReportsAServerThatDoesNotAnswer()
 		{
 			SELTATRO.ScaleServiceClient.Host = "127.0.0.1";
-			SELTATRO.ScaleServiceClient.Port = FreePort();
+			SELTATRO.ScaleServiceClient.Port = CameraMonitorTests.FreePort();
 
 			Assert.False(SELTATRO.ScaleServiceClient.Ping());
 			var ex = Assert.Throws<Exception>(() => SELTATRO.ScaleServiceClient.ZeroScale("Scale 1"));
