@@ -21,10 +21,6 @@ namespace DevExpress.Xpo {
 		public string MapTo { get; private set; }
 	}
 
-	/// <summary>A run-time property that is not stored.</summary>
-	[AttributeUsage(AttributeTargets.Property)]
-	public class NonPersistentAttribute : Attribute { }
-
 	/// <summary>A string column's length; -1 is unlimited, the default 100.</summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class SizeAttribute : Attribute {
@@ -56,7 +52,7 @@ namespace DevExpress.Xpo.Metadata {
 			ClassType = classType;
 			TableName = classType.Name;
 			foreach (PropertyInfo property in classType.GetProperties(BindingFlags.Public | BindingFlags.Instance)) {
-				if (property.DeclaringType == typeof(XPObject) || property.GetIndexParameters().Length > 0 || property.IsDefined(typeof(NonPersistentAttribute), true))
+				if (property.DeclaringType == typeof(XPObject) || property.GetIndexParameters().Length > 0)
 					continue;
 				if (property.CanRead && property.GetSetMethod() != null && XPMemberInfo.IsStored(property.PropertyType))
 					Members.Add(new XPMemberInfo(property));
