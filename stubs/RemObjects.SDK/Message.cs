@@ -45,16 +45,16 @@ namespace RemObjects.SDK
 		public string ReadAnsiString(string name) { return (string)Read(name, typeof(string), StreamingFormat.AnsiString); }
 		public int ReadInt32(string name) { return (int)Read(name, typeof(int), StreamingFormat.Default); }
 		public long ReadInt64(string name) { return (long)Read(name, typeof(long), StreamingFormat.Default); }
-		public bool ReadBoolean(string name) { return (bool)Read(name, typeof(bool), StreamingFormat.Default); }
-		public double ReadDouble(string name) { return (double)Read(name, typeof(double), StreamingFormat.Default); }
-		public DateTime ReadDateTime(string name) { return (DateTime)Read(name, typeof(DateTime), StreamingFormat.Default); }
+		internal bool ReadBoolean(string name) { return (bool)Read(name, typeof(bool), StreamingFormat.Default); }
+		internal double ReadDouble(string name) { return (double)Read(name, typeof(double), StreamingFormat.Default); }
+		internal DateTime ReadDateTime(string name) { return (DateTime)Read(name, typeof(DateTime), StreamingFormat.Default); }
 
 		public void WriteAnsiString(string name, string value) { Write(name, value, typeof(string), StreamingFormat.AnsiString); }
 		public void WriteInt32(string name, int value) { Write(name, value, typeof(int), StreamingFormat.Default); }
 		public void WriteInt64(string name, long value) { Write(name, value, typeof(long), StreamingFormat.Default); }
-		public void WriteBoolean(string name, bool value) { Write(name, value, typeof(bool), StreamingFormat.Default); }
-		public void WriteDouble(string name, double value) { Write(name, value, typeof(double), StreamingFormat.Default); }
-		public void WriteDateTime(string name, DateTime value) { Write(name, value, typeof(DateTime), StreamingFormat.Default); }
+		internal void WriteBoolean(string name, bool value) { Write(name, value, typeof(bool), StreamingFormat.Default); }
+		internal void WriteDouble(string name, double value) { Write(name, value, typeof(double), StreamingFormat.Default); }
+		internal void WriteDateTime(string name, DateTime value) { Write(name, value, typeof(DateTime), StreamingFormat.Default); }
 
 		public object Read(string name, Type type, StreamingFormat format)
 		{
@@ -151,9 +151,9 @@ namespace RemObjects.SDK
 	{
 		readonly Serializer values = new Serializer();
 
-		public string LibraryName { get; private set; }
-		public string InterfaceName { get; private set; }
-		public string MessageName { get; private set; }
+		internal string LibraryName { get; private set; }
+		internal string InterfaceName { get; private set; }
+		internal string MessageName { get; private set; }
 
 		void Initialize(string library, string interfaceName, string messageName)
 		{

@@ -42,8 +42,7 @@ namespace RemObjects.SDK
 	[AttributeUsage(AttributeTargets.Property)]
 	public class StreamAsAttribute : Attribute
 	{
-		public StreamAsAttribute(StreamingFormat format) { Format = format; }
-		public StreamingFormat Format { get; private set; }
+		public StreamAsAttribute(StreamingFormat format) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Interface)]
