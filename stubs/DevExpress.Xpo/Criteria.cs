@@ -19,9 +19,9 @@ namespace DevExpress.Data.Filtering {
 			OperatorType = operatorType;
 		}
 
-		public string PropertyName { get; private set; }
-		public object Value { get; private set; }
-		public BinaryOperatorType OperatorType { get; private set; }
+		internal string PropertyName { get; private set; }
+		internal object Value { get; private set; }
+		internal BinaryOperatorType OperatorType { get; private set; }
 
 		internal override string ToSql(Func<string, string> column, Func<object, string> parameter) {
 			if (Value == null && OperatorType == BinaryOperatorType.Equal)
@@ -32,15 +32,13 @@ namespace DevExpress.Data.Filtering {
 
 	public enum GroupOperatorType { And }
 
+	/// <summary>Its operands joined by AND, the one group operator there is; null operands are left out.</summary>
 	public class GroupOperator : CriteriaOperator {
 		private readonly CriteriaOperator[] operands;
 
 		public GroupOperator(GroupOperatorType operatorType, params CriteriaOperator[] operands) {
-			OperatorType = operatorType;
 			this.operands = operands;
 		}
-
-		public GroupOperatorType OperatorType { get; private set; }
 
 		internal override string ToSql(Func<string, string> column, Func<object, string> parameter) {
 			List<string> parts = new List<string>();
@@ -54,7 +52,7 @@ namespace DevExpress.Data.Filtering {
 	public class OperandProperty : CriteriaOperator {
 		public OperandProperty(string propertyName) { PropertyName = propertyName; }
 
-		public string PropertyName { get; private set; }
+		internal string PropertyName { get; private set; }
 
 		internal override string ToSql(Func<string, string> column, Func<object, string> parameter) { return column(PropertyName); }
 	}
@@ -62,7 +60,7 @@ namespace DevExpress.Data.Filtering {
 	public class OperandValue : CriteriaOperator {
 		public OperandValue(object value) { Value = value; }
 
-		public object Value { get; private set; }
+		internal object Value { get; private set; }
 
 		internal override string ToSql(Func<string, string> column, Func<object, string> parameter) { return parameter(Value); }
 	}
@@ -76,7 +74,7 @@ namespace DevExpress.Data.Filtering {
 			this.operands = operands;
 		}
 
-		public string FunctionName { get; private set; }
+		internal string FunctionName { get; private set; }
 
 		internal override string ToSql(Func<string, string> column, Func<object, string> parameter) {
 			if (!string.Equals(FunctionName, "Like", StringComparison.OrdinalIgnoreCase) || operands.Length != 2)

@@ -7,7 +7,7 @@ namespace DevExpress.Xpo {
 	[AttributeUsage(AttributeTargets.Property)]
 	public class AssociationAttribute : Attribute {
 		public AssociationAttribute(string name) { Name = name; }
-		public string Name { get; private set; }
+		internal string Name { get; private set; }
 	}
 
 	/// <summary>Children saved and deleted with their owner.</summary>
@@ -18,14 +18,14 @@ namespace DevExpress.Xpo {
 	[AttributeUsage(AttributeTargets.Property)]
 	public class PersistentAttribute : Attribute {
 		public PersistentAttribute(string mapTo) { MapTo = mapTo; }
-		public string MapTo { get; private set; }
+		internal string MapTo { get; private set; }
 	}
 
 	/// <summary>A string column's length; -1 is unlimited, the default 100.</summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class SizeAttribute : Attribute {
 		public SizeAttribute(int size) { Size = size; }
-		public int Size { get; private set; }
+		internal int Size { get; private set; }
 	}
 }
 
@@ -61,15 +61,15 @@ namespace DevExpress.Xpo.Metadata {
 			}
 		}
 
-		public Type ClassType { get; private set; }
-		public string TableName { get; private set; }
+		internal Type ClassType { get; private set; }
+		internal string TableName { get; private set; }
 
 		internal XPMemberInfo FindMember(string propertyName) {
 			return Members.Find(m => string.Equals(m.Name, propertyName, StringComparison.OrdinalIgnoreCase));
 		}
 	}
 
-	public class XPMemberInfo {
+	internal class XPMemberInfo {
 		private static readonly Type[] stored = { typeof(string), typeof(bool), typeof(byte), typeof(short), typeof(int), typeof(long), typeof(float), typeof(double), typeof(decimal), typeof(DateTime), typeof(Guid), typeof(char), typeof(byte[]) };
 		private readonly PropertyInfo property;
 

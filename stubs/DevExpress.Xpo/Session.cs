@@ -13,24 +13,23 @@ using DevExpress.Xpo.Metadata;
 using Mono.Data.Sqlite;
 
 namespace DevExpress.Xpo.DB {
-	public enum SortingDirection { Ascending, Descending }
+	public enum SortingDirection { Ascending }
 }
 
 namespace DevExpress.Xpo.DB.Exceptions {
 	public class UnableToOpenDatabaseException : Exception {
-		public UnableToOpenDatabaseException(string message, Exception innerException) : base(message, innerException) { }
+		internal UnableToOpenDatabaseException(string message, Exception innerException) : base(message, innerException) { }
 	}
 }
 
 namespace DevExpress.Xpo {
+	/// <summary>A property to sort by, ascending: the one direction there is.</summary>
 	public class SortProperty {
 		public SortProperty(string propertyName, DB.SortingDirection direction) {
 			PropertyName = propertyName;
-			Direction = direction;
 		}
 
-		public string PropertyName { get; private set; }
-		public DB.SortingDirection Direction { get; private set; }
+		internal string PropertyName { get; private set; }
 	}
 
 	public class SortingCollection : List<SortProperty> {
@@ -142,7 +141,7 @@ namespace DevExpress.Xpo {
 				List<string> order = new List<string>();
 				if (sorting != null)
 					foreach (SortProperty sort in sorting)
-						order.Add(Column(info, sort.PropertyName) + (sort.Direction == DB.SortingDirection.Descending ? " DESC" : string.Empty));
+						order.Add(Column(info, sort.PropertyName));
 				order.Add("\"Oid\"");
 				string limit = top > 0 ? Parameter(values, top) : null;
 				string sql = string.Format("SELECT {0}* FROM {1}{2} ORDER BY {3}{4}",

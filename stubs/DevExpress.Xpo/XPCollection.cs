@@ -13,16 +13,16 @@ namespace DevExpress.Xpo {
 	/// collection holds the session's objects whose back reference names the owner, so both ends stay in
 	/// step. Deleted objects are left out unless SelectDeleted.
 	/// </summary>
-	public class XPCollection : Component, IBindingList, ITypedList, ISupportInitialize {
+	public class XPCollection : Component, IBindingList, ITypedList {
 		private readonly List<XPObject> items = new List<XPObject>();
 		private readonly XPObject owner;
 		private readonly XPMemberInfo ownerMember;
 		private CriteriaOperator criteria;
 		private bool loaded;
 
-		public XPCollection() { LoadingEnabled = true; }
+		internal XPCollection() { LoadingEnabled = true; }
 
-		public XPCollection(Session session, Type objectType) : this() {
+		internal XPCollection(Session session, Type objectType) : this() {
 			Session = session;
 			ObjectType = objectType;
 		}
@@ -38,11 +38,10 @@ namespace DevExpress.Xpo {
 				throw new InvalidOperationException(string.Format("{0} has no reference back to {1} for {2}.", objectType.Name, owner.GetType().Name, property.Name));
 		}
 
-		public Session Session { get; set; }
-		public Type ObjectType { get; set; }
+		internal Session Session { get; set; }
+		internal Type ObjectType { get; set; }
 		public bool LoadingEnabled { get; set; }
 		public bool SelectDeleted { get; set; }
-		public bool DeleteObjectOnRemove { get; set; }
 		public SortingCollection Sorting { get; set; }
 		internal bool Aggregated { get; private set; }
 
@@ -82,8 +81,6 @@ namespace DevExpress.Xpo {
 				items.Remove((XPObject)theObject);
 			else if (ownerMember.GetValue(theObject) == owner)
 				ownerMember.SetValue(theObject, null);
-			if (DeleteObjectOnRemove)
-				((XPObject)theObject).Delete();
 			OnListChanged();
 		}
 
@@ -116,7 +113,7 @@ namespace DevExpress.Xpo {
 				XPMemberInfo member = Session.Dictionary.GetClassInfo(ObjectType).FindMember(sort.PropertyName);
 				int result = Comparer.Default.Compare(member.GetValue(x), member.GetValue(y));
 				if (result != 0)
-					return sort.Direction == DB.SortingDirection.Descending ? -result : result;
+					return result;
 			}
 			return 0;
 		}
@@ -167,9 +164,6 @@ namespace DevExpress.Xpo {
 		}
 
 		public string GetListName(PropertyDescriptor[] listAccessors) { return ObjectType == null ? string.Empty : ObjectType.Name; }
-
-		void ISupportInitialize.BeginInit() { }
-		void ISupportInitialize.EndInit() { }
 	}
 
 	public class XPCollection<T> : XPCollection, IEnumerable<T> where T : XPObject {

@@ -7,14 +7,14 @@ using System.Data.Common;
 using System.Text;
 
 namespace Devart.Common {
-	public enum RefreshRowMode { None }
+	public enum RefreshRowMode { }
 
 	/// <summary>Lets UniConnection give DbConnection's read-only Database and DataSource setters.</summary>
 	public abstract class ConnectionBase : System.Data.Common.DbConnection {
 		public override string Database { get { return DatabaseName; } }
 		public override string DataSource { get { return DataSourceName; } }
-		protected abstract string DatabaseName { get; }
-		protected abstract string DataSourceName { get; }
+		internal abstract string DatabaseName { get; }
+		internal abstract string DataSourceName { get; }
 	}
 }
 
@@ -23,7 +23,7 @@ namespace Devart.Data.Universal {
 	public enum UniDbType { }
 
 	/// <summary>Macros a provider may expand in FormatSql; none are defined here.</summary>
-	public class UniMacroCollection : Dictionary<string, string> { }
+	public class UniMacroCollection { }
 
 	public interface IUniProvider {
 		string ProviderName { get; }
@@ -73,20 +73,9 @@ namespace Devart.Data.Universal {
 		bool UseCatalog { get; set; }
 	}
 
+	/// <summary>A connection-string property a provider describes; nothing reads one back, so it keeps no values.</summary>
 	public class UniPropertyDescriptor {
-		public UniPropertyDescriptor(string name, string category, string description, Type type, object defaultValue) {
-			Name = name;
-			Category = category;
-			Description = description;
-			Type = type;
-			DefaultValue = defaultValue;
-		}
-
-		public string Name { get; private set; }
-		public string Category { get; private set; }
-		public string Description { get; private set; }
-		public Type Type { get; private set; }
-		public object DefaultValue { get; private set; }
+		public UniPropertyDescriptor(string name, string category, string description, Type type, object defaultValue) { }
 	}
 
 	public class UniPropertyDescriptorCollection : List<UniPropertyDescriptor> { }
@@ -118,7 +107,6 @@ namespace Devart.Data.Universal {
 		internal IDbConnection Inner;
 
 		public UniConnection() { }
-		public UniConnection(string connectionString) { ConnectionString = connectionString; }
 
 		public override string ConnectionString {
 			get { return builder.ConnectionString; }
@@ -132,15 +120,14 @@ namespace Devart.Data.Universal {
 		public string Password { get { return Get("Password"); } set { builder["Password"] = value; } }
 		public int Port { get { return string.IsNullOrEmpty(Get("Port")) ? 0 : int.Parse(Get("Port")); } set { builder["Port"] = value; } }
 
-		protected override string DatabaseName { get { return Database; } }
-		protected override string DataSourceName { get { return DataSource; } }
+		internal override string DatabaseName { get { return Database; } }
+		internal override string DataSourceName { get { return DataSource; } }
 
 		private string Get(string key) {
 			object value;
 			return builder.TryGetValue(key, out value) ? Convert.ToString(value) : string.Empty;
 		}
 
-		protected override DbProviderFactory DbProviderFactory { get { return UniProvider == null ? null : UniProvider.GetProviderFactory(); } }
 		public override string ServerVersion { get { return Inner == null ? string.Empty : ((DbConnection)Inner).ServerVersion; } }
 		public override ConnectionState State { get { return Inner == null ? ConnectionState.Closed : Inner.State; } }
 
@@ -268,8 +255,8 @@ namespace Devart.Data.Universal {
 	}
 
 	public class UniParameter : DbParameter {
-		public UniParameter() { }
-		public UniParameter(string parameterName, object value) { ParameterName = parameterName; Value = value; }
+		internal UniParameter() { }
+		internal UniParameter(string parameterName, object value) { ParameterName = parameterName; Value = value; }
 
 		public override DbType DbType { get; set; }
 		public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
@@ -309,7 +296,6 @@ namespace Devart.Data.Universal {
 	}
 
 	public class UniDataAdapter : DbDataAdapter {
-		public UniDataAdapter() { }
 		public UniDataAdapter(UniCommand selectCommand) { SelectCommand = selectCommand; }
 
 		/// <summary>Besides the columns' schema, an unnamed table takes the name of the source table.</summary>

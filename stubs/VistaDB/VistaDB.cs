@@ -21,7 +21,6 @@ namespace VistaDB.Provider {
 		internal SqliteConnection Inner;
 
 		public VistaDBConnection() { }
-		public VistaDBConnection(string connectionString) { ConnectionString = connectionString; }
 
 		public override string ConnectionString {
 			get { return connectionString; }
@@ -72,14 +71,13 @@ namespace VistaDB.Provider {
 		private readonly VistaDBParameterCollection parameters = new VistaDBParameterCollection();
 
 		public VistaDBCommand() { }
-		public VistaDBCommand(string commandText, VistaDBConnection connection) { CommandText = commandText; Connection = connection; }
 
 		public override string CommandText { get; set; }
 		public override int CommandTimeout { get; set; }
 		public override CommandType CommandType { get; set; }
 		public override bool DesignTimeVisible { get; set; }
 		public override UpdateRowSource UpdatedRowSource { get; set; }
-		public new VistaDBConnection Connection { get; set; }
+		internal new VistaDBConnection Connection { get; set; }
 		protected override DbConnection DbConnection { get { return Connection; } set { Connection = (VistaDBConnection)value; } }
 		protected override DbParameterCollection DbParameterCollection { get { return parameters; } }
 		protected override DbTransaction DbTransaction { get; set; }
@@ -122,8 +120,7 @@ namespace VistaDB.Provider {
 	}
 
 	public class VistaDBParameter : DbParameter {
-		public VistaDBParameter() { }
-		public VistaDBParameter(string parameterName, object value) { ParameterName = parameterName; Value = value; }
+		internal VistaDBParameter() { }
 
 		public VistaDBType VistaDBType { get; set; }
 		public override DbType DbType { get; set; }
@@ -208,10 +205,9 @@ namespace VistaDB.Provider {
 	}
 
 	public class VistaDBDataAdapter : DbDataAdapter {
-		public event EventHandler<VistaDBRowUpdatingEventArgs> RowUpdating;
+		internal event EventHandler<VistaDBRowUpdatingEventArgs> RowUpdating;
 
 		public VistaDBDataAdapter() { }
-		public VistaDBDataAdapter(VistaDBCommand selectCommand) { SelectCommand = selectCommand; }
 
 		protected override RowUpdatingEventArgs CreateRowUpdatingEvent(DataRow dataRow, IDbCommand command, StatementType statementType, DataTableMapping tableMapping) {
 			return new VistaDBRowUpdatingEventArgs(dataRow, command, statementType, tableMapping);
@@ -262,15 +258,9 @@ namespace VistaDB.Provider {
 		}
 	}
 
+	/// <summary>The factory the provider hands out; nothing asks it to create an object, so it creates none of its own.</summary>
 	public class VistaDBProviderFactory : DbProviderFactory {
 		public static readonly VistaDBProviderFactory Instance = new VistaDBProviderFactory();
-
-		public override DbConnection CreateConnection() { return new VistaDBConnection(); }
-		public override DbCommand CreateCommand() { return new VistaDBCommand(); }
-		public override DbDataAdapter CreateDataAdapter() { return new VistaDBDataAdapter(); }
-		public override DbParameter CreateParameter() { return new VistaDBParameter(); }
-		public override DbCommandBuilder CreateCommandBuilder() { return new VistaDBCommandBuilder(); }
-		public override DbConnectionStringBuilder CreateConnectionStringBuilder() { return new VistaDBConnectionStringBuilder(); }
 	}
 }
 
@@ -278,7 +268,7 @@ namespace VistaDB.DDA {
 	/// <summary>Progress report of a long operation; SQLite reports none.</summary>
 	public delegate void OperationCallback(int percent);
 
-	public interface IVistaDBDDA : IDisposable {
+	public interface IVistaDBDDA {
 		void PackDatabase(string fileName, string password, bool option, OperationCallback callback);
 	}
 
@@ -296,8 +286,6 @@ namespace VistaDB.DDA {
 						command.ExecuteNonQuery();
 				}
 			}
-
-			public void Dispose() { }
 		}
 	}
 }
