@@ -6,26 +6,19 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarDockStyle { Left, Top, Right, Bottom }
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item)
+        internal ItemClickEventArgs()
         {
-            Item = item;
         }
-
-        public BarItem Item { get; private set; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     public class LinkPersistInfo
     {
-        public LinkPersistInfo(BarItem item) : this(item, false)
-        {
-        }
-
         public LinkPersistInfo(BarItem item, bool beginGroup)
         {
             Item = item;
@@ -53,10 +46,6 @@ namespace DevExpress.XtraBars
             }
         }
 
-        public int Id { get; set; }
-
-        public string Name { get; set; }
-
         public event ItemClickEventHandler ItemClick;
 
         internal ToolStripItem Show()
@@ -70,7 +59,7 @@ namespace DevExpress.XtraBars
         internal virtual ToolStripItem CreateStripItem()
         {
             ToolStripMenuItem item = new ToolStripMenuItem();
-            item.Click += (sender, e) => { if (ItemClick != null) ItemClick(this, new ItemClickEventArgs(this)); };
+            item.Click += (sender, e) => { if (ItemClick != null) ItemClick(this, new ItemClickEventArgs()); };
             return item;
         }
 
@@ -122,13 +111,7 @@ namespace DevExpress.XtraBars
             DockStyle = BarDockStyle.Top;
         }
 
-        public string BarName { get; set; }
-
         public string Text { get; set; }
-
-        public int DockCol { get; set; }
-
-        public int DockRow { get; set; }
 
         public BarDockStyle DockStyle { get; set; }
 
@@ -143,8 +126,6 @@ namespace DevExpress.XtraBars
             AutoSize = true;
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
         }
-
-        public BarManager Manager { get; set; }
     }
 
     /// <summary>On EndInit puts each bar, as a strip, in the dock control of its side (or on Form).</summary>
@@ -153,18 +134,10 @@ namespace DevExpress.XtraBars
         public BarManager()
         {
             Bars = new List<Bar>();
-            Items = new List<BarItem>();
             DockControls = new List<BarDockControl>();
         }
 
-        public BarManager(IContainer container) : this()
-        {
-            container.Add(this);
-        }
-
         public List<Bar> Bars { get; private set; }
-
-        public List<BarItem> Items { get; private set; }
 
         public List<BarDockControl> DockControls { get; private set; }
 
@@ -173,8 +146,6 @@ namespace DevExpress.XtraBars
         public Bar MainMenu { get; set; }
 
         public Bar StatusBar { get; set; }
-
-        public int MaxItemId { get; set; }
 
         public void BeginInit()
         {

@@ -6,14 +6,10 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+    public enum BorderStyles { Default, NoBorder }
 
     public class RadioGroupItem
     {
-        public RadioGroupItem()
-        {
-        }
-
         public RadioGroupItem(object value, string description)
         {
             Value = value;
@@ -64,10 +60,6 @@ namespace DevExpress.XtraEditors.Controls
     {
         private CheckState checkState;
 
-        public CheckedListBoxItem()
-        {
-        }
-
         public CheckedListBoxItem(object value, string description) : this(value, description, CheckState.Unchecked)
         {
         }
@@ -116,17 +108,12 @@ namespace DevExpress.XtraEditors.Controls
             this.owner = owner;
         }
 
-        public int Count
-        {
-            get { return owner.Items.Count; }
-        }
-
         public CheckedListBoxItem this[int index]
         {
             get { return (CheckedListBoxItem)owner.Items[index]; }
         }
 
-        public void Add(CheckedListBoxItem item)
+        internal void Add(CheckedListBoxItem item)
         {
             CheckState state = item.CheckState;
             item.Owner = owner;
@@ -139,39 +126,15 @@ namespace DevExpress.XtraEditors.Controls
                 Add(item);
         }
 
-        public void Clear()
-        {
-            owner.Items.Clear();
-        }
-
         public IEnumerator GetEnumerator()
         {
             return owner.Items.GetEnumerator();
         }
     }
 
-    public enum ButtonPredefines { Ellipsis, Glyph, Combo, DropDown, OK, Close, Delete, Right, Left, Up, Down, Plus, Minus }
-
     public class EditorButton
     {
-        public EditorButton() : this(ButtonPredefines.Ellipsis)
-        {
-        }
-
-        public EditorButton(ButtonPredefines kind)
-        {
-            Kind = kind;
-            Visible = true;
-            Enabled = true;
-        }
-
-        public ButtonPredefines Kind { get; set; }
-
         public string Caption { get; set; }
-
-        public bool Visible { get; set; }
-
-        public bool Enabled { get; set; }
     }
 
     public class EditorButtonCollection : List<EditorButton>
@@ -180,12 +143,9 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ButtonPressedEventArgs : EventArgs
     {
-        public ButtonPressedEventArgs(EditorButton button)
+        internal ButtonPressedEventArgs()
         {
-            Button = button;
         }
-
-        public EditorButton Button { get; private set; }
     }
 
     public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
@@ -203,25 +163,9 @@ namespace DevExpress.XtraEditors.Controls
             this.items = items;
         }
 
-        public int Count
-        {
-            get { return items.Count; }
-        }
-
-        public object this[int index]
-        {
-            get { return items[index]; }
-        }
-
         public int Add(object item)
         {
             return items.Add(item);
-        }
-
-        public void AddRange(object[] range)
-        {
-            foreach (object item in range)
-                items.Add(item);
         }
 
         public void Clear()
@@ -232,11 +176,6 @@ namespace DevExpress.XtraEditors.Controls
         public int IndexOf(object item)
         {
             return items.IndexOf(item);
-        }
-
-        public void Remove(object item)
-        {
-            items.Remove(item);
         }
 
         public IEnumerator GetEnumerator()

@@ -31,7 +31,7 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; private set; }
     }
 
-    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+    public enum LabelAutoSizeMode { Default, Horizontal, Vertical }
 
     public class LabelControl : Label
     {
@@ -46,7 +46,7 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject Appearance { get; private set; }
 
-        /// <summary>Vertical and None keep the width that is set; Default and Horizontal fit the text.</summary>
+        /// <summary>Vertical keeps the width that is set; Default and Horizontal fit the text.</summary>
         public LabelAutoSizeMode AutoSizeMode
         {
             get { return autoSizeMode; }
@@ -63,12 +63,9 @@ namespace DevExpress.XtraEditors
         internal TextEdit(RepositoryItemTextEdit properties)
         {
             Properties = properties;
-            TextChanged += (sender, e) => { if (EditValueChanged != null) EditValueChanged(this, e); };
         }
 
         public RepositoryItemTextEdit Properties { get; private set; }
-
-        public event EventHandler EditValueChanged;
 
         public object EditValue
         {
@@ -92,14 +89,9 @@ namespace DevExpress.XtraEditors
             Multiline = true;
             ScrollBars = ScrollBars.Vertical;
         }
-
-        public new RepositoryItemMemoEdit Properties
-        {
-            get { return (RepositoryItemMemoEdit)base.Properties; }
-        }
     }
 
-    /// <summary>A text box with a button at its right; the button raises ButtonClick.</summary>
+    /// <summary>A text box with a button at its right; the button raises Properties.ButtonClick.</summary>
     public class ButtonEdit : TextEdit
     {
         public ButtonEdit() : this(new RepositoryItemButtonEdit())
@@ -112,7 +104,7 @@ namespace DevExpress.XtraEditors
             {
                 EditorButton pressed = editorButton;
                 Button button = new Button { Text = pressed.Caption ?? "...", Dock = DockStyle.Right, Width = 24, Cursor = Cursors.Default };
-                button.Click += (sender, e) => Properties.RaiseButtonClick(this, new ButtonPressedEventArgs(pressed));
+                button.Click += (sender, e) => Properties.RaiseButtonClick(this, new ButtonPressedEventArgs());
                 Controls.Add(button);
             }
         }
@@ -120,12 +112,6 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemButtonEdit Properties
         {
             get { return (RepositoryItemButtonEdit)base.Properties; }
-        }
-
-        public event ButtonPressedEventHandler ButtonClick
-        {
-            add { Properties.ButtonClick += value; }
-            remove { Properties.ButtonClick -= value; }
         }
     }
 
@@ -189,7 +175,7 @@ namespace DevExpress.XtraEditors
     {
         public CheckEdit()
         {
-            Properties = new RepositoryItemCheckEdit(this);
+            Properties = new RepositoryItemCheckEdit();
         }
 
         public RepositoryItemCheckEdit Properties { get; private set; }
@@ -212,12 +198,6 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get; private set; }
-
-        public new BorderStyles BorderStyle
-        {
-            get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
-            set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
-        }
 
         public void BeginInit()
         {
@@ -251,7 +231,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>One radio button per item of Properties.Items, stacked from the top; SelectedIndex is the checked one.</summary>
-    public class RadioGroup : Panel, IEditValue
+    public class RadioGroup : Panel
     {
         private int selectedIndex = -1;
         private bool updating;
@@ -281,12 +261,6 @@ namespace DevExpress.XtraEditors
                 if (SelectedIndexChanged != null)
                     SelectedIndexChanged(this, EventArgs.Empty);
             }
-        }
-
-        public object EditValue
-        {
-            get { return selectedIndex < 0 ? null : Properties.Items[selectedIndex].Value; }
-            set { SelectedIndex = Properties.Items.FindIndex(item => Equals(item.Value, value)); }
         }
 
         private void CreateButtons()

@@ -49,20 +49,14 @@ namespace DevExpress.XtraGrid
         public GridControl()
         {
             LevelTree = new GridLevelTree();
-            ViewCollection = new List<BaseView>();
-            RepositoryItems = new List<RepositoryItem>();
         }
 
         public GridLevelTree LevelTree { get; private set; }
 
-        public List<BaseView> ViewCollection { get; private set; }
-
-        public List<RepositoryItem> RepositoryItems { get; private set; }
-
         public BaseView MainView
         {
             get { return mainView; }
-            set { mainView = value; value.GridControl = this; CreateLevels(); }
+            set { mainView = value; CreateLevels(); }
         }
 
         /// <summary>The view whose grid last had the focus, else the main view.</summary>
@@ -251,15 +245,10 @@ namespace DevExpress.XtraGrid.Columns
 
     public class LayoutViewColumn : GridColumn
     {
-        public DevExpress.XtraGrid.Views.Layout.LayoutViewField LayoutViewField { get; set; }
     }
 
     public class GridColumnCollection : List<GridColumn>
     {
-        public GridColumn this[string fieldName]
-        {
-            get { return Find(column => column.FieldName == fieldName); }
-        }
     }
 }
 
@@ -267,34 +256,19 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        internal FocusedRowChangedEventArgs()
         {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
         }
-
-        public int PrevFocusedRowHandle { get; private set; }
-
-        public int FocusedRowHandle { get; private set; }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 
     public class RowCellCustomDrawEventArgs : EventArgs
     {
-        public RowCellCustomDrawEventArgs(int rowHandle, GridColumn column, object cellValue, AppearanceObject appearance)
+        internal RowCellCustomDrawEventArgs(AppearanceObject appearance)
         {
-            RowHandle = rowHandle;
-            Column = column;
-            CellValue = cellValue;
             Appearance = appearance;
         }
-
-        public int RowHandle { get; private set; }
-
-        public GridColumn Column { get; private set; }
-
-        public object CellValue { get; private set; }
 
         public AppearanceObject Appearance { get; private set; }
     }
@@ -304,8 +278,6 @@ namespace DevExpress.XtraGrid.Views.Base
     public class BaseView : Component, ISupportInitialize
     {
         public string Name { get; set; }
-
-        public GridControl GridControl { get; set; }
 
         public void BeginInit()
         {
@@ -331,11 +303,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool MultiSelect { get; set; }
     }
 
-    public class ViewOptionsView
-    {
-        public bool ShowGroupPanel { get; set; }
-    }
-
     /// <summary>A view with columns, shown in its own DataGridView; row handles are the grid's row indexes.</summary>
     public class ColumnView : BaseView
     {
@@ -347,7 +314,6 @@ namespace DevExpress.XtraGrid.Views.Base
             Columns = new GridColumnCollection();
             OptionsBehavior = new ViewOptionsBehavior();
             OptionsSelection = new ViewOptionsSelection();
-            OptionsView = new ViewOptionsView();
         }
 
         public GridColumnCollection Columns { get; private set; }
@@ -355,8 +321,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public ViewOptionsBehavior OptionsBehavior { get; private set; }
 
         public ViewOptionsSelection OptionsSelection { get; private set; }
-
-        public ViewOptionsView OptionsView { get; private set; }
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
 
@@ -366,7 +330,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public event InitNewRowEventHandler InitNewRow;
 
-        public int FocusedRowHandle
+        internal int FocusedRowHandle
         {
             get { return Grid.CurrentRow == null ? -1 : Grid.CurrentRow.Index; }
         }
@@ -408,11 +372,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return Grid.SelectedCells.Cast<DataGridViewCell>().Select(cell => cell.RowIndex)
                 .Union(Grid.SelectedRows.Cast<DataGridViewRow>().Select(row => row.Index))
                 .Distinct().OrderBy(index => index).ToArray();
-        }
-
-        public void MoveFirst()
-        {
-            DoAction(NavigatorButtonType.First);
         }
 
         public void MoveLast()
@@ -468,7 +427,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 case NavigatorButtonType.Append:
                     manager.AddNew();
                     if (InitNewRow != null)
-                        InitNewRow(this, new InitNewRowEventArgs(manager.Position));
+                        InitNewRow(this, new InitNewRowEventArgs());
                     break;
             }
         }
@@ -499,10 +458,9 @@ namespace DevExpress.XtraGrid.Views.Base
             int handle = FocusedRowHandle;
             if (handle == focusedRowHandle)
                 return;
-            int previous = focusedRowHandle;
             focusedRowHandle = handle;
             if (FocusedRowChanged != null)
-                FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, handle));
+                FocusedRowChanged(this, new FocusedRowChangedEventArgs());
         }
 
         private void OnCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -510,7 +468,7 @@ namespace DevExpress.XtraGrid.Views.Base
             if (CustomDrawCell == null || e.RowIndex < 0)
                 return;
             AppearanceObject appearance = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor };
-            CustomDrawCell(this, new RowCellCustomDrawEventArgs(e.RowIndex, ColumnAt(e.ColumnIndex), e.Value, appearance));
+            CustomDrawCell(this, new RowCellCustomDrawEventArgs(appearance));
             e.CellStyle.BackColor = appearance.BackColor;
             e.CellStyle.ForeColor = appearance.ForeColor;
         }
@@ -519,7 +477,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             GridColumn column = ColumnAt(e.ColumnIndex);
-            CustomRowCellEditEventArgs args = new CustomRowCellEditEventArgs(e.RowIndex, column, column == null ? null : column.ColumnEdit);
+            CustomRowCellEditEventArgs args = new CustomRowCellEditEventArgs(column, column == null ? null : column.ColumnEdit);
             if (CustomRowCellEditForEditing != null)
                 CustomRowCellEditForEditing(this, args);
             Control editor = args.RepositoryItem == null ? null : args.RepositoryItem.CreateEditor();
@@ -546,14 +504,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class CustomRowCellEditEventArgs : EventArgs
     {
-        public CustomRowCellEditEventArgs(int rowHandle, GridColumn column, RepositoryItem repositoryItem)
+        internal CustomRowCellEditEventArgs(GridColumn column, RepositoryItem repositoryItem)
         {
-            RowHandle = rowHandle;
             Column = column;
             RepositoryItem = repositoryItem;
         }
-
-        public int RowHandle { get; private set; }
 
         public GridColumn Column { get; private set; }
 
@@ -564,12 +519,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class InitNewRowEventArgs : EventArgs
     {
-        public InitNewRowEventArgs(int rowHandle)
+        internal InitNewRowEventArgs()
         {
-            RowHandle = rowHandle;
         }
-
-        public int RowHandle { get; private set; }
     }
 
     public delegate void InitNewRowEventHandler(object sender, InitNewRowEventArgs e);
@@ -591,16 +543,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         {
             Columns = new List<BandedGridColumn>();
             Children = new List<GridBand>();
-            VisibleIndex = 0;
         }
-
-        public string Name { get; set; }
-
-        public string Caption { get; set; }
-
-        public int VisibleIndex { get; set; }
-
-        public int Width { get; set; }
 
         public List<BandedGridColumn> Columns { get; private set; }
 
@@ -646,6 +589,5 @@ namespace DevExpress.XtraGrid.Views.Layout
     /// <summary>Cards are not drawn: the rows are shown as a grid.</summary>
     public class LayoutView : ColumnView
     {
-        public LayoutViewCard TemplateCard { get; set; }
     }
 }

@@ -29,10 +29,6 @@ namespace DevExpress.XtraEditors
 
         public string Hint { get; set; }
 
-        public object Tag { get; set; }
-
-        public int ImageIndex { get; set; }
-
         public bool Visible
         {
             get { return visible; }
@@ -64,16 +60,6 @@ namespace DevExpress.XtraEditors
     {
         public NavigatorCustomButton() : base(NavigatorButtonType.Custom)
         {
-            ImageIndex = -1;
-        }
-
-        public NavigatorCustomButton(int imageIndex, int index, bool enabled, bool visible, string hint, object tag) : this()
-        {
-            ImageIndex = imageIndex;
-            Enabled = enabled;
-            Visible = visible;
-            Hint = hint;
-            Tag = tag;
         }
     }
 
@@ -118,17 +104,17 @@ namespace DevExpress.XtraEditors
             CustomButtons = new NavigatorCustomButtons();
         }
 
-        public NavigatorButton First { get; private set; }
-        public NavigatorButton PrevPage { get; private set; }
-        public NavigatorButton Prev { get; private set; }
-        public NavigatorButton Next { get; private set; }
-        public NavigatorButton NextPage { get; private set; }
-        public NavigatorButton Last { get; private set; }
-        public NavigatorButton Append { get; private set; }
-        public NavigatorButton Remove { get; private set; }
-        public NavigatorButton Edit { get; private set; }
-        public NavigatorButton EndEdit { get; private set; }
-        public NavigatorButton CancelEdit { get; private set; }
+        internal NavigatorButton First { get; private set; }
+        internal NavigatorButton PrevPage { get; private set; }
+        internal NavigatorButton Prev { get; private set; }
+        internal NavigatorButton Next { get; private set; }
+        internal NavigatorButton NextPage { get; private set; }
+        internal NavigatorButton Last { get; private set; }
+        internal NavigatorButton Append { get; private set; }
+        internal NavigatorButton Remove { get; private set; }
+        internal NavigatorButton Edit { get; private set; }
+        internal NavigatorButton EndEdit { get; private set; }
+        internal NavigatorButton CancelEdit { get; private set; }
         public NavigatorCustomButtons CustomButtons { get; private set; }
 
         /// <summary>The built-in buttons in strip order, then the custom ones.</summary>
@@ -147,7 +133,7 @@ namespace DevExpress.XtraEditors
 
     public class NavigatorButtonClickEventArgs : EventArgs
     {
-        public NavigatorButtonClickEventArgs(NavigatorButtonBase button)
+        internal NavigatorButtonClickEventArgs(NavigatorButtonBase button)
         {
             Button = button;
         }

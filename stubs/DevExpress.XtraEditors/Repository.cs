@@ -9,10 +9,6 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItem : Component, ISupportInitialize
     {
-        public string Name { get; set; }
-
-        public bool AutoHeight { get; set; }
-
         public void BeginInit()
         {
         }
@@ -42,23 +38,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {
-        private readonly Control owner;
-        private string caption;
-
-        public RepositoryItemCheckEdit()
-        {
-        }
-
-        internal RepositoryItemCheckEdit(Control owner)
-        {
-            this.owner = owner;
-        }
-
-        public string Caption
-        {
-            get { return owner != null ? owner.Text : caption; }
-            set { caption = value; if (owner != null) owner.Text = value; }
-        }
     }
 
     public class RepositoryItemRadioGroup : RepositoryItem

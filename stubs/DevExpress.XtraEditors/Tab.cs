@@ -14,22 +14,15 @@ namespace DevExpress.XtraTab
 
     public class TabPageChangedEventArgs : EventArgs
     {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page)
+        internal TabPageChangedEventArgs()
         {
-            PrevPage = prevPage;
-            Page = page;
         }
-
-        public XtraTabPage PrevPage { get; private set; }
-
-        public XtraTabPage Page { get; private set; }
     }
 
     public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
 
     public class XtraTabControl : TabControl, ISupportInitialize
     {
-        private XtraTabPage previous;
         private DefaultBoolean showTabHeader = DefaultBoolean.Default;
 
         public event TabPageChangedEventHandler SelectedPageChanged;
@@ -75,10 +68,8 @@ namespace DevExpress.XtraTab
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            XtraTabPage page = SelectedTabPage;
             if (SelectedPageChanged != null)
-                SelectedPageChanged(this, new TabPageChangedEventArgs(previous, page));
-            previous = page;
+                SelectedPageChanged(this, new TabPageChangedEventArgs());
         }
     }
 }

@@ -5,17 +5,16 @@ using System.Windows.Forms;
 
 namespace DevExpress.Utils
 {
-    public enum DefaultBoolean { True, False, Default }
+    public enum DefaultBoolean { False, Default }
 
-    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum HorzAlignment { Default, Center, Far }
 
-    public enum VertAlignment { Default, Top, Center, Bottom }
+    public enum VertAlignment { Default, Center, Bottom }
 
     public class AppearanceOptions
     {
         public bool UseFont { get; set; }
         public bool UseForeColor { get; set; }
-        public bool UseBackColor { get; set; }
         public bool UseTextOptions { get; set; }
     }
 
@@ -43,7 +42,7 @@ namespace DevExpress.Utils
         }
 
         /// <summary>The ContentAlignment these options stand for (Default is near/top).</summary>
-        public ContentAlignment ToContentAlignment()
+        internal ContentAlignment ToContentAlignment()
         {
             int column = hAlignment == HorzAlignment.Center ? 1 : hAlignment == HorzAlignment.Far ? 2 : 0;
             int row = vAlignment == VertAlignment.Center ? 1 : vAlignment == VertAlignment.Bottom ? 2 : 0;
@@ -59,18 +58,18 @@ namespace DevExpress.Utils
         private Color foreColor = Color.Empty;
         private Color backColor = Color.Empty;
 
-        public AppearanceObject() : this(null)
+        internal AppearanceObject() : this(null)
         {
         }
 
-        public AppearanceObject(Control owner)
+        internal AppearanceObject(Control owner)
         {
             this.owner = owner;
             Options = new AppearanceOptions();
             TextOptions = new TextOptions(this);
         }
 
-        public event EventHandler Changed;
+        internal event EventHandler Changed;
 
         public AppearanceOptions Options { get; private set; }
 

@@ -10,15 +10,15 @@ namespace DevExpress.XtraPrinting
     {
         private const int PageWidth = 612, PageHeight = 792, Margin = 50, FontSize = 10, LineHeight = 14;
 
-        public TextPage(IEnumerable<string> lines)
+        internal TextPage(IEnumerable<string> lines)
         {
             Lines = new List<string>(lines);
         }
 
-        public List<string> Lines { get; private set; }
+        internal List<string> Lines { get; private set; }
 
         /// <summary>Draws the lines from the top of bounds, as many as fit.</summary>
-        public void Draw(Graphics graphics, Rectangle bounds, Font font)
+        internal void Draw(Graphics graphics, Rectangle bounds, Font font)
         {
             float y = bounds.Top;
             foreach (string line in Lines)
@@ -31,7 +31,7 @@ namespace DevExpress.XtraPrinting
         }
 
         /// <summary>Writes a one-page US Letter PDF with the lines in Helvetica, as many as fit.</summary>
-        public void WritePdf(Stream stream)
+        internal void WritePdf(Stream stream)
         {
             StringBuilder text = new StringBuilder();
             text.AppendFormat("BT /F1 {0} Tf {1} TL {2} {3} Td\n", FontSize, LineHeight, Margin, PageHeight - Margin);

@@ -34,7 +34,6 @@ namespace DevExpress.XtraReports.Parameters
         public ParameterType ParameterType
         {
             get { return (ParameterType)Enum.Parse(typeof(ParameterType), Type == typeof(float) ? "Float" : Type.Name); }
-            set { Type = value == ParameterType.Float ? typeof(float) : System.Type.GetType("System." + value); }
         }
     }
 
@@ -47,8 +46,6 @@ namespace DevExpress.XtraReports.UI
 {
     public class Band
     {
-        public string Name { get; set; }
-
         public float Height { get; set; }
     }
 
@@ -94,7 +91,7 @@ namespace DevExpress.XtraReports.UI
         public bool ShowPrintStatusDialog { get; set; }
 
         /// <summary>The layout as text, as loaded, edited in the designer and saved.</summary>
-        public string LayoutText { get; set; }
+        internal string LayoutText { get; set; }
 
         public void BeginInit()
         {
@@ -146,7 +143,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         /// <summary>The page's lines: "name: value" for each parameter, then each table's name and first row.</summary>
-        public TextPage CreatePage()
+        internal TextPage CreatePage()
         {
             List<string> lines = new List<string>();
             foreach (Parameter parameter in Parameters)
@@ -185,12 +182,9 @@ namespace DevExpress.XtraReports.UserDesigner
 
     public class ReportStateEventArgs : EventArgs
     {
-        public ReportStateEventArgs(ReportState reportState)
+        internal ReportStateEventArgs()
         {
-            ReportState = reportState;
         }
-
-        public ReportState ReportState { get; private set; }
     }
 
     public delegate void ReportStateEventHandler(object sender, ReportStateEventArgs e);
@@ -218,7 +212,7 @@ namespace DevExpress.XtraReports.UserDesigner
             Controls.Add(status);
         }
 
-        public XtraReport Report { get; private set; }
+        internal XtraReport Report { get; private set; }
 
         public event ReportStateEventHandler ReportStateChanged;
 
@@ -233,11 +227,11 @@ namespace DevExpress.XtraReports.UserDesigner
                 reportState = value;
                 status.Text = "Report state: " + value;
                 if (ReportStateChanged != null)
-                    ReportStateChanged(this, new ReportStateEventArgs(value));
+                    ReportStateChanged(this, new ReportStateEventArgs());
             }
         }
 
-        public void OpenReport(XtraReport report)
+        internal void OpenReport(XtraReport report)
         {
             Report = report;
             opening = true;
