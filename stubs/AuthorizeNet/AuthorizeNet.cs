@@ -10,20 +10,10 @@ namespace AuthorizeNet
 {
     public class Environment
     {
-        public static readonly Environment SANDBOX = new Environment("SANDBOX");
-        public static readonly Environment PRODUCTION = new Environment("PRODUCTION");
+        public static readonly Environment SANDBOX = new Environment();
+        public static readonly Environment PRODUCTION = new Environment();
 
-        private readonly string name;
-
-        private Environment(string name)
-        {
-            this.name = name;
-        }
-
-        public override string ToString()
-        {
-            return name;
-        }
+        private Environment() { }
     }
 }
 

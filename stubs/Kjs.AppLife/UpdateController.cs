@@ -14,8 +14,6 @@ namespace Kjs.AppLife.Update.Controller
 
     public class UpdateController : Component
     {
-        public UpdateController() { }
-
         public UpdateController(IContainer container)
         {
             container.Add(this);

@@ -10,7 +10,7 @@ namespace ZylSerialPort
 {
     public class DataEventArgs : EventArgs
     {
-        public DataEventArgs(byte[] buffer)
+        internal DataEventArgs(byte[] buffer)
         {
             Buffer = buffer;
         }

@@ -55,8 +55,6 @@ namespace nsoftware.IPWorks
         private TcpListener listener;
         private int lastId;
 
-        public Ipdaemon() { }
-
         public Ipdaemon(IContainer container)
         {
             container.Add(this);

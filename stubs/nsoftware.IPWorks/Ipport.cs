@@ -27,8 +27,6 @@ namespace nsoftware.IPWorks
 
         private TcpClient client;
 
-        public Ipport() { }
-
         public Ipport(IContainer container)
         {
             container.Add(this);

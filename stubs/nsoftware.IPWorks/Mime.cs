@@ -26,11 +26,6 @@ namespace nsoftware.IPWorks
     {
         public Mime() { }
 
-        public Mime(IContainer container)
-        {
-            container.Add(this);
-        }
-
         public string RuntimeLicense { get; set; }
         public MIMEPartList Parts { get; } = new MIMEPartList();
         public string MessageHeadersString { get; private set; } = "";

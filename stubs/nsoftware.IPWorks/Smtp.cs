@@ -54,11 +54,6 @@ namespace nsoftware.IPWorks
 
         public Smtp() { }
 
-        public Smtp(IContainer container)
-        {
-            container.Add(this);
-        }
-
         public string RuntimeLicense { get; set; }
         public string MailServer { get; set; }
         public int MailPort { get; set; } = 25;
