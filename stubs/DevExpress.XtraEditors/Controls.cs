@@ -26,33 +26,38 @@ namespace DevExpress.XtraEditors.Controls
         }
     }
 
-    public class RadioGroupItemCollection : List<RadioGroupItem>
+    /// <summary>A list that tells the control owning it when items are added or cleared.</summary>
+    public class ChangingList<T> : List<T>
     {
-        public event EventHandler CollectionChanged;
+        internal event EventHandler Changed;
 
-        public new void Add(RadioGroupItem item)
+        public new void Add(T item)
         {
             base.Add(item);
-            OnCollectionChanged();
+            OnChanged();
         }
 
-        public new void AddRange(IEnumerable<RadioGroupItem> items)
+        public new void AddRange(IEnumerable<T> items)
         {
             base.AddRange(items);
-            OnCollectionChanged();
+            OnChanged();
         }
 
         public new void Clear()
         {
             base.Clear();
-            OnCollectionChanged();
+            OnChanged();
         }
 
-        private void OnCollectionChanged()
+        private void OnChanged()
         {
-            if (CollectionChanged != null)
-                CollectionChanged(this, EventArgs.Empty);
+            if (Changed != null)
+                Changed(this, EventArgs.Empty);
         }
+    }
+
+    public class RadioGroupItemCollection : ChangingList<RadioGroupItem>
+    {
     }
 
     /// <summary>An item of a CheckedListBoxControl; once added, its CheckState is the list's.</summary>

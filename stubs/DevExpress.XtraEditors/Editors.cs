@@ -239,7 +239,7 @@ namespace DevExpress.XtraEditors
         public RadioGroup()
         {
             Properties = new RepositoryItemRadioGroup();
-            Properties.Items.CollectionChanged += (sender, e) => CreateButtons();
+            Properties.Items.Changed += (sender, e) => CreateButtons();
         }
 
         public RepositoryItemRadioGroup Properties { get; private set; }

@@ -63,27 +63,8 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class NavigatorCustomButtons : List<NavigatorCustomButton>
+    public class NavigatorCustomButtons : Controls.ChangingList<NavigatorCustomButton>
     {
-        internal event EventHandler Changed;
-
-        public new void Add(NavigatorCustomButton button)
-        {
-            base.Add(button);
-            OnChanged();
-        }
-
-        public new void AddRange(IEnumerable<NavigatorCustomButton> buttons)
-        {
-            base.AddRange(buttons);
-            OnChanged();
-        }
-
-        private void OnChanged()
-        {
-            if (Changed != null)
-                Changed(this, EventArgs.Empty);
-        }
     }
 
     public class NavigatorButtons
