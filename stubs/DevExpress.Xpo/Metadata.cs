@@ -14,6 +14,10 @@ namespace DevExpress.Xpo {
 	[AttributeUsage(AttributeTargets.Property)]
 	public class AggregatedAttribute : Attribute { }
 
+	/// <summary>A property kept in memory only, with no column.</summary>
+	[AttributeUsage(AttributeTargets.Property)]
+	public class NonPersistentAttribute : Attribute { }
+
 	/// <summary>The column a property is stored in.</summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class PersistentAttribute : Attribute {
@@ -52,7 +56,7 @@ namespace DevExpress.Xpo.Metadata {
 			ClassType = classType;
 			TableName = classType.Name;
 			foreach (PropertyInfo property in classType.GetProperties(BindingFlags.Public | BindingFlags.Instance)) {
-				if (property.DeclaringType == typeof(XPObject) || property.GetIndexParameters().Length > 0)
+				if (property.DeclaringType == typeof(XPObject) || property.GetIndexParameters().Length > 0 || property.IsDefined(typeof(NonPersistentAttribute), true))
 					continue;
 				if (property.CanRead && property.GetSetMethod() != null && XPMemberInfo.IsStored(property.PropertyType))
 					Members.Add(new XPMemberInfo(property));

@@ -256,17 +256,17 @@ namespace Unattended
                         if (!String.IsNullOrEmpty(step.Entry) || (step.FieldType == Database.FieldDataType.Image))
                         {
                             Trace.WriteLine(string.Format("Parameter '{0}': '{1}'", Name, step.Entry));
-                            if (step.FieldType == Database.FieldDataType.Numeric)
+                            if (step.FieldType == Database.FieldDataType.Double)
                             {
                                 // Entries are converted with the current culture, so decimal
                                 // separators follow the machine's locale.
                                 return Convert.ToDouble(step.Entry);
                             }
-                            else if (step.FieldType == Database.FieldDataType.Date)
+                            else if (step.FieldType == Database.FieldDataType.DateTime)
                             {
                                 return DateTime.Parse(step.Entry);
                             }
-                            else if (step.FieldType == Database.FieldDataType.Bit)
+                            else if (step.FieldType == Database.FieldDataType.Boolean)
                             {
                                 // Bit entries accept TRUE or FALSE in any case. Anything else must
                                 // be an integer, where nonzero means true, and a non-numeric value
@@ -315,7 +315,7 @@ namespace Unattended
                 return null;
             }
             string SQL;
-            if ((Step.PromptType == Database.PromptType.dxLookup) && (String.IsNullOrEmpty(Step.LookupTable.Select)))
+            if ((Step.PromptType == Database.PromptType.List) && (String.IsNullOrEmpty(Step.LookupTable.Select)))
             {
                 SQL = string.Format("SELECT \"{0}\", \"{1}\" FROM \"{2}\"", Step.LookupDisplayField, Step.LookupValueField, Step.LookupTable.TableName);
                 if (!String.IsNullOrEmpty(Step.LookupFilter))
@@ -366,7 +366,7 @@ namespace Unattended
             {
                 return "Empty Step";
             }
-            if ((Step.PromptType == Database.PromptType.dxLookup) || (Step.PromptType == Database.PromptType.DropDown))
+            if ((Step.PromptType == Database.PromptType.List) || (Step.PromptType == Database.PromptType.Gallery))
             {
                 if (String.IsNullOrEmpty(Step.Entry))
                 {
@@ -442,7 +442,7 @@ namespace Unattended
         static AuthorizeNETProcessor processor = new AuthorizeNETProcessor();
         private static bool InsertRecord(UniConnection connection, Database.UnattendedSequence Sequence, Database.Database.DbSchema Schema)
         {
-            if (Schema == Database.Database.DbSchema.Repository)
+            if (Schema == Database.Database.DbSchema.SolleNia)
             {
                 // Inbound, Ticket and Truck use the built-in logic only when the table has no
                 // Insert SQL configured. Otherwise the configured statement runs with parameters
@@ -1739,7 +1739,7 @@ namespace Unattended
             // The entry fills @Value first. Filter parameters follow, in the order GetParamValues
             // finds them.
             Parameters.Add(Step.Entry);
-            if ((Step.PromptType == Database.PromptType.Entry) || (Step.PromptType == Database.PromptType.Numeric))
+            if ((Step.PromptType == Database.PromptType.AlphaKeyboard) || (Step.PromptType == Database.PromptType.NumberKeyboard))
             {
                 string SQL = string.Format("SELECT * FROM \"{0}\" WHERE \"{1}\"=@Value", Step.ValidationTable.TableName, Step.ValidationKey);
                 if (!String.IsNullOrEmpty(Step.LookupFilter))
@@ -2031,7 +2031,7 @@ namespace Unattended
                     (!string.IsNullOrEmpty(step.LookupTable.TableName)) &&
                     (ds.Tables.IndexOf(step.LookupTable.Table) < 0))
                 {
-                    if ((step.PromptType == Database.PromptType.Blob) && (!string.IsNullOrEmpty(step.LookupKey)))
+                    if ((step.PromptType == Database.PromptType.Lookup) && (!string.IsNullOrEmpty(step.LookupKey)))
                     {
                         string SQL = string.Format("SELECT * FROM \"{0}\" WHERE \"{1}\"=@Value", step.LookupTable.TableName, step.LookupKey);
                         if (!String.IsNullOrEmpty(step.LookupFilter))
@@ -2042,7 +2042,7 @@ namespace Unattended
                         data.TableName = step.LookupTable.Table;
                         ds.Tables.Add(data);
                     }
-                    if ((step.PromptType == Database.PromptType.dxLookup) && (!string.IsNullOrEmpty(step.LookupValueField)))
+                    if ((step.PromptType == Database.PromptType.List) && (!string.IsNullOrEmpty(step.LookupValueField)))
                     {
                         string SQL = string.Format("SELECT * FROM \"{0}\" WHERE \"{1}\"=@Value", step.LookupTable.TableName, step.LookupValueField);
                         if (!String.IsNullOrEmpty(step.LookupFilter))
@@ -2077,7 +2077,7 @@ namespace Unattended
                     string value = GetValue(step);
                     if (table.Columns.IndexOf(step.FieldName) < 0)
                     {
-                        if (step.PromptType == Database.PromptType.Image)
+                        if (step.PromptType == Database.PromptType.Signature)
                         {
                             table.Columns.Add(step.FieldName, typeof(System.Drawing.Bitmap));
                         }
@@ -2086,7 +2086,7 @@ namespace Unattended
                             table.Columns.Add(step.FieldName, typeof(string));
                         }
                     }
-                    if (step.PromptType == Database.PromptType.Image)
+                    if (step.PromptType == Database.PromptType.Signature)
                     {
                         row[step.FieldName] = step.Image;
                     }

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using System.Data;
-using Unattended.Scanner;
 using DevExpress.Xpo;
 using Unattended.Database;
 

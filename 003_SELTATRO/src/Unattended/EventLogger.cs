@@ -4,12 +4,7 @@ using System.Diagnostics;
 using Unattended.Database;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
-using Unattended.EconoPrintService;
 using System.Net.Sockets;
-using Unattended.Announcements;
-using Unattended.EmailModule;
-using Unattended.EmailScheduler;
-using Unattended.TPService;
 using System.ComponentModel.Design;
 
 namespace Unattended

@@ -883,6 +883,7 @@ namespace Unattended
                         break;
                     }
                 case PromptType.Dialog:
+                case PromptType.Message:
                     {
                         ShowMessage(I);
                         break;
@@ -1986,7 +1987,7 @@ namespace Unattended
         /// Parameters with no matching step, or with a value that cannot be parsed, keep their
         /// current value.
         /// </summary>
-        private void GetParameterValue(Parameter parameter)
+        private void GetParameterValue(DevExpress.XtraReports.Parameters.Parameter parameter)
         {
             if ((parameter == null) ||
                 (string.IsNullOrEmpty(parameter.Name)))

@@ -60,7 +60,9 @@ namespace Unattended.Database {
 		
 		Compare = 13,
 
-		Scales = 14
+		Scales = 14,
+
+		Message = 15
 	}
 	
 	/// <summary>
