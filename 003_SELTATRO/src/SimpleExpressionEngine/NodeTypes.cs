@@ -2,8 +2,8 @@ using System;
 namespace SimpleExpressionEngine
 {
 	/// <summary>
-	/// Every node returns a boxed object; arithmetic nodes unbox doubles, while other nodes may
-	/// yield strings, dates, bools or ints.
+	/// Every node returns a boxed object; arithmetic nodes convert their operands to double, while
+	/// other nodes may yield strings, dates, bools or ints.
 	/// </summary>
 	public abstract class Node
 	{
@@ -59,9 +59,7 @@ namespace SimpleExpressionEngine
 		public override object Eval(IContext ctx)
 		{
 			var rhs = _rhs.Eval(ctx);
-			// The cast unboxes, so the operand must yield a boxed double; an int from TRUNC or an
-			// Integer field throws InvalidCastException.
-			return _op((double)rhs);
+			return _op(Convert.ToDouble(rhs));
 		}
 
 		Node _rhs;
@@ -81,7 +79,7 @@ namespace SimpleExpressionEngine
 		{
 			var lhs = _lhs.Eval(ctx);
 			var rhs = _rhs.Eval(ctx);
-			return _op((double)lhs, (double)rhs);
+			return _op(Convert.ToDouble(lhs), Convert.ToDouble(rhs));
 		}
 
 		Node _lhs;
