@@ -36,11 +36,7 @@ namespace Unattended
         private RemObjects.SDK.SoapMessage lMessage;
         private SolleNia.IUnattendedService lService;
 
-        /// <summary>
-        /// This is shared by all stations, so the last station to connect sets the scale I/O client
-        /// that every station uses.
-        /// </summary>
-        private static IScaleService lScaleService;
+        private SELTATRO.IScaleService lScaleService;
 
         private Thread watchdog;
         private nsoftware.IPWorks.Http http;
