@@ -40,9 +40,10 @@ namespace VistaDB.Provider {
 		public override string ServerVersion { get { return Inner == null ? string.Empty : Inner.ServerVersion; } }
 		public override ConnectionState State { get { return Inner == null ? ConnectionState.Closed : Inner.State; } }
 
+		/// <summary>Guids are kept as text, so a Guid and its string compare equal, as a UniqueIdentifier and a string do in VistaDB.</summary>
 		public override void Open() {
 			if (Inner == null)
-				Inner = new SqliteConnection("Data Source=" + DataSource);
+				Inner = new SqliteConnection("Data Source=" + DataSource + ";BinaryGUID=False");
 			Inner.Open();
 		}
 

@@ -208,10 +208,12 @@ namespace Unattended
                 try
                 {
                     var I = ScaleManager.Instance;
-                    // With no scale manager yet, this skips the one-second sleep at the bottom of
-                    // the loop, so the thread spins until the manager exists.
+                    // With no scale manager yet, the scale is checked again on the next pass.
                     if (I == null)
+                    {
+                        Thread.Sleep(1000);
                         continue;
+                    }
 
                     double Weight = I.GetScaleWeight(ScaleId);
 
@@ -1714,8 +1716,8 @@ namespace Unattended
                         Repository.ExecSQL(Sequence.Table.Database, "UPDATE \"Ticket\" SET \"Signature\"=@Signature WHERE \"Oid\"=@Oid", sig, recOid);
 
                         // Save a copy of the image file
-                        var f = string.Format("{0}\\{1}-signature.jpg",
-                            Station.DocumentFolder, attOid);
+                        var f = Path.Combine(Station.DocumentFolder,
+                            string.Format("{0}-signature.jpg", attOid));
 
                         Trace.WriteLine(string.Format("{0} is {1}x{2}", f, Step.Image.Width, Step.Image.Height));
 
@@ -2816,7 +2818,7 @@ namespace Unattended
             }
 
             var oid = Guid.NewGuid();
-            var I = new SequenceStep(null);
+            var I = new SequenceStep(Session);
 
             I.StepNumber = -1;
             I.FieldName = "Oid";
