@@ -21,35 +21,43 @@ namespace SeltaTro.Tests
             return port;
         }
 
+        // A camera on loopback that answers every request with the frame, an image of the given size in the given format.
+        internal static HttpListener Camera(Size size, ImageFormat format, out byte[] frame, out string url)
+        {
+            using (var bitmap = new Bitmap(size.Width, size.Height))
+            using (var image = new MemoryStream())
+            {
+                bitmap.Save(image, format);
+                frame = image.ToArray();
+            }
+            url = "http://127.0.0.1:" + FreePort() + "/";
+            var camera = new HttpListener();
+            camera.Prefixes.Add(url);
+            camera.Start();
+            var served = frame;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var context = camera.GetContext();
+                        context.Response.OutputStream.Write(served, 0, served.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            return camera;
+        }
+
         [Fact]
         public void PollingACameraKeepsItsLatestFrame()
         {
             byte[] frame;
-            using (var bitmap = new Bitmap(3, 2))
-            using (var png = new MemoryStream())
+            string url;
+            using (Camera(new Size(3, 2), ImageFormat.Png, out frame, out url))
             {
-                bitmap.Save(png, ImageFormat.Png);
-                frame = png.ToArray();
-            }
-            var url = "http://127.0.0.1:" + FreePort() + "/";
-            using (var camera = new HttpListener())
-            {
-                camera.Prefixes.Add(url);
-                camera.Start();
-                new Thread(() =>
-                {
-                    try
-                    {
-                        while (true)
-                        {
-                            var context = camera.GetContext();
-                            context.Response.OutputStream.Write(frame, 0, frame.Length);
-                            context.Response.Close();
-                        }
-                    }
-                    catch (Exception) { }
-                }) { IsBackground = true }.Start();
-
                 var monitor = new CameraMonitor { URL = url + "video.jpg" };
                 monitor.Start();
                 try

@@ -325,30 +325,9 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
         public void ACameraSnapshotIsSavedWithTheTransaction()
         {
             byte[] frame;
-            using (var bitmap = new Bitmap(4, 3))
-            using (var jpeg = new MemoryStream())
+            string url;
+            using (CameraMonitorTests.Camera(new Size(4, 3), ImageFormat.Jpeg, out frame, out url))
             {
-                bitmap.Save(jpeg, ImageFormat.Jpeg);
-                frame = jpeg.ToArray();
-            }
-            var url = "http://127.0.0.1:" + CameraMonitorTests.FreePort() + "/";
-            using (var camera = new HttpListener())
-            {
-                camera.Prefixes.Add(url);
-                camera.Start();
-                new Thread(() =>
-                {
-                    try
-                    {
-                        while (true)
-                        {
-                            var context = camera.GetContext();
-                            context.Response.OutputStream.Write(frame, 0, frame.Length);
-                            context.Response.Close();
-                        }
-                    }
-                    catch (Exception) { }
-                }) { IsBackground = true }.Start();
                 station.Cameras.Add(new Camera(session) { Enabled = true, Description = "Front", URL = url + "snapshot.jpg" });
                 var running = Start(TicketSequence());
                 running.CompleteStep("60000");
