@@ -106,7 +106,8 @@ namespace RemObjects.SDK.Server
 		}
 
 		/// <summary>Looks among the loaded assemblies for a [Service] of that interface name whose invoker
-		/// has Invoke_&lt;method&gt;. Two services may share a name, so the method decides between them.</summary>
+		/// has Invoke_&lt;method&gt;. Two services of two libraries may share a name and a method, so the
+		/// one whose invoker writes the request's library name is taken first.</summary>
 		static KeyValuePair<ServiceAttribute, MethodInfo> FindInvoker(string library, string interfaceName, string method)
 		{
 			string key = library + "." + interfaceName + "." + method;
@@ -115,6 +116,7 @@ namespace RemObjects.SDK.Server
 				KeyValuePair<ServiceAttribute, MethodInfo> found;
 				if (invokers.TryGetValue(key, out found))
 					return found;
+				found = default(KeyValuePair<ServiceAttribute, MethodInfo>);
 				foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
 				{
 					Type[] types;
@@ -125,12 +127,30 @@ namespace RemObjects.SDK.Server
 						var service = type == null ? null : (ServiceAttribute)Attribute.GetCustomAttribute(type, typeof(ServiceAttribute));
 						var invoke = service != null && service.Name == interfaceName && service.InvokerClass != null
 							? service.InvokerClass.GetMethod("Invoke_" + method, BindingFlags.Public | BindingFlags.Static) : null;
-						if (invoke != null)
+						if (invoke == null) continue;
+						if (NamesLibrary(invoke, library))
 							return invokers[key] = new KeyValuePair<ServiceAttribute, MethodInfo>(service, invoke);
+						if (found.Value == null)
+							found = new KeyValuePair<ServiceAttribute, MethodInfo>(service, invoke);
 					}
 				}
+				if (found.Value != null)
+					return invokers[key] = found;
 			}
 			throw new InvalidOperationException(string.Format("Unknown method {0}.{1}.{2}", library, interfaceName, method));
+		}
+
+		/// <summary>True when the invoker's code loads the library name as a string (ldstr).</summary>
+		static bool NamesLibrary(MethodInfo invoke, string library)
+		{
+			byte[] il = invoke.GetMethodBody().GetILAsByteArray();
+			for (int i = 0; i + 4 < il.Length; i++)
+			{
+				if (il[i] != 0x72) continue;
+				try { if (invoke.Module.ResolveString(BitConverter.ToInt32(il, i + 1)) == library) return true; }
+				catch (ArgumentException) { }
+			}
+			return false;
 		}
 
 		protected override void Dispose(bool disposing)

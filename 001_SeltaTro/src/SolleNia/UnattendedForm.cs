@@ -145,6 +145,7 @@ namespace SolleNia
         public UnattendedForm()
         {
             InitializeComponent();
+            tmrStart_Tick(this, EventArgs.Empty);
         }
 
         private void CreditCard_OnCancel()
@@ -191,6 +192,35 @@ namespace SolleNia
                 Disconnect();
             }
 
+        }
+
+        /// <summary>
+        /// Sends the tracks of a swiped card, guarded like SendCard.
+        /// </summary>
+        public void SendCreditCard(string Track1, string Track2, string Track3)
+        {
+            if (Processing)
+                return;
+            try
+            {
+                Processing = true;
+                if (Ping())
+                    lService.CreditCard(Track1, Track2, Track3, Station);
+                else
+                {
+                    Mode = OperatingMode.Idle;
+                    Idle.Caption = "SYSTEM OFFLINE";
+                }
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(e.ToString());
+            }
+            finally
+            {
+                Processing = false;
+                Disconnect();
+            }
         }
 
         public void Disconnect()
@@ -331,6 +361,11 @@ namespace SolleNia
 
         public void SelectKeyboard(int Mode)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<int>(SelectKeyboard), Mode);
+                return;
+            }
             // The number is cast straight to ucKeyboard.KeyboardMode, so it must be one of that
             // enum's values.
             Keyboard.Mode = (ucKeyboard.KeyboardMode)Mode;
@@ -338,6 +373,11 @@ namespace SolleNia
 
         public void LoadCustomKeyboard(string Filename)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string>(LoadCustomKeyboard), Filename);
+                return;
+            }
             Keyboard.LoadCustomKeyboard(Filename);
         }
 
@@ -390,8 +430,8 @@ namespace SolleNia
         {
             try
             {
-                // One-shot timer, about one second after the form is built. Disabling it first
-                // keeps the screens from being created twice.
+                // Runs once, from the constructor, so the screens exist before a host hands the
+                // form to Controller. Disabling the timer keeps the screens from being created twice.
                 tmrStart.Enabled = false;
                 Main = new ucMain();
                 Controls.Add(Main);
@@ -695,11 +735,15 @@ namespace SolleNia
         }
 
         /// <summary>
-        /// Unlike the other item methods, this one does not marshal to the UI thread. Only MainMenu
-        /// accepts single items.
+        /// Only MainMenu accepts single items.
         /// </summary>
         public void AddItem(string Caption, string Entry, Image Icon)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string, string, Image>(AddItem), Caption, Entry, Icon);
+                return;
+            }
             switch (Mode)
             {
                 case OperatingMode.MainMenu:

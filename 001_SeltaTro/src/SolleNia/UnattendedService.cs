@@ -121,6 +121,17 @@ namespace SolleNia
 
         public virtual void ClearItems()
         {
+            try
+            {
+                if (Controller.MainForm != null)
+                {
+                    Controller.MainForm.ClearItems();
+                }
+            }
+            catch (Exception e)
+            {
+                Trace.WriteLine(e.ToString());
+            }
         }
 
         public virtual void SetMode(int Mode) //take int as param

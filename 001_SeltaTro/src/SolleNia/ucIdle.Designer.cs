@@ -46,7 +46,6 @@ namespace SolleNia
             // 
             // tmrRestart
             // 
-            this.tmrRestart.Enabled = true;
             this.tmrRestart.Interval = 5000;
             this.tmrRestart.Tick += new System.EventHandler(this.tmrRestart_Tick);
             // 

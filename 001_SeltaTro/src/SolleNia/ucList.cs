@@ -1,6 +1,4 @@
 using SeltaTro.Controls;
-using SolleNia.Business;
-using SolleNia.Helpers;
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -9,7 +7,6 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using UniversalEPS.Helpers;
 
 namespace SolleNia
 {

@@ -128,7 +128,7 @@ namespace SolleNia
 		private string GetWeight(string ScaleName)
 		{
 			// An unknown scale name shows a zero reading and adds nothing to Gross.
-			if(ScaleServerService.ScaleManager.Instance.IsValidScale(ScaleName))
+			if(ScaleServerService.ScaleManager.Instance != null && ScaleServerService.ScaleManager.Instance.IsValidScale(ScaleName))
 			{
 				ScaleServerService.Scale theScale = ScaleServerService.ScaleManager.Instance.GetScale(ScaleName);
 						

@@ -107,14 +107,10 @@ namespace SeltaTro.Controls
 		{
 			get
 			{
-				if (Environment.OSVersion.Platform == PlatformID.WinCE)
-				{
-					string result = LocalSettings.ReadString("Passwords", "Tech", _TechPassword);
-					if (string.IsNullOrEmpty(result))
-						return ("2835");
-					return result;
-				}
-				return _TechPassword;
+				string result = LocalSettings.ReadString("Passwords", "Tech", _TechPassword);
+				if (string.IsNullOrEmpty(result))
+					return ("2835");
+				return result;
 			}
 			set
 			{
@@ -138,14 +134,10 @@ namespace SeltaTro.Controls
 		{
 			get
 			{
-				if (Environment.OSVersion.Platform == PlatformID.WinCE)
-				{
-					string result = LocalSettings.ReadString("Passwords", "User", _UserPassword);
-					if (string.IsNullOrEmpty(result))
-						return ("2050");
-					return result;
-				}
-				return _UserPassword;
+				string result = LocalSettings.ReadString("Passwords", "User", _UserPassword);
+				if (string.IsNullOrEmpty(result))
+					return ("2050");
+				return result;
 			}
 			set
 			{
