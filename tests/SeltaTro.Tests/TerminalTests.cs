@@ -251,20 +251,18 @@ namespace SeltaTro.Tests
         {
             terminal.Station.SetMode(1);
             terminal.Pump(() => terminal.Form.Controls[0] is ucMain);
-            bool listed = false; string seen = "";
+            bool listed = false;
+            int shown = 0;
             var poll = new System.Windows.Forms.Timer { Interval = 200 };
             poll.Tick += (s, e) =>
             {
                 var password = Application.OpenForms.OfType<PasswordDialog>().FirstOrDefault();
-                if (password != null && password.Tag == null)
-                {
-                    password.Tag = "typed"; seen += "P";
+                // Types once the password dialog has shown for half a second.
+                if (password != null && ++shown == 3)
                     SendKeys.Send("2835{ENTER}");
-                }
                 var admin = Application.OpenForms.OfType<AdminDialog>().FirstOrDefault();
                 if (admin != null)
                 {
-                    seen += "A" + ((GalleryControl)Find(admin, "galleryControl1")).Items.Count;
                     var tiles = ((GalleryControl)Find(admin, "galleryControl1")).Items;
                     listed = tiles.Any(t => t.Value is AdminPageItem && ((AdminPageItem)t.Value).PageType == typeof(SolleNia.Admin.ScaleViewerSettings));
                     poll.Stop();
@@ -275,12 +273,12 @@ namespace SeltaTro.Tests
             var hold = UiThread.Run(() =>
             {
                 var logo = Find(terminal.Screen<ucMain>(), "logoButton1");
-                return TerminalFixture.At(logo, logo.Width / 2, logo.Height / 2) + "mousedown 1 sleep 6 mouseup 1";
+                return TerminalFixture.At(logo, logo.Width / 2, logo.Height / 2) + "mousedown 1 sleep 5 mouseup 1";
             });
             Process.Start(new ProcessStartInfo("xdotool", hold) { UseShellExecute = false });
             try
             {
-                Assert.True(terminal.Pump(() => listed), seen + string.Join("|", terminal.Traced.Where(l => !l.Contains("Ping") && !l.StartsWith("  at"))));
+                Assert.True(terminal.Pump(() => listed));
             }
             finally
             {
