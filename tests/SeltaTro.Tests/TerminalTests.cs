@@ -264,7 +264,7 @@ namespace SeltaTro.Tests
                 if (admin != null)
                 {
                     var tiles = ((GalleryControl)Find(admin, "galleryControl1")).Items;
-                    listed = tiles.Any(t => t.Value is AdminPageItem && ((AdminPageItem)t.Value).PageType == typeof(SolleNia.Admin.ScaleViewerSettings));
+                    listed = tiles.Count(t => t.Value is AdminPageItem && ((AdminPageItem)t.Value).PageType == typeof(SolleNia.Admin.ScaleViewerSettings)) == 1;
                     poll.Stop();
                     admin.Close();
                 }

@@ -46,7 +46,8 @@ namespace SeltaTro.Forms
             try
             {
                 dlg.ScanAssembly(caller, mode);
-                dlg.ScanAssembly(Assembly.GetExecutingAssembly(), mode);
+                if (caller != Assembly.GetExecutingAssembly())
+                    dlg.ScanAssembly(Assembly.GetExecutingAssembly(), mode);
 
                 dlg.AddRegisteredPanels(mode);
 
