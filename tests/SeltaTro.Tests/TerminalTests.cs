@@ -247,6 +247,21 @@ namespace SeltaTro.Tests
         }
 
         [Fact]
+        public void ScaleCallsAnswerFromTheScaleManagersScales()
+        {
+            using (var manager = new ScaleServerService.ScaleManager())
+            {
+                manager.Scales.Add(new ScaleServerService.Scale { ScaleName = "A", Units = "kg" });
+                Assert.Equal(new[] { "A" }, terminal.IO.GetScaleNames());
+                Assert.Equal("kg", terminal.IO.GetUnits("A"));
+                terminal.IO.SetTare("A", 20);
+                Assert.Equal(-20, terminal.IO.GetNet("A"));
+                Assert.Contains("Unknown scale 'B'", Assert.ThrowsAny<Exception>(() => terminal.IO.GetGross("B")).Message);
+                Assert.False(manager.IsValidScale("B"));
+            }
+        }
+
+        [Fact]
         public void TechnicianMenuOpensBehindItsPasswordWithTheScalePanel()
         {
             terminal.Station.SetMode(1);

@@ -195,7 +195,8 @@ namespace SolleNia
         }
 
         /// <summary>
-        /// Sends the tracks of a swiped card, guarded like SendCard.
+        /// Sends the tracks of a swiped card to the station. A swipe while another call runs is
+        /// dropped.
         /// </summary>
         public void SendCreditCard(string Track1, string Track2, string Track3)
         {

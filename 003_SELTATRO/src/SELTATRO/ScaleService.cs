@@ -24,10 +24,10 @@ namespace SELTATRO
         {
             if (ScaleManager.Instance == null)
                 throw new InvalidOperationException("No scales are served here");
-            Scale scale = ScaleManager.Instance.GetScale(ScaleName);
-            if (scale == null)
+            // GetScale adds a blank scale for an unknown name, so the name is checked first.
+            if (!ScaleManager.Instance.IsValidScale(ScaleName))
                 throw new ArgumentException(string.Format("Unknown scale '{0}'", ScaleName));
-            return scale;
+            return ScaleManager.Instance.GetScale(ScaleName);
         }
 
         public virtual bool Ping()
