@@ -1,8 +1,10 @@
 using System;
+using System.IO;
 using Kiosk;
 using RemObjects.SDK;
 using RemObjects.SDK.Server;
 using RemObjects.SDK.Types;
+using SELTATRO;
 using Xunit;
 
 namespace SeltaTro.Tests
@@ -44,6 +46,57 @@ namespace SeltaTro.Tests
 			Assert.False(SELTATRO.ScaleServiceClient.Ping());
 			var ex = Assert.Throws<Exception>(() => SELTATRO.ScaleServiceClient.ZeroScale("Scale 1"));
 			Assert.Equal("Cannot connect to server: " + SELTATRO.ScaleServiceClient.URL, ex.Message);
+		}
+
+		[Fact]
+		public void FileClientListsWhatIsPutThroughTheFileService()
+		{
+			string root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(root);
+			FileService.RootFolder = root;
+			var server = new IpHttpServerChannel { Port = CameraMonitorTests.FreePort() };
+			server.Dispatchers.Add("bin", new BinMessage());
+			server.Active = true;
+			try
+			{
+				FileServiceClient.Disconnect();
+				FileServiceClient.Host = "127.0.0.1";
+				FileServiceClient.Port = server.Port;
+				IFileService files = CoFileService.Create(new BinMessage(), new IpHttpClientChannel { TargetUrl = FileServiceClient.URL });
+				files.CreateDirectory(@"Tickets\Old");
+				using (var data = new Binary())
+				{
+					data.Write(new byte[] { 1, 2, 3 }, 0, 3);
+					files.PutFile(@"Tickets\1.txt", data);
+				}
+
+				TFileInfo[] found = FileServiceClient.GetFileNames(@"Tickets\*.txt");
+				Assert.Equal("1.txt", Assert.Single(found).Filename);
+				Assert.Equal(3, found[0].FileSize);
+				Assert.Equal(2, FileServiceClient.GetDirectory("Tickets").Length);
+				Assert.Equal(new byte[] { 1, 2, 3 }, files.GetFile(@"Tickets\1.txt").ToArray());
+
+				files.DeleteFile(@"Tickets\1.txt");
+				Assert.False(files.FileExists(@"Tickets\1.txt"));
+				Assert.Empty(FileServiceClient.GetFileNames("Tickets"));
+			}
+			finally
+			{
+				server.Dispose();
+				FileServiceClient.Disconnect();
+				Directory.Delete(root, true);
+			}
+		}
+
+		[Fact]
+		public void FileClientFailsWhereNothingListens()
+		{
+			FileServiceClient.Disconnect();
+			FileServiceClient.Host = "127.0.0.1";
+			FileServiceClient.Port = CameraMonitorTests.FreePort();
+
+			Assert.Throws<System.Net.WebException>(() => FileServiceClient.GetFileNames("Tickets"));
+			FileServiceClient.Disconnect();
 		}
 	}
 }

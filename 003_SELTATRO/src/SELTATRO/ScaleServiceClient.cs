@@ -39,12 +39,9 @@ namespace SELTATRO
             }
         }
 
-        /// <summary>
-        /// Assumes a channel exists; calling it before Connect, or twice in a row, dereferences a
-        /// null channel.
-        /// </summary>
         public static void Disconnect()
         {
+            if (lClientChannel == null) return;
             lClientChannel.Dispose();
             lService = null;
             lClientChannel = null;
