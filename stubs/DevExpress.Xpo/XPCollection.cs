@@ -20,7 +20,7 @@ namespace DevExpress.Xpo {
 		private CriteriaOperator criteria;
 		private bool loaded;
 
-		internal XPCollection() { LoadingEnabled = true; }
+		public XPCollection() { LoadingEnabled = true; }
 
 		internal XPCollection(Session session, Type objectType) : this() {
 			Session = session;
@@ -38,8 +38,8 @@ namespace DevExpress.Xpo {
 				throw new InvalidOperationException(string.Format("{0} has no reference back to {1} for {2}.", objectType.Name, owner.GetType().Name, property.Name));
 		}
 
-		internal Session Session { get; set; }
-		internal Type ObjectType { get; set; }
+		public Session Session { get; set; }
+		public Type ObjectType { get; set; }
 		public bool LoadingEnabled { get; set; }
 		public bool SelectDeleted { get; set; }
 		public SortingCollection Sorting { get; set; }
@@ -138,7 +138,7 @@ namespace DevExpress.Xpo {
 		object ICollection.SyncRoot { get { return this; } }
 
 		bool IBindingList.AllowEdit { get { return true; } }
-		bool IBindingList.AllowNew { get { return false; } }
+		bool IBindingList.AllowNew { get { return ObjectType != null; } }
 		bool IBindingList.AllowRemove { get { return true; } }
 		bool IBindingList.SupportsChangeNotification { get { return true; } }
 		bool IBindingList.SupportsSearching { get { return false; } }
@@ -146,7 +146,8 @@ namespace DevExpress.Xpo {
 		bool IBindingList.IsSorted { get { return false; } }
 		PropertyDescriptor IBindingList.SortProperty { get { return null; } }
 		ListSortDirection IBindingList.SortDirection { get { return ListSortDirection.Ascending; } }
-		object IBindingList.AddNew() { throw new NotSupportedException(); }
+		/// <summary>A grid's new row: an object of ObjectType in the session, added here (and to the owner of an association).</summary>
+		object IBindingList.AddNew() { object obj = Activator.CreateInstance(ObjectType, Session); Add(obj); return obj; }
 		void IBindingList.AddIndex(PropertyDescriptor property) { }
 		void IBindingList.RemoveIndex(PropertyDescriptor property) { }
 		void IBindingList.ApplySort(PropertyDescriptor property, ListSortDirection direction) { throw new NotSupportedException(); }

@@ -34,13 +34,13 @@ namespace Manager
             controlNavigator6.Buttons.CustomButtons[2].Visible = true;
 
             // Create production data directory if it doesn't exist
-            string data_directory = string.Format("{0}\\ZENDALIA Scales LLC\\SolleNia Unattended",
-               Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
+            string data_directory = Path.Combine(
+               Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ZENDALIA Scales LLC", "SolleNia Unattended");
             // The database file lives in this shared data folder. It has to exist before the
             // VistaDB connection opens.
             if (!Directory.Exists(data_directory)) Directory.CreateDirectory(data_directory);
 
-            this.ConnectionString = string.Format("XpoProvider=VistaDB5;Data Source={0}\\Unattended.vdb4;Pooling=True;Transaction Mode=Ignore", data_directory);
+            this.ConnectionString = string.Format("XpoProvider=VistaDB5;Data Source={0};Pooling=True;Transaction Mode=Ignore", Path.Combine(data_directory, "Unattended.vdb4"));
             this.session1.ConnectionString = ConnectionString;
 
             // Open Connection
@@ -93,16 +93,11 @@ namespace Manager
                 item.Description = "Lid open / Paper out";
                 item.Halt = true;
                 item.Save();
+                xpcStatus.Add(item);
 
                 item = new Unattended.Database.StatusCode(this.session1);
                 item.Code = 0x420000;
                 item.Description = "Lid open / Paper low";
-                item.Halt = true;
-                item.Save();
-
-                item = new Unattended.Database.StatusCode(this.session1);
-                item.Code = 0x400000;
-                item.Description = "Lid open";
                 item.Halt = true;
                 item.Save();
                 xpcStatus.Add(item);
@@ -333,7 +328,7 @@ namespace Manager
                     foreach (Unattended.Database.StepItem subitem in step.Items)
                     {
                         Unattended.Database.StepItem newitem = new Unattended.Database.StepItem(this.session1);
-                        newitem.Step = subitem.Step;
+                        newitem.Step = step1;
                         newitem.Caption = subitem.Caption;
                         newitem.Entry = subitem.Entry;
                         newitem.Icon = subitem.Icon;
@@ -710,6 +705,7 @@ namespace Manager
                     {
                         Unattended.Database.ScaleEvent item = (Unattended.Database.ScaleEvent)xpcEvents[0];
                         xpcEvents.Remove(item);
+                        item.Delete();
                     }
                     xpcEvents.Reload();
                     MessageBox.Show("Done");

@@ -7,7 +7,6 @@ using System.IO;
 using Unattended;
 using DevExpress.Xpo;
 using SolleNia;
-using SolleNia.Controller;
 using System.Diagnostics;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -29,7 +28,7 @@ namespace Manager
             {
                 Process.Start(new ProcessStartInfo()
                 {
-                    FileName = $"{Path.GetDirectoryName(Application.ExecutablePath)}\\Unattended.exe",
+                    FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Unattended.exe"),
                     Arguments = arguments,
                     UseShellExecute = false,
                 });
@@ -174,7 +173,7 @@ namespace Manager
 
                 // The local store lives under the machine-wide application data folder, and the
                 // folder is created before the first download.
-                var folder = $@"{Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)}\ZENDALIA Scales LLC\SolleNia Unattended";
+                var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ZENDALIA Scales LLC", "SolleNia Unattended");
                 if (!Directory.Exists(folder))
                 {
                     Directory.CreateDirectory(folder);
@@ -182,7 +181,7 @@ namespace Manager
 
                 using (Session destination = new Session())
                 {
-                    destination.ConnectionString = $@"XpoProvider=VistaDB5;Data Source={folder}\Unattended.vdb4;Pooling=True;Transaction Mode=Ignore";
+                    destination.ConnectionString = $@"XpoProvider=VistaDB5;Data Source={Path.Combine(folder, "Unattended.vdb4")};Pooling=True;Transaction Mode=Ignore";
                     destination.Connect();
 
                     int[] rows = gridView7.GetSelectedRows();
@@ -470,7 +469,7 @@ namespace Manager
                 SequenceStep st = source.FindObject<SequenceStep>(find);
                 if (st == null) 
                 {
-                    sequence.Steps.Remove(current);
+                    seq.Steps.Remove(current);
                     current.Delete();
                 }
             }
@@ -614,7 +613,7 @@ namespace Manager
 
             try
             {
-                string file = $@"{Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)}\ZENDALIA Scales LLC\SolleNia Unattended\Unattended.vdb4";
+                string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "ZENDALIA Scales LLC", "SolleNia Unattended", "Unattended.vdb4");
 
                 if (File.Exists(file))
                 {

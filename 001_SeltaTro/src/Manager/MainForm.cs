@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Unattended;
 using SolleNia;
-using SolleNia.Services;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Xpo.DB;
@@ -15,11 +14,10 @@ using RemObjects.SDK;
 
 namespace Manager {
     using DevExpress.XtraEditors;
-    using Terms;
 
     public partial class MainForm : Form {
         // connection string for cloud access
-        const string Cloud = "Data Source=sql.example,4042;Initial Catalog=SolleNia_Unattended;User ID=sa;Password=<password>";
+        static string Cloud { get { return Properties.Settings.Default.Cloud; } }
         /// <summary>
         /// Every control, collection and component field below is assigned in InitializeComponent,
         /// so none of them may be touched before the constructor has called it.
