@@ -786,7 +786,7 @@ namespace Manager
             if (e.Column.Caption == "Display Field")
             {
                 Unattended.Database.SequenceStep step = (sender as DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView).GetFocusedRow() as Unattended.Database.SequenceStep;
-                if (step.PromptType == Unattended.Database.PromptType.DataBoundList) e.RepositoryItem = cbxProperties;
+                if (step.PromptType == Unattended.Database.PromptType.List) e.RepositoryItem = cbxProperties;
                 else e.RepositoryItem = cbxLookupField;
             }
         }

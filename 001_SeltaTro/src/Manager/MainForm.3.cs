@@ -119,7 +119,7 @@ namespace Manager
                     return;
                 }
 
-                if (db.Schema == Database.DbSchema.Scaleit)
+                if (db.Schema == Database.DbSchema.ScaleIt)
                 {
                     ShowScaleitWizard(db);
                 }
