@@ -328,7 +328,7 @@ namespace Manager
                     foreach (Unattended.Database.StepItem subitem in step.Items)
                     {
                         Unattended.Database.StepItem newitem = new Unattended.Database.StepItem(this.session1);
-                        newitem.Step = step1;
+                        newitem.Step = subitem.Step;
                         newitem.Caption = subitem.Caption;
                         newitem.Entry = subitem.Entry;
                         newitem.Icon = subitem.Icon;

@@ -469,7 +469,7 @@ namespace Manager
                 SequenceStep st = source.FindObject<SequenceStep>(find);
                 if (st == null) 
                 {
-                    seq.Steps.Remove(current);
+                    sequence.Steps.Remove(current);
                     current.Delete();
                 }
             }
