@@ -25,15 +25,12 @@ namespace Manager.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Data Source=sql.example,4042;Initial Catalog=SolleNia_Unattended;User ID=sa;Password=<password>")]
         public string Cloud {
             get {
                 return ((string)(this["Cloud"]));
-            }
-            set {
-                this["Cloud"] = value;
             }
         }
         
