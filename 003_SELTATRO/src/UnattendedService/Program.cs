@@ -44,8 +44,23 @@ namespace Unattended
         /// and does not start a second copy while the first holds it.</summary>
         static int Start(string exe)
         {
+            if (File.Exists(LockFile) && !Running())
+                File.Delete(LockFile);
             Process.Start(new ProcessStartInfo("mono-service", $"-l:\"{LockFile}\" -d:\"{Path.GetDirectoryName(exe)}\" \"{exe}\"") { UseShellExecute = false }).WaitForExit();
             return 0;
+        }
+
+        /// <summary>Whether the process the lock file names still runs; one that ended without stopping leaves the file.</summary>
+        static bool Running()
+        {
+            try
+            {
+                return !Process.GetProcessById(int.Parse(File.ReadAllText(LockFile).Trim())).HasExited;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>Asks the service host to end the service and waits until it has.</summary>
