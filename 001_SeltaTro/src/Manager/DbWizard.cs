@@ -347,7 +347,7 @@ namespace Manager
         {
             SequenceStep accessCard = new SequenceStep(Session)
                 {
-                    PromptType = PromptType.Keyboard,
+                    PromptType = PromptType.AlphaKeyboard,
                     Prompt = "SCAN CARD",
                     FieldName = "AccessCode",
                     ValidationTable = GetTable("AccessCard"),
@@ -367,7 +367,7 @@ namespace Manager
         {
             SequenceStep truckNumber = new SequenceStep(Session)
             {
-                PromptType = PromptType.Numeric,
+                PromptType = PromptType.NumberKeyboard,
                 Prompt = "TRUCK",
                 FieldName = "TruckNumber",
                 Confirm = true
@@ -436,7 +436,7 @@ namespace Manager
         {
             SequenceStep ss = new SequenceStep(Session)
                 {
-                    PromptType = PromptType.LookupList,
+                    PromptType = PromptType.Lookup,
                     Prompt = "Truck",
                     Confirm = false,
                     FieldName = "Truck",
@@ -468,7 +468,7 @@ namespace Manager
         {
             SequenceStep ss = new SequenceStep(Session)
             {
-                PromptType = PromptType.LookupList,
+                PromptType = PromptType.Lookup,
                 Prompt = "Truck Number",
                 Confirm = true,
                 FieldName = "TruckNumber",
@@ -494,7 +494,7 @@ namespace Manager
             if (rgMode.SelectedIndex == 2) // EM then lists
                 if (rgTruck.SelectedIndex == 1 || rgTruck.SelectedIndex == 2 || rgTruck.SelectedIndex == 5 )// keyed truck
                     AddAutoFillStep(inbound, "Truck", "TRUCK", string.Empty, Unattended.Database.FieldDataType.Integer, false);
-            AddAutoFillStep(inbound, "WeightIn", "Weight In", "[SCALE]", Unattended.Database.FieldDataType.Decimal, true);
+            AddAutoFillStep(inbound, "WeightIn", "Weight In", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
             if (rgCustomer.SelectedIndex == 1) // Inbound
                 AddGalleryStep(inbound, "Customer", "Customer", "Customer", "CompanyName", "Oid", true);
             if (rgLocation.SelectedIndex == 1) // Inbound
@@ -533,7 +533,7 @@ namespace Manager
         {
             SequenceStep ss = new SequenceStep(Session)
             {
-                PromptType = PromptType.LookupGallery,
+                PromptType = PromptType.Gallery,
                 Confirm = Confirm,
                 FieldName = FieldName,
                 Prompt = Prompt,
@@ -547,7 +547,7 @@ namespace Manager
         {
             SequenceStep ss = new SequenceStep(Session)
             {
-                PromptType = PromptType.LookupList,
+                PromptType = PromptType.Lookup,
                 Confirm = Confirm,
                 FieldName = FieldName,
                 Prompt = Prompt,
@@ -571,7 +571,7 @@ namespace Manager
                 }; // seq
             SequenceStep card = new SequenceStep(Session)
                 {
-                    PromptType = PromptType.Keyboard,
+                    PromptType = PromptType.AlphaKeyboard,
                     Prompt = "SCAN CARD",
                     FieldName = "AccessCode",
                     ValidationTable = GetTable("AccessCard"),
@@ -583,7 +583,7 @@ namespace Manager
             seq.Steps.Add(card);
             card = new SequenceStep(Session)
             {
-                PromptType = PromptType.LookupList,
+                PromptType = PromptType.Lookup,
                 Confirm = false,
                 FieldName = "AccessCard",
                 LookupDisplayField = "AccessCode",
@@ -596,7 +596,7 @@ namespace Manager
             seq.Steps.Add(card);
             card = new SequenceStep(Session)
                 {
-                    PromptType = PromptType.HelpText,
+                    PromptType = PromptType.Dialog,
                     Confirm = false,
                     FieldName = "Error",
                     HelpText = "Card not found."
@@ -637,16 +637,16 @@ namespace Manager
                 // Gross and tare are the larger and smaller of the two readings, so this works
                 // whichever way the truck was loaded. Example: WeightIn 30000 and WeightOut 12000
                 // give Gross 30000, Tare 12000, Net 18000.
-                AddAutoFillStep(ticket, "GrossWt", "Gross", "{MAX(WeightOut,WeightIn)}", Unattended.Database.FieldDataType.Decimal, true);
-                AddAutoFillStep(ticket, "TareWt", "Tare", "{MIN(WeightOut,WeightIn)}", Unattended.Database.FieldDataType.Decimal, true);
-                AddAutoFillStep(ticket, "NetWt", "Net", "{ABS(GrossWt-TareWt)}", Unattended.Database.FieldDataType.Decimal, true);
+                AddAutoFillStep(ticket, "GrossWt", "Gross", "{MAX(WeightOut,WeightIn)}", Unattended.Database.FieldDataType.Double, true);
+                AddAutoFillStep(ticket, "TareWt", "Tare", "{MIN(WeightOut,WeightIn)}", Unattended.Database.FieldDataType.Double, true);
+                AddAutoFillStep(ticket, "NetWt", "Net", "{ABS(GrossWt-TareWt)}", Unattended.Database.FieldDataType.Double, true);
             }
             else
             {
                 AddGalleryStep(ticket, "Container", "Container", "Container", "Number", "Oid", true);
                 // With containers the scale reading is taken directly as Gross, and both container
                 // tares are subtracted below.
-                AddAutoFillStep(ticket, "Gross", "Gross", "[SCALE]", Unattended.Database.FieldDataType.Decimal, true);
+                AddAutoFillStep(ticket, "Gross", "Gross", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
                 AddAutoFillStep(ticket, "Direction", "Direction", "1", Unattended.Database.FieldDataType.Boolean, false);
                 // The container recorded on the inbound row is found first, then its tare. These
                 // two lookups must stay ahead of the Tare formula that uses ContainerInTare.
@@ -655,9 +655,9 @@ namespace Manager
                 // Example: WeightIn 15000 with an inbound container of tare 3000 gives Tare 12000.
                 // Gross 40000 with a chosen container of tare 3500 then gives Net 40000 - 12000 -
                 // 3500 = 24500.
-                AddAutoFillStep(ticket, "Tare", "Tare", "{WeightIn-ContainerInTare}", Unattended.Database.FieldDataType.Decimal, true);
+                AddAutoFillStep(ticket, "Tare", "Tare", "{WeightIn-ContainerInTare}", Unattended.Database.FieldDataType.Double, true);
                 AddLookupStep(ticket, "ExtraTare", "Container Tare", "Container", "Container", "Tare", "Oid", true);
-                AddAutoFillStep(ticket, "Net", "Net", "{ABS(Gross-Tare-ExtraTare)}", Unattended.Database.FieldDataType.Decimal, true);
+                AddAutoFillStep(ticket, "Net", "Net", "{ABS(Gross-Tare-ExtraTare)}", Unattended.Database.FieldDataType.Double, true);
             }
             ticket.Save();
         } // CreateOutboundSequence()
@@ -677,7 +677,7 @@ namespace Manager
                 AddGalleryStep(ticket, "Destination", "Destination", "Destination", "Name", "Oid", true);
             if (rgSeam.SelectedIndex == 2) // Outbound
                 AddGalleryStep(ticket, "Seam", "Seam", "Seam", "Name", "Oid", true);
-            AddAutoFillStep(ticket, "WeightOut", "", "[SCALE]", Unattended.Database.FieldDataType.Decimal, false);
+            AddAutoFillStep(ticket, "WeightOut", "", "[SCALE]", Unattended.Database.FieldDataType.Double, false);
         }
         /// <summary>
         /// Add Truck always asks for a typed truck number, even in list modes, and takes Tare from
@@ -694,7 +694,7 @@ namespace Manager
             {
                 SequenceStep card = new SequenceStep(Session)
                 {
-                    PromptType = PromptType.Keyboard,
+                    PromptType = PromptType.AlphaKeyboard,
                     Prompt = "SCAN CARD",
                     FieldName = "AccessCode",
                     ValidationTable = GetTable("AccessCard"),
@@ -708,7 +708,7 @@ namespace Manager
             if (rgTruck.SelectedIndex == 4 || rgTruck.SelectedIndex == 5) // HaulerTrucks
                 AddGalleryStep(truck, "Hauler", "HAULER", "Hauler", "CompanyName", "Oid", true);
             CreateKeyedTruckStep(truck);
-            AddAutoFillStep(truck, "Tare", "Tare", "[SCALE]", Unattended.Database.FieldDataType.Decimal, true);
+            AddAutoFillStep(truck, "Tare", "Tare", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
             truck.Save();
         } // CreateAddTruckSequence()
         private void CreateStoredSequence()
@@ -735,20 +735,20 @@ namespace Manager
             AddOutboundPrompts(seq);
             if (rgContainer1.SelectedIndex == 0)
             {
-                AddAutoFillStep(seq, "GrossWt", "Gross", "{MAX(WeightOut,WeightIn)}", Unattended.Database.FieldDataType.Decimal, true);
-                AddAutoFillStep(seq, "TareWt", "Tare", "{MIN(WeightOut,WeightIn)}", Unattended.Database.FieldDataType.Decimal, true);
-                AddAutoFillStep(seq, "NetWt", "Net", "{ABS(GrossWt-TareWt)}", Unattended.Database.FieldDataType.Decimal, true);
+                AddAutoFillStep(seq, "GrossWt", "Gross", "{MAX(WeightOut,WeightIn)}", Unattended.Database.FieldDataType.Double, true);
+                AddAutoFillStep(seq, "TareWt", "Tare", "{MIN(WeightOut,WeightIn)}", Unattended.Database.FieldDataType.Double, true);
+                AddAutoFillStep(seq, "NetWt", "Net", "{ABS(GrossWt-TareWt)}", Unattended.Database.FieldDataType.Double, true);
             }
             else
             {
                 AddGalleryStep(seq, "Container", "Container", "Container", "Number", "Oid", true);
-                AddAutoFillStep(seq, "Gross", "Gross", "[SCALE]", Unattended.Database.FieldDataType.Decimal, true);
+                AddAutoFillStep(seq, "Gross", "Gross", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
                 AddAutoFillStep(seq, "Direction", "Direction", "1", Unattended.Database.FieldDataType.Boolean, false);
                 // The stored truck tare becomes Tare. Example: stored tare 12000, Gross 40000 and
                 // container tare 3500 give Net 24500.
-                AddAutoFillStep(seq, "Tare", "Tare", "{WeightIn}", Unattended.Database.FieldDataType.Decimal, true);
+                AddAutoFillStep(seq, "Tare", "Tare", "{WeightIn}", Unattended.Database.FieldDataType.Double, true);
                 AddLookupStep(seq, "ExtraTare", "Container Tare", "Container", "Container", "Tare", "Oid", true);
-                AddAutoFillStep(seq, "Net", "Net", "{ABS(Gross-Tare-ExtraTare)}", Unattended.Database.FieldDataType.Decimal, true);
+                AddAutoFillStep(seq, "Net", "Net", "{ABS(Gross-Tare-ExtraTare)}", Unattended.Database.FieldDataType.Double, true);
             }
             seq.Save();
         } // CreateStoredSequence()
@@ -757,8 +757,8 @@ namespace Manager
             UnattendedSequence seq = new UnattendedSequence(Session);
             seq.Name = string.Format("{0} Gross Ticket", Database.Name);
             // Gross Ticket has no Table; it only captures the scale reading and the time.
-            AddAutoFillStep(seq, "WeightOut", "", "[SCALE]", Unattended.Database.FieldDataType.Decimal, false);
-            AddAutoFillStep(seq, "Time", "", "[NOW]", Unattended.Database.FieldDataType.Decimal, false);
+            AddAutoFillStep(seq, "WeightOut", "", "[SCALE]", Unattended.Database.FieldDataType.Double, false);
+            AddAutoFillStep(seq, "Time", "", "[NOW]", Unattended.Database.FieldDataType.Double, false);
             seq.Save();
         } // CreateGrossTicketSequence()
         private void CreateStartSequence()
@@ -771,7 +771,7 @@ namespace Manager
             // and the second step below carries the fallback.
             SequenceStep lookup = new SequenceStep(Session)
             {
-                PromptType = PromptType.LookupList,
+                PromptType = PromptType.Lookup,
                 FieldName = "Inbound",
                 LookupTable = GetTable("Inbound"),
                 LookupValueField = "Oid",
@@ -808,7 +808,7 @@ namespace Manager
             {
                 lookup = new SequenceStep(Session)
                 {
-                    PromptType = PromptType.LookupList,
+                    PromptType = PromptType.Lookup,
                     FieldName = "Truck",
                     LookupTable = GetTable("Truck"),
                     LookupValueField = "Oid",
@@ -869,7 +869,7 @@ namespace Manager
                     AddLookupStep(update, "Oid", "Oid", "Truck", "TruckNumber", "Oid", "TruckNumber", false);
                     break;
             }
-            AddAutoFillStep(update, "Tare", "Tare", "[SCALE]", Unattended.Database.FieldDataType.Decimal, true);
+            AddAutoFillStep(update, "Tare", "Tare", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
             update.Save();
         } // CreateUpdateTareSequence()
         private void CreateMenuSequence()
@@ -882,7 +882,7 @@ namespace Manager
             { 
                 Sequence = seq, 
                 Prompt = "PICK ONE", 
-                PromptType = PromptType.ButtonMenu
+                PromptType = PromptType.MainMenu
             };
             StepItem item;
             if (clbMainMenu.Items[0].CheckState == CheckState.Checked)

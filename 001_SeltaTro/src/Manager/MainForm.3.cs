@@ -80,7 +80,7 @@ namespace Manager
 
         private void ShowSolleNiaWizard(Database db)
         {
-            using (Designer designer = new Designer())
+            using (DbWizard designer = new DbWizard())
             {
                 designer.Database = db;
                 designer.Session = session1;
@@ -120,7 +120,7 @@ namespace Manager
                     return;
                 }
 
-                if (db.Schema == Database.DbSchema.Scaleit)
+                if (db.Schema == Database.DbSchema.ScaleIt)
                 {
                     ShowScaleitWizard(db);
                 }

@@ -373,11 +373,12 @@ namespace Manager {
                     cbxOnInactive.SelectedItem = null;
                     textEdit15.Text = string.Empty;
                 } else {
-                    // A template step offers field names gathered from the other steps of the
-                    // sequence being edited, not from the sequence's table columns. Each name is
+                    // A compare step, which compares two fields of the sequence, offers field names
+                    // gathered from the other steps of the sequence being edited, not from the
+                    // sequence's table columns. Each name is
                     // listed once, and empty names are skipped. This branch reads _Sequence, so
                     // Sequence must be set before any step is focused.
-                    if (CurrentStep.PromptType == PromptType.Template) {
+                    if (CurrentStep.PromptType == PromptType.Compare) {
                         foreach (Unattended.Database.SequenceStep step in _Sequence.Steps) {
                             if ((!String.IsNullOrEmpty(step.FieldName)) && (comboBoxEdit2.Properties.Items.IndexOf(step.FieldName) < 0)) {
                                 comboBoxEdit2.Properties.Items.Add(step.FieldName);
@@ -527,9 +528,11 @@ namespace Manager {
                 checkEdit1.Checked = CurrentStep.Confirm;
                 CurrentStep.PromptType = (PromptType)comboBoxEdit1.SelectedIndex;
             }
-            // The field suggestions depend on the prompt type, so they are rebuilt after the type
-            // changes.
-            RefreshDisplay();
+            // The field suggestions depend on the prompt type, so they are rebuilt after the user
+            // changes the type. While RefreshDisplay sets the index it is still filling the
+            // editors, and a nested refresh would clear Loading before it ends.
+            if (!Loading)
+                RefreshDisplay();
         }
 
         private void SequenceWizard_Shown(object sender, EventArgs e) {

@@ -228,7 +228,7 @@ namespace Manager
                                 // Each item is created in this sequence's session and saved before
                                 // it is attached to the new step.
                                 StepItem item = new StepItem(this.Sequence.Session);
-                                item.Step = fromItem.Step;
+                                item.Step = step;
                                 item.Caption = fromItem.Caption;
                                 item.Entry = fromItem.Entry;
                                 item.Icon = fromItem.Icon;

@@ -129,12 +129,14 @@ namespace Manager.Wizards
         }
 
         /// <summary>
-        /// The optional sequences are created before the mode sequences, and Start and Menu come
+        /// "Unknown Truck" comes first, since the mode and card lookups branch to it. The optional
+        /// sequences are created before the mode sequences, and Start, Card Scan and Menu come
         /// last. The menu refers to "Start" and to the optional sequences by name.
         /// </summary>
         protected override void CreateSequences()
         {
             base.CreateSequences();
+            CreateUnknownTruckSequence();
             if (AddUpdateTare) CreateUpdateTareSequence();
             if (AddGrossTicket) CreateGrossTicketSequence();
             // Mode 1 has only the stored-tare flow. Mode 2 has inbound, outbound and stored. Any
@@ -155,7 +157,24 @@ namespace Manager.Wizards
                     break;
             }
             CreateStartSequence();
+            CreateCardSequence();
             CreateMenuSequence();
+        }
+
+        /// <summary>
+        /// As for SolleNia sites, this machine's station starts at "Menu" and runs "Card Scan"
+        /// when a card is read.
+        /// </summary>
+        public override void Execute()
+        {
+            base.Execute();
+            var station = Session.FindObject<UnattendedStation>(new DevExpress.Data.Filtering.BinaryOperator("Name", System.Environment.MachineName));
+            if (station != null)
+            {
+                station.StartSeqeunce = GetSequence("Menu");
+                station.CardSequence = GetSequence("Card Scan");
+                station.Save();
+            }
         }
 
         void CreateUnknownTruckSequence()
@@ -163,7 +182,7 @@ namespace Manager.Wizards
             var seq = CreateSequence("Unknown Truck", false, null);
             string message = "The vehicle information could not be located. " +
                 "Please try again. If the problem persists then contact a supervisor for assistance.";
-            AddMessageStep(seq, message, null, false, "OK:[RESET]");
+            AddMessageStep(seq, message, null, false, new[] { "OK:[RESET]" });
             seq.Save();
         }
 
@@ -189,7 +208,7 @@ namespace Manager.Wizards
             var seq = CreateSequence("Menu", false, null);
             // The menu item's target is "<database name> Start", so it must match the
             // database-qualified sequence name.
-            var step = AddMenuStep(seq, null, false, string.Format("Weigh Truck:{0} Start", Database.Name));
+            var step = AddMenuStep(seq, null, false, new[] { string.Format("Weigh Truck:{0} Start", Database.Name) });
             if (AddUpdateTare)
             {
                 AddMenuItem(step, "Update Tare", string.Format("{0} Update Tare", Database.Name));
@@ -211,7 +230,7 @@ namespace Manager.Wizards
             AddAutoFillStep(Sequence, "DepartmentID", "Department", "1", FieldDataType.Integer, false);
             if (CustomerMode == Mode)
             {
-                AddGalleryStep(Sequence, "ClientID", "Client", "Clients", "Name", "ID", true, "\"RecordDeleted\"=0");
+                AddGalleryStep(Sequence, "ClientID", "Client", "Clients", "Name", "ID", true, "\"RecordDeleted\"=0", null, null);
             }
             // Truck modes 3 and 4 have already picked a client in the start prompts, so the client
             // details are filled here even when the client is not asked for on this leg.
@@ -224,7 +243,7 @@ namespace Manager.Wizards
             }
             if (OrderMode == Mode)
             {
-                AddGalleryStep(Sequence, "ProjectID", "Project", "Projects", "ProjectName", "ID", true, "\"RecordDeleted\"=0");
+                AddGalleryStep(Sequence, "ProjectID", "Project", "Projects", "ProjectName", "ID", true, "\"RecordDeleted\"=0", null, null);
                 AddLookupStep(Sequence, "ProjectRefNo", "Project Ref No", "Projects", "ProjectID", "RefNo", "ID", false, null, null, "\"RecordDeleted\"=0");
                 AddLookupStep(Sequence, "ProjectName", "Project Name", "Projects", "ProjectID", "ProjectName", "ID", false, null, null, "\"RecordDeleted\"=0");
             }
@@ -276,7 +295,7 @@ namespace Manager.Wizards
             // it.
             AddAutoFillStep(Sequence, "WeightOut", "Weight Out", "[SCALE]", FieldDataType.Double, true);
             AddAutoFillStep(Sequence, "ScaleOut", "Scale Out", "[SCALENAME]", FieldDataType.String, false);
-            AddMessageStep(Sequence, "Order complete?", "Status", false, "Yes:2", "No:1");
+            AddMessageStep(Sequence, "Order complete?", "Status", false, new[] { "Yes:2", "No:1" });
         }
 
         void CreateStartSequence()
@@ -308,7 +327,7 @@ namespace Manager.Wizards
                     }
                     else
                     {
-                        AddGalleryStep(Sequence, "OrderID", "Order", "Orders", "VehicleRegNo", "ID", true, "\"Status\"=1 AND \"VehicleRegNo\"=@VehicleRegNo AND \"RecordDeleted\"=0");
+                        AddGalleryStep(Sequence, "OrderID", "Order", "Orders", "VehicleRegNo", "ID", true, "\"Status\"=1 AND \"VehicleRegNo\"=@VehicleRegNo AND \"RecordDeleted\"=0", null, null);
                         AddLookupStep(Sequence, "VehicleID", "Vehicle ID", "Vehicles", "VehicleRegNo", "ID", "RegNo", false, null, null, "\"RecordDeleted\"=0");
                     }
                     break;
@@ -333,11 +352,11 @@ namespace Manager.Wizards
                     AddAlphaPrompt(Sequence, "VehicleRegNo", "Vehicle Number", Sequence.Confirm, "Vehicles", "RegNo", "\"RecordDeleted\"=0", "The requested vehicle information could not be located.");
                     break;
                 case 2:
-                    AddGalleryStep(Sequence, "VehicleRegNo", "Vehicle", "Vehicles", "RegNo", "RegNo", Sequence.Confirm, "\"RecordDeleted\"=0");
+                    AddGalleryStep(Sequence, "VehicleRegNo", "Vehicle", "Vehicles", "RegNo", "RegNo", Sequence.Confirm, "\"RecordDeleted\"=0", null, null);
                     break;
                 case 3:
                 case 4:
-                    AddGalleryStep(Sequence, "ClientID", "Client", "Clients", "Name", "ID", Sequence.Confirm, "\"RecordDeleted\"=0");
+                    AddGalleryStep(Sequence, "ClientID", "Client", "Clients", "Name", "ID", Sequence.Confirm, "\"RecordDeleted\"=0", null, null);
                     // Overwrites the ClientID chosen from the gallery with the one found by
                     // ClientRefNo.
                     AddLookupStep(Sequence, "ClientID", "ID", "Clients", "ClientRefNo", "ID", "RefNo", false, null, null, "\"RecordDeleted\"=0");
@@ -349,11 +368,11 @@ namespace Manager.Wizards
                     // checks it against vehicles owned by @ClientID.
                     if (TruckMode == 3)
                     {
-                        AddGalleryStep(Sequence, "VehicleRegNo", "Vehicle", "Vehicles", "RegNo", "RegNo", Sequence.Confirm, "\"RecordDeleted\"=0");
+                        AddGalleryStep(Sequence, "VehicleRegNo", "Vehicle", "Vehicles", "RegNo", "RegNo", Sequence.Confirm, "\"RecordDeleted\"=0", null, null);
                     }
                     else
                     {
-                        AddAlphaPrompt(Sequence, "VehicleRegNo", "Vehicle Number", Sequence.Confirm, "Vehicle", "RegNo", "\"OwnerID\"=@ClientID AND \"RecordDeleted\"=0", "The requested vehicle information could not be located.");
+                        AddAlphaPrompt(Sequence, "VehicleRegNo", "Vehicle Number", Sequence.Confirm, "Vehicles", "RegNo", "\"OwnerID\"=@ClientID AND \"RecordDeleted\"=0", "The requested vehicle information could not be located.");
                     }
                     break;
                 default:
@@ -372,7 +391,7 @@ namespace Manager.Wizards
             seq.Confirm = true;
             AddStartPrompts(seq);
             AddOperatingMode(seq);
-            AddGalleryStep(seq, "VehicleWeightID", "Weight", "VehicleWeights", "Remarks", "ID", true, "VehicleID=@VehicleID AND RecordDeleted=0");
+            AddGalleryStep(seq, "VehicleWeightID", "Weight", "VehicleWeights", "Remarks", "ID", true, "VehicleID=@VehicleID AND RecordDeleted=0", null, null);
             // WeightIn is the stored tare weight, and TimeIn is the date that tare was recorded.
             AddLookupStep(seq, "WeightIn", "Weight In", "VehicleWeights", "VehicleWeightID", "TareWeight", "ID", true, null, null, null);
             AddLookupStep(seq, "TimeIn", "Time In", "VehicleWeights", "VehicleWeightID", "TareDate", "ID", true, null, null, null);
@@ -404,7 +423,7 @@ namespace Manager.Wizards
             // weight gallery then uses through @VehicleID.
             AddLookupStep(seq, "VehicleID", "", "Vehicles", "VehicleRegNo", "ID", "RegNo", false, null, null, "\"RecordDeleted\"=0");
             AddAutoFillStep(seq, "TareWeight", "Tare", "[SCALE]", FieldDataType.Double, true);
-            AddGalleryStep(seq, "VehicleWeightID", "Weight", "VehicleWeights", "Remarks", "ID", true, "\"VehicleID\"=@VehicleID AND \"RecordDeleted\"=0");
+            AddGalleryStep(seq, "VehicleWeightID", "Weight", "VehicleWeights", "Remarks", "ID", true, "\"VehicleID\"=@VehicleID AND \"RecordDeleted\"=0", null, null);
             seq.Save();
         }
     }

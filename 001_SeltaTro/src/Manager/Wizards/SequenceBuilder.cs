@@ -154,7 +154,7 @@ namespace Manager.Wizards
         protected SequenceStep AddNumberPrompt(UnattendedSequence Sequence, string FieldName, string Prompt, bool Confirm)
         {
             SequenceStep aStep = new SequenceStep(Session);
-            aStep.PromptType = PromptType.Number;
+            aStep.PromptType = PromptType.NumberKeyboard;
             aStep.Prompt = Prompt;
             aStep.FieldName = FieldName;
             aStep.Confirm = Confirm;
@@ -169,7 +169,7 @@ namespace Manager.Wizards
         {
             SequenceStep aStep = new SequenceStep(Session);
 
-            aStep.PromptType = PromptType.Alphanumeric;
+            aStep.PromptType = PromptType.AlphaKeyboard;
             aStep.Prompt = Prompt;
             aStep.FieldName = FieldName;
             aStep.Confirm = Confirm;
@@ -199,7 +199,7 @@ namespace Manager.Wizards
         {
             SequenceStep aStep = new SequenceStep(Session);
 
-            aStep.PromptType = PromptType.Menu;
+            aStep.PromptType = PromptType.MainMenu;
             aStep.Confirm = Confirm;
             aStep.FieldName = FieldName;
 
@@ -284,7 +284,7 @@ namespace Manager.Wizards
             return aStep;
         }
 
-        protected SequenceStep AddLookupStep(UnattendedSequence Sequence, string FieldName, string Prompt, string Table, string Entry, string ReturnValue, string LookupKey, bool Confirm, string OnFail, string OnSuccess, string Filter, FieldDataType FieldType = FieldDataType.Alphanumeric)
+        protected SequenceStep AddLookupStep(UnattendedSequence Sequence, string FieldName, string Prompt, string Table, string Entry, string ReturnValue, string LookupKey, bool Confirm, string OnFail, string OnSuccess, string Filter, FieldDataType FieldType = FieldDataType.String)
         {
             SequenceStep aStep = new SequenceStep(Session);
 
@@ -299,7 +299,7 @@ namespace Manager.Wizards
             aStep.OnFail = GetSequence(OnFail);
             aStep.OnSuccess = GetSequence(OnSuccess);
             aStep.LookupFilter = Filter;
-            // FieldType defaults to Alphanumeric when the caller does not give one.
+            // FieldType defaults to String when the caller does not give one.
             aStep.FieldType = FieldType;
 
             Sequence.Steps.Add(aStep);
@@ -347,7 +347,7 @@ namespace Manager.Wizards
         {
             SequenceStep aStep = new SequenceStep(Session);
 
-            aStep.PromptType = PromptType.Autofill;
+            aStep.PromptType = PromptType.AutoFill;
             aStep.FieldType = DataType;
             aStep.Prompt = Prompt;
             aStep.Confirm = Confirm;

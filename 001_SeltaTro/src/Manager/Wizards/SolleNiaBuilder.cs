@@ -119,19 +119,19 @@ namespace Manager.Wizards {
             AddAutoFillStep(sequence, "AccessCode", "Access Code", string.Empty, Unattended.Database.FieldDataType.Integer, false);
             // The "Menu" argument looks like the branch taken when no active card matches the
             // code. The filter skips soft-deleted rows (GCRecord set) and inactive cards.
-            AddLookupStep(sequence, "AccessCard", "Access Card", "AccessCard", "AccessCode", "Oid", "AccessCode", false, "Menu", string.Empty, "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "Truck", "Truck", "AccessCard", "AccessCard", "Truck", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "TruckNumber", "Truck Number", "AccessCard", "AccessCard", "TruckNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "Hauler", "Hauler", "AccessCard", "AccessCard", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "Driver", "Driver", "AccessCard", "AccessCard", "Driver", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "LoadPoint", "Load Point", "AccessCard", "AccessCard", "LoadPoint", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "Customer", "Customer", "AccessCard", "AccessCard", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "Product", "Product", "AccessCard", "AccessCard", "Product", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "SalesOrder", "Sales Order", "AccessCard", "AccessCard", "SalesOrder", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "ProductName", "Product", "Product", "Product", "ProductName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "PONumber", "P.O. Number", "SalesOrder", "SalesOrder", "PurchaseOrderNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
+            AddLookupStep(sequence, "AccessCard", "Access Card", "AccessCard", "AccessCode", "Oid", "AccessCode", false, "Menu", string.Empty, "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "Truck", "Truck", "AccessCard", "AccessCard", "Truck", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "TruckNumber", "Truck Number", "AccessCard", "AccessCard", "TruckNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "Hauler", "Hauler", "AccessCard", "AccessCard", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "Driver", "Driver", "AccessCard", "AccessCard", "Driver", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "LoadPoint", "Load Point", "AccessCard", "AccessCard", "LoadPoint", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "Customer", "Customer", "AccessCard", "AccessCard", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "Product", "Product", "AccessCard", "AccessCard", "Product", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "SalesOrder", "Sales Order", "AccessCard", "AccessCard", "SalesOrder", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "ProductName", "Product", "Product", "Product", "ProductName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "PONumber", "P.O. Number", "SalesOrder", "SalesOrder", "PurchaseOrderNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
 
             // Mode 0 carries on into Start, where an open Inbound record decides between weigh-in
             // and weigh-out. Modes 1 and 2 go straight to the single-pass Stored sequence. In mode
@@ -155,7 +155,7 @@ namespace Manager.Wizards {
 
             // [SCALE] and [NOW] are filled from the live scale reading and the current time when
             // the step runs.
-            AddAutoFillStep(sequence, "WeightIn", "Weight In", "[SCALE]", Unattended.Database.FieldDataType.Currency, true);
+            AddAutoFillStep(sequence, "WeightIn", "Weight In", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
             AddAutoFillStep(sequence, "InTime", "Time In", "[NOW]", Unattended.Database.FieldDataType.DateTime, false);
 
             sequence.Save();
@@ -177,8 +177,8 @@ namespace Manager.Wizards {
                 CreateStartSequence(sequence);
             }
 
-            AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.Text, true);
-            AddAutoFillStep(sequence, "WeightIn", "Weight In", "[SCALE]", Unattended.Database.FieldDataType.Currency, true);
+            AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.String, true);
+            AddAutoFillStep(sequence, "WeightIn", "Weight In", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
             AddAutoFillStep(sequence, "InTime", "Time In", "[NOW]", Unattended.Database.FieldDataType.DateTime, false);
 
             if (Container1Selection == 1) {
@@ -195,7 +195,7 @@ namespace Manager.Wizards {
                 // @Customer only filters the orders if Customer was filled earlier in the
                 // sequence, either from this gallery, the truck or the card.
                 AddGalleryStep(sequence, "SalesOrder", "Sales Order", "SalesOrder", "PurchaseOrderNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Customer\"=@Customer", null, null);
-                AddLookupStep(sequence, "CustomerLocation", "Location", "SalesOrder", "SalesOrder", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "CustomerLocation", "Location", "SalesOrder", "SalesOrder", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (LocationSelection == 1) {
@@ -296,13 +296,13 @@ namespace Manager.Wizards {
                 CreateStartSequence(sequence);
             }
 
-            AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.Text, true);
+            AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.String, true);
             // No default is given here, so this step presumably keeps the Inbound Oid set by
             // Start's lookup. The lookups that follow all key off it.
-            AddAutoFillStep(sequence, "Inbound", "Inbound", "", Unattended.Database.FieldDataType.Text, false);
-            AddLookupStep(sequence, "TimeIn", "Time In", "Inbound", "Inbound", "InTime", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddLookupStep(sequence, "WeightIn", "Weight In", "Inbound", "Inbound", "WeightIn", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-            AddAutoFillStep(sequence, "WeightOut", "Weight Out", "[SCALE]", Unattended.Database.FieldDataType.Currency, false);
+            AddAutoFillStep(sequence, "Inbound", "Inbound", "", Unattended.Database.FieldDataType.String, false);
+            AddLookupStep(sequence, "TimeIn", "Time In", "Inbound", "Inbound", "InTime", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddLookupStep(sequence, "WeightIn", "Weight In", "Inbound", "Inbound", "WeightIn", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+            AddAutoFillStep(sequence, "WeightOut", "Weight Out", "[SCALE]", Unattended.Database.FieldDataType.Double, false);
 
             if (Container1Selection == 2) {
                 AddGalleryStep(sequence, "Container", "Container", "Container", "Number", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1", null, null);
@@ -312,28 +312,28 @@ namespace Manager.Wizards {
             // every other case CustomerName is looked up, even if neither customer option is set.
             if (TruckSelection != 2) {
                 if (CustomerSelection == 1) {
-                    AddLookupStep(sequence, "Customer", "Customer", "Inbound", "Inbound", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                    AddLookupStep(sequence, "Customer", "Customer", "Inbound", "Inbound", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
                 }
 
                 if (CustomerSelection == 2) {
                     AddGalleryStep(sequence, "Customer", "Customer", "Customer", "CompanyName", "Oid", false, "\"GCRecord\" is NULL AND \"Active\"=1", null, null);
                 }
 
-                AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
+                AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
             }
 
             if (SalesOrderSelection == 1) {
-                AddLookupStep(sequence, "SalesOrder", "Sales Order", "Inbound", "Inbound", "SalesOrder", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
-                AddLookupStep(sequence, "CustomerLocation", "Location", "SalesOrder", "SalesOrder", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "SalesOrder", "Sales Order", "Inbound", "Inbound", "SalesOrder", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
+                AddLookupStep(sequence, "CustomerLocation", "Location", "SalesOrder", "SalesOrder", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (SalesOrderSelection == 2) {
                 AddGalleryStep(sequence, "SalesOrder", "Sales Order", "SalesOrder", "PurchaseOrderNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Customer\"=@Customer", null, null);
-                AddLookupStep(sequence, "CustomerLocation", "Location", "SalesOrder", "SalesOrder", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "CustomerLocation", "Location", "SalesOrder", "SalesOrder", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (LocationSelection == 1) {
-                AddLookupStep(sequence, "CustomerLocation", "Location", "Inbound", "Inbound", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "CustomerLocation", "Location", "Inbound", "Inbound", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (LocationSelection == 2) {
@@ -341,7 +341,7 @@ namespace Manager.Wizards {
             }
 
             if (ProductSelection == 1) {
-                AddLookupStep(sequence, "Product", "Product", "Inbound", "Inbound", "Product", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "Product", "Product", "Inbound", "Inbound", "Product", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (ProductSelection == 2) {
@@ -358,15 +358,15 @@ namespace Manager.Wizards {
             }
 
             if (OriginSelection == 1) {
-                AddLookupStep(sequence, "Origin", "Origin", "Inbound", "Inbound", "Origin", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "Origin", "Origin", "Inbound", "Inbound", "Origin", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (DestinationSelection == 1) {
-                AddLookupStep(sequence, "Destination", "Destination", "Inbound", "Inbound", "Destination", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "Destination", "Destination", "Inbound", "Inbound", "Destination", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (SeamSelection == 1) {
-                AddLookupStep(sequence, "Seam", "Seam", "Inbound", "Inbound", "Seam", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "Seam", "Seam", "Inbound", "Inbound", "Seam", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             // The gallery forms of Origin, Destination and Seam come after the copied forms. At
@@ -384,7 +384,7 @@ namespace Manager.Wizards {
             }
 
             if (LoadPointSelection == 1) {
-                AddLookupStep(sequence, "LoadPoint", "LoadPoint", "Inbound", "Inbound", "LoadPoint", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "LoadPoint", "LoadPoint", "Inbound", "Inbound", "LoadPoint", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (LoadPointSelection == 2) {
@@ -394,9 +394,9 @@ namespace Manager.Wizards {
             // Gross and tare come from the larger and smaller of the two weights, so either pass
             // may be the loaded one. For example, in 30000 and out 12000 give Gross 30000, Tare
             // 12000 and Net 18000. Net is never negative.
-            AddAutoFillStep(sequence, "Gross", "Gross", "{MAX(WeightIn, WeightOut)}", Unattended.Database.FieldDataType.Currency, true);
-            AddAutoFillStep(sequence, "Tare", "Tare", "{MIN(WeightIn, WeightOut)}", Unattended.Database.FieldDataType.Currency, true);
-            AddAutoFillStep(sequence, "Net", "Net", "{Gross-Tare}", Unattended.Database.FieldDataType.Currency, true);
+            AddAutoFillStep(sequence, "Gross", "Gross", "{MAX(WeightIn, WeightOut)}", Unattended.Database.FieldDataType.Double, true);
+            AddAutoFillStep(sequence, "Tare", "Tare", "{MIN(WeightIn, WeightOut)}", Unattended.Database.FieldDataType.Double, true);
+            AddAutoFillStep(sequence, "Net", "Net", "{Gross-Tare}", Unattended.Database.FieldDataType.Double, true);
             AddAutoFillStep(sequence, "TicketTime", "Time Out", "[NOW]", Unattended.Database.FieldDataType.DateTime, false);
 
             sequence.Save();
@@ -421,17 +421,17 @@ namespace Manager.Wizards {
                         sequence.OnComplete = GetSequence("Stored");
                     }
                     else {
-                        AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "TruckNumber", "Oid", "TruckNumber", false, "Inbound", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
+                        AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "TruckNumber", "Oid", "TruckNumber", false, "Inbound", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
                     }
                     break;
                 case 2:
                     {
                         switch (ModeSelection) {
                             case 0:
-                                AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "Truck", "Oid", "Truck", false, "Inbound", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
+                                AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "Truck", "Oid", "Truck", false, "Inbound", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
                                 break;
                             case 2:
-                                AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "Truck", "Oid", "Truck", false, "Stored", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
+                                AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "Truck", "Oid", "Truck", false, "Stored", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
                                 break;
                             default:
                                 sequence.OnComplete = GetSequence("Stored");
@@ -444,10 +444,10 @@ namespace Manager.Wizards {
                     {
                         switch (ModeSelection) {
                             case 0:
-                                AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "Truck", "Oid", "Truck", false, "Inbound", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
+                                AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "Truck", "Oid", "Truck", false, "Inbound", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
                                 break;
                             case 2:
-                                AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "Truck", "Oid", "Truck", false, "Stored", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
+                                AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "Truck", "Oid", "Truck", false, "Stored", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
                                 break;
                             default:
                                 sequence.OnComplete = GetSequence("Stored");
@@ -458,7 +458,7 @@ namespace Manager.Wizards {
                     }
                 default:
                     if (ModeSelection == 0) {
-                        AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "TruckNumber", "Oid", "TruckNumber", false, "Inbound", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
+                        AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "TruckNumber", "Oid", "TruckNumber", false, "Inbound", "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
                     }
 
                     if (ModeSelection == 1) {
@@ -468,8 +468,8 @@ namespace Manager.Wizards {
                     if (ModeSelection == 2) {
                         // Default mode 2: if there is an open Inbound record, go to Outbound.
                         // Otherwise the truck record decides between Stored and Inbound.
-                        AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "TruckNumber", "Oid", "TruckNumber", false, null, "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
-                        AddLookupStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", "TruckNumber", false, "Inbound", "Stored", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
+                        AddLookupStep(sequence, "Inbound", "Inbound", "Inbound", "TruckNumber", "Oid", "TruckNumber", false, null, "Outbound", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
+                        AddLookupStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", "TruckNumber", false, "Inbound", "Stored", "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
                     }
 
                     break;
@@ -482,13 +482,13 @@ namespace Manager.Wizards {
         /// value already set by the card sequence.
         /// </summary>
         private void CreateStartSequence(Unattended.Database.UnattendedSequence sequence) {
-            AddAutoFillStep(sequence, "AccessCard", "From Access Card", null, Unattended.Database.FieldDataType.Label, false);
-            AddAutoFillStep(sequence, "Driver", "From Access Card", null, Unattended.Database.FieldDataType.Label, false);
-            AddAutoFillStep(sequence, "LoadPoint", "From Access Card", null, Unattended.Database.FieldDataType.Label, false);
-            AddAutoFillStep(sequence, "Product", "From Access Card", null, Unattended.Database.FieldDataType.Label, false);
-            AddAutoFillStep(sequence, "SalesOrder", "From Access Card", null, Unattended.Database.FieldDataType.Label, false);
-            AddAutoFillStep(sequence, "ProductName", "From Access Card", null, Unattended.Database.FieldDataType.Text, false);
-            AddAutoFillStep(sequence, "PONumber", "From Access Card", null, Unattended.Database.FieldDataType.Text, false);
+            AddAutoFillStep(sequence, "AccessCard", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
+            AddAutoFillStep(sequence, "Driver", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
+            AddAutoFillStep(sequence, "LoadPoint", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
+            AddAutoFillStep(sequence, "Product", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
+            AddAutoFillStep(sequence, "SalesOrder", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
+            AddAutoFillStep(sequence, "ProductName", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
+            AddAutoFillStep(sequence, "PONumber", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
 
             switch (TruckSelection) {
                 case 1:
@@ -500,40 +500,39 @@ namespace Manager.Wizards {
                     step.ValidationKey = "TruckNumber";
                     step.ValidationError = "Truck number not found.";
                     step.Save();
-                    AddLookupStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", "TruckNumber", false, "\"GCRecord\" is NULL AND \"Active\"=1", null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Truck", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Truck", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
+                    AddLookupStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", "TruckNumber", false, null, null, "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Truck", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Truck", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
                     break;
                 case 2:
                     // "Customers With Trucks" exists only when TruckSelection is 2, because
                     // CreateTables adds it only then.
                     AddGalleryStep(sequence, "Customer", "Customer", "Customers With Trucks", "CompanyName", "Oid", false, null, null, null);
                     AddGalleryStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Customer\"=@Customer", null, null);
-                    AddLookupStep(sequence, "TruckNumber", "Truck Number", "Truck", "Truck", "TruckNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Truck", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
+                    AddLookupStep(sequence, "TruckNumber", "Truck Number", "Truck", "Truck", "TruckNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Truck", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
                     break;
                 case 3:
                     AddGalleryStep(sequence, "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", false, null, null, null);
                     AddGalleryStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1", null, null);
-                    // Here the Hauler filter is passed in the position that case 1 uses for the
-                    // truck filter. The gallery just above lists every active truck, not only the
-                    // chosen hauler's.
-                    AddLookupStep(sequence, "TruckNumber", "Truck Number", "Truck", "Truck", "TruckNumber", "Oid", false, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Hauler\"=@Hauler", null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Truck", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
+                    // The Hauler filter is on the truck-number lookup. The gallery just above lists
+                    // every active truck, not only the chosen hauler's.
+                    AddLookupStep(sequence, "TruckNumber", "Truck Number", "Truck", "Truck", "TruckNumber", "Oid", false, null, null, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Hauler\"=@Hauler", Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Truck", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
                     break;
                 default:
                     AddAlphaPrompt(sequence, "TruckNumber", "Truck Number", true);
-                    AddLookupStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", "TruckNumber", false, null, null, "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Truck", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Truck", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
+                    AddLookupStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", "TruckNumber", false, null, null, "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Truck", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Truck", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
                     break;
             }
 
@@ -552,16 +551,16 @@ namespace Manager.Wizards {
                 CreateStartSequence(sequence);
             }
 
-            AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.Text, true);
+            AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.String, true);
             // No default is given, so the Truck Oid set earlier by Start or the card is kept for
             // the tare lookup below.
-            AddAutoFillStep(sequence, "Truck", "Truck", "", Unattended.Database.FieldDataType.Text, false);
-            AddAutoFillStep(sequence, "Gross", "Gross", "[SCALE]", Unattended.Database.FieldDataType.Currency, true);
-            AddLookupStep(sequence, "Tare", "Tare", "Truck", "Truck", "Tare", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Currency);
+            AddAutoFillStep(sequence, "Truck", "Truck", "", Unattended.Database.FieldDataType.String, false);
+            AddAutoFillStep(sequence, "Gross", "Gross", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
+            AddLookupStep(sequence, "Tare", "Tare", "Truck", "Truck", "Tare", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
             // ABS keeps net positive if the stored tare is larger than the reading. For example,
             // gross 12000 and tare 14500 give Net 2500. Tare is read before net because net
             // depends on it.
-            AddAutoFillStep(sequence, "Net", "Net", "{ABS(Gross-Tare)}", Unattended.Database.FieldDataType.Currency, true);
+            AddAutoFillStep(sequence, "Net", "Net", "{ABS(Gross-Tare)}", Unattended.Database.FieldDataType.Double, true);
             AddAutoFillStep(sequence, "TicketTime", "Time Out", "[NOW]", Unattended.Database.FieldDataType.DateTime, false);
 
             if (Container1Selection > 0) {
@@ -574,7 +573,7 @@ namespace Manager.Wizards {
 
             if (SalesOrderSelection > 0) {
                 AddGalleryStep(sequence, "SalesOrder", "Sales Order", "SalesOrder", "PurchaseOrderNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Customer\"=@Customer", null, null);
-                AddLookupStep(sequence, "CustomerLocation", "Location", "SalesOrder", "SalesOrder", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Label);
+                AddLookupStep(sequence, "CustomerLocation", "Location", "SalesOrder", "SalesOrder", "CustomerLocation", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
             }
 
             if (LocationSelection > 0) {
@@ -623,18 +622,18 @@ namespace Manager.Wizards {
                 case 2:
                     AddGalleryStep(sequence, "Customer", "Customer", "Customers With Trucks", "CompanyName", "Oid", false, null, null, null);
                     AddGalleryStep(sequence, "Oid", "Truck", "Truck", "TruckNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Customer\"=@Customer", null, null);
-                    AddLookupStep(sequence, "TruckNumber", "Truck Number", "Oid", "Truck", "TruckNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Oid", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
+                    AddLookupStep(sequence, "TruckNumber", "Truck Number", "Truck", "Oid", "TruckNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Oid", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
                     break;
                 case 3:
                     AddGalleryStep(sequence, "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", false, null, null, null);
                     AddGalleryStep(sequence, "Oid", "Truck", "Truck", "TruckNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Hauler\"=@Hauler", null, null);
-                    AddLookupStep(sequence, "TruckNumber", "Truck Number", "Truck", "Truck", "TruckNumber", "Oid", false, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Hauler\"=@Hauler", null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Oid", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
+                    AddLookupStep(sequence, "TruckNumber", "Truck Number", "Truck", "Oid", "TruckNumber", "Oid", false, null, null, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Hauler\"=@Hauler", Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Oid", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
                     break;
                 default:
                     Unattended.Database.SequenceStep step = AddAlphaPrompt(sequence, "TruckNumber", "Truck Number", true);
@@ -645,11 +644,11 @@ namespace Manager.Wizards {
                     step.Save();
                     // The typed number is turned into the Truck Oid here. The rest of the sequence
                     // and the Truck update key off that Oid.
-                    AddLookupStep(sequence, "Oid", "Truck", "Truck", "TruckNumber", "Oid", "TruckNumber", false, null, null, "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Oid", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Oid", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
-                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Numeric);
+                    AddLookupStep(sequence, "Oid", "Truck", "Truck", "TruckNumber", "Oid", "TruckNumber", false, null, null, "\"GCRecord\" is NULL AND \"Active\"=1", Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Hauler", "Hauler", "Truck", "Oid", "Hauler", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "Customer", "Customer", "Truck", "Oid", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
+                    AddLookupStep(sequence, "CustomerName", "Customer", "Customer", "Customer", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
                     break;
             }
 
@@ -657,7 +656,7 @@ namespace Manager.Wizards {
             // alphanumeric TruckNumber prompt, replacing the message set above. These changes are
             // only stored by the sequence.Save at the end, not by a step-level Save.
             foreach (var step in sequence.Steps) {
-                if (step.FieldName == "TruckNumber" && step.PromptType == Unattended.Database.PromptType.AlphaNumeric) {
+                if (step.FieldName == "TruckNumber" && step.PromptType == Unattended.Database.PromptType.AlphaKeyboard) {
                     step.ValidationError = "Truck not found";
                     step.ValidationKey = "TruckNumber";
                     step.ValidationTable = GetTable("Truck");
@@ -666,7 +665,7 @@ namespace Manager.Wizards {
 
             // The new tare is the live scale reading taken after the truck is identified, so the
             // truck must be standing empty on the scale.
-            AddAutoFillStep(sequence, "Tare", "Tare", "[SCALE]", Unattended.Database.FieldDataType.Currency, true);
+            AddAutoFillStep(sequence, "Tare", "Tare", "[SCALE]", Unattended.Database.FieldDataType.Double, true);
             AddAutoFillStep(sequence, "TareDate", "Tare Date", "[NOW]", Unattended.Database.FieldDataType.DateTime, false);
 
             sequence.Save();
