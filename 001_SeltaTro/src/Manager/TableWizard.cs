@@ -295,12 +295,15 @@ namespace Manager
 			this.gridUpdate.Dock = DockStyle.Fill;
 			this.gridUpdate.MainView = ColumnsView("viewUpdate");
 			this.navSelect.Dock = DockStyle.Top;
+			this.navSelect.Name = "navSelect";
 			this.navSelect.NavigatableControl = this.gridSelect;
 			this.navSelect.ButtonClick += new NavigatorButtonClickEventHandler(this.navColumns_ButtonClick);
 			this.navInsert.Dock = DockStyle.Top;
+			this.navInsert.Name = "navInsert";
 			this.navInsert.NavigatableControl = this.gridInsert;
 			this.navInsert.ButtonClick += new NavigatorButtonClickEventHandler(this.navColumns_ButtonClick);
 			this.navUpdate.Dock = DockStyle.Top;
+			this.navUpdate.Name = "navUpdate";
 			this.navUpdate.NavigatableControl = this.gridUpdate;
 			this.navUpdate.ButtonClick += new NavigatorButtonClickEventHandler(this.navColumns_ButtonClick);
 			this.pageSelect.Controls.AddRange(new Control[] { this.gridSelect, this.navSelect, this.memoSelect });
