@@ -325,14 +325,12 @@ namespace Manager
 			this.btnGenerate.Size = new Size(120, 26);
 			this.btnGenerate.Text = "Generate SQL";
 			this.btnGenerate.Click += new System.EventHandler(this.btnGenerate_Click);
-			this.btnOK.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.btnOK.Image = global::Manager.Properties.Resources.ok_32;
 			this.btnOK.Location = new Point(420, 4);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new Size(110, 34);
 			this.btnOK.Text = "OK";
 			this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-			this.btnCancel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			this.btnCancel.Image = global::Manager.Properties.Resources.cancel_32;
 			this.btnCancel.Location = new Point(540, 4);
 			this.btnCancel.Name = "btnCancel";
