@@ -36,11 +36,7 @@ namespace Unattended
         private RemObjects.SDK.SoapMessage lMessage;
         private SolleNia.IUnattendedService lService;
 
-        /// <summary>
-        /// This is shared by all stations, so the last station to connect sets the scale I/O client
-        /// that every station uses.
-        /// </summary>
-        private static IScaleService lScaleService;
+        private SELTATRO.IScaleService lScaleService;
 
         private Thread watchdog;
         private nsoftware.IPWorks.Http http;
@@ -883,6 +879,7 @@ namespace Unattended
                         break;
                     }
                 case PromptType.Dialog:
+                case PromptType.Message:
                     {
                         ShowMessage(I);
                         break;
@@ -1986,7 +1983,7 @@ namespace Unattended
         /// Parameters with no matching step, or with a value that cannot be parsed, keep their
         /// current value.
         /// </summary>
-        private void GetParameterValue(Parameter parameter)
+        private void GetParameterValue(DevExpress.XtraReports.Parameters.Parameter parameter)
         {
             if ((parameter == null) ||
                 (string.IsNullOrEmpty(parameter.Name)))
