@@ -5,8 +5,26 @@ namespace Unattended.Database {
     public class SequenceStep : XPObject {
         public SequenceStep(DevExpress.Xpo.Session session) : base(session) { }
 
+        private UnattendedSequence _Sequence;
+
+        /// <summary>
+        /// A step that joins a sequence unnumbered is numbered ten after its last step, so the
+        /// steps run in the order they were added.
+        /// </summary>
         [Association(@"UnattendedSequence-Steps")]
-        public UnattendedSequence Sequence { get; set; }
+        public UnattendedSequence Sequence {
+            get { return _Sequence; }
+            set {
+                _Sequence = value;
+                if (!IsLoading && value != null && StepNumber == 0) {
+                    int last = 0;
+                    foreach (SequenceStep step in value.Steps)
+                        if (step != this && step.StepNumber > last)
+                            last = step.StepNumber;
+                    StepNumber = last + 10;
+                }
+            }
+        }
 
         public int StepNumber { get; set; }
 
