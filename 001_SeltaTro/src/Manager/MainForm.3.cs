@@ -79,7 +79,7 @@ namespace Manager
 
         private void ShowSolleNiaWizard(Database db)
         {
-            using (Designer designer = new Designer())
+            using (DbWizard designer = new DbWizard())
             {
                 designer.Database = db;
                 designer.Session = session1;
