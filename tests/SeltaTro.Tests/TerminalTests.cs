@@ -27,6 +27,7 @@ namespace SeltaTro.Tests
         public readonly SELTATRO.IScaleService IO;
         public readonly UnattendedForm Form;
         readonly IpHttpServerChannel server;
+        readonly Listener listener;
 
         sealed class Listener : TraceListener
         {
@@ -39,7 +40,7 @@ namespace SeltaTro.Tests
         public TerminalFixture()
         {
             LocalSettings.FileName = Path.Combine(Path.GetTempPath(), "terminal-" + Guid.NewGuid() + ".config");
-            Trace.Listeners.Add(new Listener(Traced));
+            Trace.Listeners.Add(listener = new Listener(Traced));
             int stationPort = CameraMonitorTests.FreePort();
             server = new IpHttpServerChannel { Port = stationPort };
             server.Dispatchers.Add("soap", new SoapMessage());
@@ -110,6 +111,7 @@ namespace SeltaTro.Tests
         {
             Controller.StopServer();
             server.Active = false;
+            Trace.Listeners.Remove(listener);
             UiThread.Run(() => { Controller.MainForm = null; Form.Dispose(); return 0; });
         }
     }
