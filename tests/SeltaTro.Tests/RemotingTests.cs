@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Kiosk;
 using RemObjects.SDK;
 using RemObjects.SDK.Server;
@@ -34,6 +38,51 @@ namespace SeltaTro.Tests
 			finally
 			{
 				server.Dispose();
+			}
+		}
+
+		[Fact]
+		public void ScaleClientReadsAWeightAndSetsAnOutputThroughTheScaleService()
+		{
+			var indicator = new TcpListener(IPAddress.Loopback, 0);
+			indicator.Start();
+			var server = new IpHttpServerChannel { Port = CameraMonitorTests.FreePort() };
+			server.Dispatchers.Add("bin", new BinMessage());
+			server.Active = true;
+			var scale = new ScaleServerService.Scale
+			{
+				ScaleName = "Scale 1", Host = "127.0.0.1", Port = ((IPEndPoint)indicator.LocalEndpoint).Port,
+				StringFormat = Unattended.Database.ScaleDefinition.StringFormatType.Generic,
+				Configuration = new Unattended.Database.ScaleDefinition(new DevExpress.Xpo.Session())
+			};
+			using (var manager = new ScaleServerService.ScaleManager())
+			{
+				try
+				{
+					manager.Scales.Add(scale);
+					scale.Start();
+					ScaleServiceClient.Disconnect();
+					ScaleServiceClient.Host = "127.0.0.1";
+					ScaleServiceClient.Port = server.Port;
+					using (var device = indicator.AcceptTcpClient())
+					{
+						byte[] frame = Encoding.ASCII.GetBytes("  1250 lb GR\r");
+						device.GetStream().Write(frame, 0, frame.Length);
+						double gross = 0;
+						for (int i = 0; i < 50 && gross == 0; i++, Thread.Sleep(100))
+							gross = ScaleServiceClient.GetGross("Scale 1");
+						Assert.Equal(1250, gross);
+					}
+					ScaleServiceClient.SetOutput("5", true);
+					Assert.True(IOBoard.Board.ReadOutput("5"));
+				}
+				finally
+				{
+					scale.Stop();
+					server.Dispose();
+					indicator.Stop();
+					ScaleServiceClient.Disconnect();
+				}
 			}
 		}
 
