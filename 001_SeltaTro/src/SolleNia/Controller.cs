@@ -6,7 +6,7 @@ namespace SolleNia
     /// <summary>
     /// Holds the terminal form that UnattendedService forwards to, and the server channel that
     /// serves the terminal's services (UnattendedService and the SELTATRO ScaleService) at
-    /// http://host:Port/soap.
+    /// http://host:Port/soap, and at /bin for SELTATRO.ScaleServiceClient.
     /// </summary>
     public static class Controller
     {
@@ -22,6 +22,7 @@ namespace SolleNia
             fServerChannel = new IpHttpServerChannel();
             fServerChannel.Port = Port;
             fServerChannel.Dispatchers.Add("soap", new SoapMessage());
+            fServerChannel.Dispatchers.Add("bin", new BinMessage());
             fServerChannel.Active = true;
         }
 
