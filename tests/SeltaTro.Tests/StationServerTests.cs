@@ -9,6 +9,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using AuthorizeNet.Api.Controllers;
 using DevExpress.Xpo;
 using Devart.Data.Universal;
@@ -20,7 +21,7 @@ using Xunit;
 namespace SeltaTro.Tests
 {
     // The station server on a configuration file, with one station and a site database in the SolleNia schema.
-    public class StationServerTests : IDisposable
+    public class StationServerTests : IDisposable, IClassFixture<TerminalFixture>
     {
         const string SiteSchema = @"
 CREATE TABLE Ticket (Oid UNIQUEIDENTIFIER, TicketNumber INT, TicketDate DATETIME, TicketTime DATETIME, Inbound UNIQUEIDENTIFIER, AccessCard UNIQUEIDENTIFIER,
@@ -59,10 +60,12 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
         readonly Session session = new Session();
         readonly Unattended.Database.Database site;
         readonly UnattendedStation station;
+        readonly TerminalFixture terminal;
         StationManager manager;
 
-        public StationServerTests()
+        public StationServerTests(TerminalFixture terminal)
         {
+            this.terminal = terminal;
             Directory.CreateDirectory(folder);
             if (ProviderManager.GetProvider("VistaDB5") == null)
                 ProviderManager.Register(new MyVistaDBProvider.MyVistaDBProvider());
@@ -92,7 +95,7 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
                 sequence.Table = new UnattendedTable(session) { Database = site, Table = table, TableName = table, Keys = "Oid" };
             for (int i = 0; i < steps.Length; i++)
             {
-                steps[i].StepNumber = i;
+                steps[i].StepNumber = (i + 1) * 10;
                 sequence.Steps.Add(steps[i]);
             }
             sequence.Save();
@@ -148,6 +151,66 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
         DataRow Ticket()
         {
             return Repository.GetRecords(site, "SELECT * FROM Ticket").Rows.Cast<DataRow>().Single();
+        }
+
+        // The centre of cell (column, row) of a control laid out in a grid, touched.
+        static string Touch(Control screen, string name, int columns, int rows, int column, int row)
+        {
+            var grid = screen.Controls.Find(name, true).First();
+            return TerminalFixture.At(grid, (2 * column + 1) * grid.Width / (2 * columns), (2 * row + 1) * grid.Height / (2 * rows)) + "click 1 sleep 0.3 ";
+        }
+
+        [Fact]
+        public void AStationDrivesItsTerminalThroughATransactionAndSavesTheRecord()
+        {
+            Repository.ExecSQL(site, "CREATE TABLE Weighing (Oid UNIQUEIDENTIFIER, TruckNumber NVARCHAR(20), Gross FLOAT, Tare FLOAT, Net FLOAT)");
+            Repository.ExecSQL(site, "INSERT INTO Truck (Oid, TruckNumber, Tare, Active) VALUES (@Oid, 'T-15', 15000, 1)", Guid.NewGuid());
+            var menu = Step(PromptType.MainMenu, null, FieldDataType.String);
+            menu.Items.Add(new StepItem(session) { Caption = "Weigh", Entry = "[WEIGH]" });
+            menu.Items.Add(new StepItem(session) { Caption = "Cancel", Entry = "[RESET]" });
+            var truck = Step(PromptType.NumberKeyboard, "TruckNumber", FieldDataType.String, "T-1");
+            truck.Confirm = true;
+            var tare = Step(PromptType.Lookup, "TareWt", FieldDataType.Double);
+            tare.LookupTable = new UnattendedTable(session) { Database = site, Table = "Truck", TableName = "Truck" };
+            tare.LookupKey = "TruckNumber";
+            tare.LookupDisplayField = "TruckNumber";
+            tare.LookupValueField = "Tare";
+            var net = Step(PromptType.AutoFill, "NetWt", FieldDataType.Double, "{ABS(GrossWt-TareWt)}");
+            net.Confirm = true;
+            var heavy = Step(PromptType.Compare, "NetWt", FieldDataType.Double);
+            heavy.Prompt = "0";
+            heavy.Comparison = CompareType.GreaterThan;
+            heavy.OnFail = Sequence("EMPTY", null, Step(PromptType.AlphaKeyboard, "Note", FieldDataType.String));
+            var weigh = Sequence("WEIGH", "Weighing", Step(PromptType.AutoFill, "Oid", FieldDataType.Guid, "[NEWID]"), truck, tare,
+                Step(PromptType.AutoFill, "GrossWt", FieldDataType.Double, "45000"), net, heavy, Step(PromptType.SetOutput, null, FieldDataType.String, "2"));
+            weigh.Table.Insert = "INSERT INTO Weighing (Oid, TruckNumber, Gross, Tare, Net) VALUES (@Oid, @TruckNumber, @GrossWt, @TareWt, @NetWt)";
+            weigh.Table.Save();
+            weigh.Confirm = true;
+            weigh.Save();
+            station.Host = "127.0.0.1";
+            station.Port = SolleNia.Controller.Port;
+            Start(Sequence("Start", null, menu), false);
+
+            // The station connects, resets and shows its menu; each touch waits for the screen the station asked for.
+            Assert.True(terminal.Pump(() => terminal.Form.Controls[0] is SolleNia.ucMain
+                && ((SeltaTro.Controls.GalleryControl)terminal.Screen<SolleNia.ucMain>().Controls.Find("galleryControl1", true).First()).Items.Count == 2));
+            Assert.True(terminal.Touch("Scale 1: [WEIGH]", () => terminal.Screen<SolleNia.ucMain>(), s => Touch(s, "galleryControl1", 2, 1, 0, 0)));
+            Assert.True(terminal.Pump(() => terminal.Form.Controls[0] is SolleNia.ucKeyboard && terminal.Screen<SolleNia.ucKeyboard>().Entry == "T-1"));
+            Assert.True(terminal.Touch("Scale 1: T-15", () => terminal.Screen<SolleNia.ucKeyboard>(), s => Touch(s, "customKeyboard1", 5, 4, 1, 1) + Touch(s, "customKeyboard1", 5, 4, 3, 2)));
+            Assert.True(terminal.Touch("Confirm Scale 1", () => terminal.Screen<SolleNia.ucConfirmation>(), s =>
+            {
+                Assert.Equal(new[] { "TruckNumber: T-15", "NetWt: 30000" }, ((System.Windows.Forms.ListBox)s.Controls.Find("ListBox", true).First()).Items.Cast<string>());
+                return Touch(s, "ButtonBar", 2, 1, 0, 0);
+            }));
+
+            DataTable saved = null;
+            Assert.True(terminal.Pump(() => (saved = Repository.GetRecords(site, "SELECT * FROM Weighing")).Rows.Count > 0));
+            Assert.Equal("T-15", saved.Rows[0]["TruckNumber"]);
+            Assert.Equal(45000.0, saved.Rows[0]["Gross"]);
+            Assert.Equal(15000.0, saved.Rows[0]["Tare"]);
+            Assert.Equal(30000.0, saved.Rows[0]["Net"]);
+            Assert.True(IOBoard.Board.ReadOutput("2"));
+            Assert.True(terminal.Pump(() => terminal.Form.Controls[0] is SolleNia.ucMain));
         }
 
         [Fact]
