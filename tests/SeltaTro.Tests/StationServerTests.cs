@@ -175,13 +175,16 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
             tare.LookupKey = "TruckNumber";
             tare.LookupDisplayField = "TruckNumber";
             tare.LookupValueField = "Tare";
+            var stored = Step(PromptType.Scalar, "StoredTare", FieldDataType.Double);
+            stored.LookupTable = new UnattendedTable(session) { Database = site, Table = "Truck", TableName = "Truck", Select = "SELECT Tare FROM Truck WHERE TruckNumber=@TruckNumber" };
+            stored.Confirm = true;
             var net = Step(PromptType.AutoFill, "NetWt", FieldDataType.Double, "{ABS(GrossWt-TareWt)}");
             net.Confirm = true;
             var heavy = Step(PromptType.Compare, "NetWt", FieldDataType.Double);
             heavy.Prompt = "0";
             heavy.Comparison = CompareType.GreaterThan;
             heavy.OnFail = Sequence("EMPTY", null, Step(PromptType.AlphaKeyboard, "Note", FieldDataType.String));
-            var weigh = Sequence("WEIGH", "Weighing", Step(PromptType.AutoFill, "Oid", FieldDataType.Guid, "[NEWID]"), truck, tare,
+            var weigh = Sequence("WEIGH", "Weighing", Step(PromptType.AutoFill, "Oid", FieldDataType.Guid, "[NEWID]"), truck, tare, stored,
                 Step(PromptType.AutoFill, "GrossWt", FieldDataType.Double, "45000"), net, heavy, Step(PromptType.SetOutput, null, FieldDataType.String, "2"));
             weigh.Table.Insert = "INSERT INTO Weighing (Oid, TruckNumber, Gross, Tare, Net) VALUES (@Oid, @TruckNumber, @GrossWt, @TareWt, @NetWt)";
             weigh.Table.Save();
@@ -199,7 +202,7 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
             Assert.True(terminal.Touch("Scale 1: T-15", () => terminal.Screen<SolleNia.ucKeyboard>(), s => Touch(s, "customKeyboard1", 5, 4, 1, 1) + Touch(s, "customKeyboard1", 5, 4, 3, 2)));
             Assert.True(terminal.Touch("Confirm Scale 1", () => terminal.Screen<SolleNia.ucConfirmation>(), s =>
             {
-                Assert.Equal(new[] { "TruckNumber: T-15", "NetWt: 30000" }, ((System.Windows.Forms.ListBox)s.Controls.Find("ListBox", true).First()).Items.Cast<string>());
+                Assert.Equal(new[] { "TruckNumber: T-15", "StoredTare: 15000", "NetWt: 30000" }, ((System.Windows.Forms.ListBox)s.Controls.Find("ListBox", true).First()).Items.Cast<string>());
                 return Touch(s, "ButtonBar", 2, 1, 0, 0);
             }));
 

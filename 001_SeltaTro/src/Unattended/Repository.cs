@@ -1776,6 +1776,7 @@ namespace Unattended
                 connection.Open();
                 using (UniCommand cmd = new UniCommand(Step.LookupTable.Select, connection))
                 {
+                    cmd.ParameterCheck = true;
                     using (DataTable table = new DataTable())
                     {
                         using (UniDataAdapter da = new UniDataAdapter(cmd))
