@@ -532,8 +532,7 @@ namespace ScaleServerService
                 // the scale is offline.
                 _Weight = 0;
                 Motion = false;
-                // Uses Mode, not Configuration.Mode as OpenPort does; the two can differ because
-                // Refresh never copies Mode.
+                // Refresh copies Configuration.Mode into Mode.
                 if (Mode == ScaleDefinition.ScaleMode.TCPIP)
                 {
                     Trace.WriteLine(string.Format("Closing {0}:{1}", Host, Port));

@@ -229,6 +229,7 @@ namespace ScaleServerService
                         s.ScaleID = scale.Oid;
                         s.ScaleName = scale.ScaleName;
                         s.StringFormat = scale.StringFormat;
+                        s.Mode = scale.Mode;
                         s.ListenPort = scale.ListenPort;
                         s.Listen = scale.Listen;
 
