@@ -324,7 +324,8 @@ namespace DevExpress.Xpo {
 			if (member.IsReference || type.IsEnum || type == typeof(int) || type == typeof(short) || type == typeof(byte))
 				return "INT";
 			if (type == typeof(string))
-				return member.Size > 0 ? "NVARCHAR(" + member.Size + ")" : sqlite ? "TEXT" : "NVARCHAR(MAX)";
+				// Text compares without case, as under the default collations of VistaDB and SQL Server.
+				return (member.Size > 0 ? "NVARCHAR(" + member.Size + ")" : sqlite ? "TEXT" : "NVARCHAR(MAX)") + (sqlite ? " COLLATE NOCASE" : string.Empty);
 			if (type == typeof(bool))
 				return "BIT";
 			if (type == typeof(long))

@@ -223,7 +223,7 @@ namespace SeltaTro.Tests
                 Assert.Equal(new[] { "Oid", "TruckNumber", "WeightIn" }, StepFields(session, "Site Inbound").Take(3));
                 var station = session.FindObject<UnattendedStation>(new BinaryOperator("Name", Environment.MachineName));
                 Assert.Equal("Site Menu", station.StartSeqeunce.Name);
-                Assert.Equal(new[] { "Site Start", "Site Update Tare", "Site Gross Ticket" }, station.StartSeqeunce.Steps.Single().Items.Select(i => i.Entry));
+                Assert.Equal(new[] { "[Site Start]", "[Site Update Tare]", "[Site Gross Ticket]" }, station.StartSeqeunce.Steps.Single().Items.Select(i => i.Entry));
             }
         }
 

@@ -890,28 +890,28 @@ namespace Manager
                 item = new StepItem(Session) { Step = menu, Caption = "Weigh Truck" };
                 // Mode 1 has no Start sequence, so Weigh Truck enters Stored directly.
                 if (rgMode.SelectedIndex == 1) // Stored
-                    item.Entry = string.Format("{0} Stored", Database.Name);
+                    item.Entry = string.Format("[{0} Stored]", Database.Name);
                 else // EM or In / Out
-                    item.Entry = string.Format("{0} Start", Database.Name);
+                    item.Entry = string.Format("[{0} Start]", Database.Name);
                 item.Save();
                 menu.Items.Add(item);
             }
             if (clbMainMenu.Items[1].CheckState == CheckState.Checked)
             {
                 item = new StepItem(Session) { Step = menu, Caption = "Update Tare" };
-                item.Entry = string.Format("{0} Update Tare", Database.Name);
+                item.Entry = string.Format("[{0} Update Tare]", Database.Name);
                 menu.Items.Add(item);
             }
             if (clbMainMenu.Items[2].CheckState == CheckState.Checked)
             {
                 item = new StepItem(Session) { Step = menu, Caption = "Print Gross Ticket" };
-                item.Entry = string.Format("{0} Gross Ticket", Database.Name);
+                item.Entry = string.Format("[{0} Gross Ticket]", Database.Name);
                 menu.Items.Add(item);
             }
             if (clbMainMenu.Items[3].CheckState == CheckState.Checked)
             {
                 item = new StepItem(Session) { Step = menu, Caption = "Add Truck" };
-                item.Entry = string.Format("{0} Add Truck", Database.Name);
+                item.Entry = string.Format("[{0} Add Truck]", Database.Name);
                 menu.Items.Add(item);
             }
             menu.Save();

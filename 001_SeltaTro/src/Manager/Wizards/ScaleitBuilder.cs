@@ -206,16 +206,16 @@ namespace Manager.Wizards
         void CreateMenuSequence()
         {
             var seq = CreateSequence("Menu", false, null);
-            // The menu item's target is "<database name> Start", so it must match the
-            // database-qualified sequence name.
-            var step = AddMenuStep(seq, null, false, new[] { string.Format("Weigh Truck:{0} Start", Database.Name) });
+            // The menu item's entry is "[<database name> Start]": the brackets make the station
+            // load that sequence, so the name must match the database-qualified sequence name.
+            var step = AddMenuStep(seq, null, false, new[] { string.Format("Weigh Truck:[{0} Start]", Database.Name) });
             if (AddUpdateTare)
             {
-                AddMenuItem(step, "Update Tare", string.Format("{0} Update Tare", Database.Name));
+                AddMenuItem(step, "Update Tare", string.Format("[{0} Update Tare]", Database.Name));
             }
             if (AddGrossTicket)
             {
-                AddMenuItem(step, "Gross Ticket", string.Format("{0} Gross Ticket", Database.Name));
+                AddMenuItem(step, "Gross Ticket", string.Format("[{0} Gross Ticket]", Database.Name));
             }
             seq.Save();
         }
