@@ -132,30 +132,6 @@ namespace Manager
 			_Table.DeleteSQL = memoDelete.Text;
 		}
 
-		/// <summary>
-		/// Append adds a column to the list the navigator edits; the other buttons act on the grid.
-		/// </summary>
-		private void navColumns_ButtonClick(object sender, NavigatorButtonClickEventArgs e)
-		{
-			if (e.Button.ButtonType == NavigatorButtonType.Append && _Table != null)
-			{
-				e.Handled = true;
-				TableColumn column = new TableColumn(_Table.Session);
-				if (sender == navSelect)
-				{
-					_Table.SelectColumns.Add(column);
-				}
-				else if (sender == navInsert)
-				{
-					_Table.InsertColumns.Add(column);
-				}
-				else
-				{
-					_Table.UpdateColumns.Add(column);
-				}
-			}
-		}
-
 		private void btnGenerate_Click(object sender, System.EventArgs e)
 		{
 			WriteTable();
@@ -297,15 +273,12 @@ namespace Manager
 			this.navSelect.Dock = DockStyle.Top;
 			this.navSelect.Name = "navSelect";
 			this.navSelect.NavigatableControl = this.gridSelect;
-			this.navSelect.ButtonClick += new NavigatorButtonClickEventHandler(this.navColumns_ButtonClick);
 			this.navInsert.Dock = DockStyle.Top;
 			this.navInsert.Name = "navInsert";
 			this.navInsert.NavigatableControl = this.gridInsert;
-			this.navInsert.ButtonClick += new NavigatorButtonClickEventHandler(this.navColumns_ButtonClick);
 			this.navUpdate.Dock = DockStyle.Top;
 			this.navUpdate.Name = "navUpdate";
 			this.navUpdate.NavigatableControl = this.gridUpdate;
-			this.navUpdate.ButtonClick += new NavigatorButtonClickEventHandler(this.navColumns_ButtonClick);
 			this.pageSelect.Controls.AddRange(new Control[] { this.gridSelect, this.navSelect, this.memoSelect });
 			this.pageSelect.Text = "Select";
 			this.pageInsert.Controls.AddRange(new Control[] { this.gridInsert, this.navInsert, this.memoInsert });
