@@ -62,7 +62,7 @@ namespace SeltaTro.Tests
                 monitor.Start();
                 try
                 {
-                    for (int i = 0; i < 100 && monitor.LastImage == null; i++)
+                    for (int i = 0; i < 100 && !(monitor.IsActive && monitor.LastImage != null); i++)
                         Thread.Sleep(50);
                     Assert.True(monitor.IsActive);
                     Assert.Equal(new Size(3, 2), monitor.LastImage.Size);

@@ -69,7 +69,7 @@ namespace SeltaTro.Tests
 						byte[] frame = Encoding.ASCII.GetBytes("  1250 lb GR\r");
 						device.GetStream().Write(frame, 0, frame.Length);
 						double gross = 0;
-						for (int i = 0; i < 50 && gross == 0; i++, Thread.Sleep(100))
+						for (int i = 0; i < 50 && gross != 1250; i++, Thread.Sleep(100))
 							gross = ScaleServiceClient.GetGross("Scale 1");
 						Assert.Equal(1250, gross);
 					}
