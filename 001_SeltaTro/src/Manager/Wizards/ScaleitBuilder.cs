@@ -211,11 +211,11 @@ namespace Manager.Wizards
             var step = AddMenuStep(seq, null, false, new[] { string.Format("Weigh Truck:[{0} Start]", Database.Name) });
             if (AddUpdateTare)
             {
-                AddMenuItem(step, "Update Tare", string.Format("[{0} Update Tare]", Database.Name));
+                AddMenuItem(step, "Update Tare", string.Format("{0} Update Tare", Database.Name));
             }
             if (AddGrossTicket)
             {
-                AddMenuItem(step, "Gross Ticket", string.Format("[{0} Gross Ticket]", Database.Name));
+                AddMenuItem(step, "Gross Ticket", string.Format("{0} Gross Ticket", Database.Name));
             }
             seq.Save();
         }

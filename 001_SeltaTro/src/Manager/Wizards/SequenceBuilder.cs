@@ -329,12 +329,16 @@ namespace Manager.Wizards
             return aStep;
         }
 
+        /// <summary>
+        /// Entry names the sequence the item starts; the station loads a sequence from an entry
+        /// written as [name].
+        /// </summary>
         protected StepItem AddMenuItem(SequenceStep Step, string Caption, string Entry)
         {
             StepItem aItem = new StepItem(Session);
 
             aItem.Caption = Caption;
-            aItem.Entry = Entry;
+            aItem.Entry = string.Format("[{0}]", Entry);
             aItem.Step = Step;
             aItem.Save();
 

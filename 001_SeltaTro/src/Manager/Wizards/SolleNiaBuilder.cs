@@ -255,10 +255,10 @@ namespace Manager.Wizards {
                 // Weigh Truck goes to Stored in mode 1 because no Start sequence is built in that
                 // mode.
                 if (ModeSelection == 1) {
-                    AddMenuItem(menuItem, "Weigh Truck", string.Format("[{0}]", GetSequence("Stored").Name));
+                    AddMenuItem(menuItem, "Weigh Truck", GetSequence("Stored").Name);
                 }
                 else {
-                    AddMenuItem(menuItem, "Weigh Truck", string.Format("[{0}]", GetSequence("Start").Name));
+                    AddMenuItem(menuItem, "Weigh Truck", GetSequence("Start").Name);
                 }
             }
 
@@ -266,19 +266,19 @@ namespace Manager.Wizards {
             // the same condition as in CreateInboundSequence. Otherwise Inbound is reached only
             // through Start.
             if (ModeSelection == 2 && TruckSelection > 1) {
-                AddMenuItem(menuItem, "Weigh In", string.Format("[{0}]", GetSequence("Inbound").Name));
+                AddMenuItem(menuItem, "Weigh In", GetSequence("Inbound").Name);
             }
 
             if (UpdateTareItem) {
-                AddMenuItem(menuItem, "Update Tare", string.Format("[{0}]", GetSequence("Update Tare").Name));
+                AddMenuItem(menuItem, "Update Tare", GetSequence("Update Tare").Name);
             }
 
             if (AddTruckItem) {
-                AddMenuItem(menuItem, "Add Truck", string.Format("[{0}]", GetSequence("Add Truck").Name));
+                AddMenuItem(menuItem, "Add Truck", GetSequence("Add Truck").Name);
             }
 
             if (PrintGrossTicketItem) {
-                AddMenuItem(menuItem, "Print Gross Ticket", string.Format("[{0}]", GetSequence("Print Gross").Name));
+                AddMenuItem(menuItem, "Print Gross Ticket", GetSequence("Print Gross").Name);
             }
 
             sequence.Save();
