@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.Threading;
 using Devart.Data.Universal;
 using MyVistaDBProvider;
 namespace Manager
@@ -42,8 +43,9 @@ namespace Manager
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                // Errors thrown on the UI thread during Run land in this catch; other threads
-                // reach MyHandler.
+                // Errors thrown on the UI thread during Run reach ThreadHandler, and Manager goes on;
+                // other threads reach MyHandler.
+                Application.ThreadException += new ThreadExceptionEventHandler(ThreadHandler);
                 Application.Run(new MainForm());
             }
             catch (Exception e)
@@ -51,6 +53,14 @@ namespace Manager
                 EventLogger.LogError(e);
                 MessageBox.Show(e.Message);
             }
+        }
+        /// <summary>
+        /// Shows an error that a menu, button or other UI event raised, and lets the user go on.
+        /// </summary>
+        static void ThreadHandler(object sender, ThreadExceptionEventArgs args)
+        {
+            EventLogger.LogError(args.Exception);
+            MessageBox.Show(args.Exception.Message);
         }
         /// <summary>
         /// Runs for exceptions nothing else caught; the process may still terminate afterwards.
