@@ -79,8 +79,12 @@ namespace DevExpress.Xpo {
 
 		public void Disconnect() {
 			lock (this) {
-				if (connection != null)
+				if (connection != null) {
 					connection.Dispose();
+					// Connected again, a session starts a new identity map: the same Oid may be another row there.
+					objects.Clear();
+					identities.Clear();
+				}
 				connection = null;
 				tables.Clear();
 			}

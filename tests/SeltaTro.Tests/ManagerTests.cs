@@ -227,6 +227,56 @@ namespace SeltaTro.Tests
         }
 
         [Fact]
+        public void UploadThenDownloadLeavesEachSequenceItsOwnSteps()
+        {
+            string cloud = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vdb4");
+            var settings = (System.Configuration.SettingsBase)typeof(MainForm).Assembly.GetType("Manager.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings["Cloud"] = Connection(cloud);
+            // Each sequence's steps: number, field, prompt type and the names of the rows they point at.
+            Func<IEnumerable<UnattendedSequence>, string[]> steps = sequences => sequences.SelectMany(s => s.Steps.Select(t => string.Join(" ", s.Name, t.StepNumber,
+                t.FieldName, t.PromptType, t.LookupTable?.Table, t.OnSuccess?.Name, t.OnFail?.Name))).OrderBy(t => t).ToArray();
+            Func<string, string[]> stored = file =>
+            {
+                using (var session = new Session { ConnectionString = Connection(file) })
+                    return steps(new XPCollection<UnattendedSequence>(session));
+            };
+            string[] expected = null;
+            Run(form =>
+            {
+                Session session = Get<Session>(form, "session1");
+                var site = new Database(session) { Name = "Site", Provider = "VistaDB5" };
+                site.Save();
+                var truck = new UnattendedTable(session) { Database = site, Table = "Site Truck", TableName = "Truck" };
+                truck.Save();
+                var outbound = new UnattendedSequence(session) { Name = "Site Outbound" };
+                outbound.Steps.Add(new SequenceStep(session) { StepNumber = 1, FieldName = "Gross", PromptType = PromptType.Dialog });
+                outbound.Save();
+                var inbound = new UnattendedSequence(session) { Name = "Site Inbound" };
+                inbound.Steps.Add(new SequenceStep(session) { StepNumber = 1, FieldName = "Truck", PromptType = PromptType.List, LookupTable = truck, OnSuccess = outbound, OnFail = inbound });
+                inbound.Steps.Add(new SequenceStep(session) { StepNumber = 2, FieldName = "Product", PromptType = PromptType.AlphaKeyboard });
+                inbound.Save();
+                expected = stored(File);
+                Get<XPCollection>(form, "xpcConnection").Reload();
+                Focus(form, "gridControl5", site);
+                Answer("Yes", "OK");
+                Press(form, "controlNavigator6", "Upload");
+
+                Menu(form, "Database", "Cloud database");
+                Focus(form, "gridControl5", session.FindObject<Database>(new BinaryOperator("Name", "Site")));
+                Answer("Yes", "OK");
+                Press(form, "controlNavigator6", "Download");
+
+                // Back on the local file, the sequences are looked through (each row left saves it) and their steps read.
+                Menu(form, "Database", "Local database");
+                var sequences = Get<XPCollection>(form, "xpcSequences").Cast<UnattendedSequence>().ToList();
+                sequences.ForEach(s => Focus(form, "gridControl3", s));
+                Assert.Equal(expected, steps(sequences));
+            });
+            Assert.Equal(expected, stored(File));
+            Assert.Equal(expected, stored(cloud));
+        }
+
+        [Fact]
         public void PrintFormatIsImportedDesignedAndExported()
         {
             string imported = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".repx");
