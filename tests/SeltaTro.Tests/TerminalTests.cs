@@ -274,9 +274,13 @@ namespace SeltaTro.Tests
             poll.Tick += (s, e) =>
             {
                 var password = Application.OpenForms.OfType<PasswordDialog>().FirstOrDefault();
-                // Types once the password dialog has shown for half a second.
+                // Touches 2, 8, 3, 5 and ENTER once the password dialog has shown for half a second.
                 if (password != null && ++shown == 3)
-                    SendKeys.Send("2835{ENTER}");
+                {
+                    var pad = (CustomKeyboard)Find(password, "customKeyboard1");
+                    Func<int, int, string> key = (row, column) => Cell(pad, pad.Columns, pad.Rows, column, row);
+                    Process.Start(new ProcessStartInfo("xdotool", key(0, 2) + key(2, 2) + key(0, 3) + key(1, 2) + key(3, 4)) { UseShellExecute = false });
+                }
                 var admin = Application.OpenForms.OfType<AdminDialog>().FirstOrDefault();
                 if (admin != null)
                 {

@@ -38,6 +38,8 @@ namespace SeltaTro.Controls
         {
             this.InitializeComponent();
 
+            // A touch leaves the focus where it is, so the keys it sends reach the focused field.
+            this.SetStyle(ControlStyles.Selectable, false);
             
             this.timerPassword = new Timer();
             this.timerPassword.Interval = 200;
