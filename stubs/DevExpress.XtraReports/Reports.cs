@@ -135,11 +135,21 @@ namespace DevExpress.XtraReports.UI
             }
         }
 
+        /// <summary>Shows the page, US Letter at 100 dots an inch with inch margins as printed, until Close is touched.</summary>
         public void ShowPreviewDialog()
         {
-            using (PrintDocument document = CreateDocument())
-            using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document })
+            TextPage page = CreatePage();
+            using (Form dialog = new Form { Text = "Print Preview", Size = new Size(900, 700), StartPosition = FormStartPosition.CenterScreen, AutoScroll = true })
+            using (Font font = new Font(FontFamily.GenericSansSerif, 10))
+            {
+                Panel sheet = new Panel { BackColor = Color.White, Bounds = new Rectangle(10, 40, 850, 1100) };
+                sheet.Paint += (sender, e) => page.Draw(e.Graphics, new Rectangle(100, 100, 650, 900), font);
+                ToolStrip tools = new ToolStrip();
+                tools.Items.Add("Close", null, (sender, e) => dialog.Close());
+                dialog.Controls.Add(sheet);
+                dialog.Controls.Add(tools);
                 dialog.ShowDialog();
+            }
         }
 
         /// <summary>The page's lines: "name: value" for each parameter, then each table's name and first row.</summary>

@@ -250,7 +250,7 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
             new MailSettings(session) { MailServer = "127.0.0.1", Port = ((IPEndPoint)smtp.LocalEndpoint).Port, From = "scale@site.example", SendTo = "admin@site.example" }.Save();
             var running = Start(sequence);
 
-            // With no printer set, the station previews the ticket (here with Mono's note that no printer is installed); both are closed as a user would.
+            // With no printer set, the station previews the ticket until the preview is closed.
             UiThread.Run(() =>
             {
                 var closer = new System.Windows.Forms.Timer { Interval = 500 };
@@ -279,6 +279,32 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
             // Ready for the next truck: a new transaction waits at its first keyboard step.
             Assert.Equal(3, running.Step);
             Assert.Equal(string.Empty, running.Sequence.Steps[3].Entry);
+        }
+
+        // As in Manager's diagnostics: the station and its terminal in one process, the terminal's thread waiting on the station's call.
+        [Fact]
+        public void InManagersDiagnosticsTheConfirmedTicketIsPreviewedThenMailed()
+        {
+            var sequence = TicketSequence();
+            sequence.PrintFormat = new PrintFormat(session) { Name = "Ticket", Report = "<report/>", SavePDF = true };
+            sequence.Confirm = true;
+            sequence.Save();
+            var mail = new List<string>();
+            var smtp = SmtpListener(mail);
+            new MailSettings(session) { MailServer = "127.0.0.1", Port = ((IPEndPoint)smtp.LocalEndpoint).Port, From = "scale@site.example" }.Save();
+            station.Host = "127.0.0.1";
+            station.Port = SolleNia.Controller.Port;
+            var running = Start(sequence, false);
+            Assert.True(terminal.Pump(() => terminal.Form.Controls[0] is SolleNia.ucKeyboard));
+            running.CompleteStep("60000");
+            running.CompleteStep("20000");
+
+            // OK touched on the terminal; with no printer set, the station previews the ticket until the preview's Close is touched.
+            Assert.True(terminal.Touch("Confirm Scale 1", () => terminal.Screen<SolleNia.ucConfirmation>(), s => Touch(s, "ButtonBar", 2, 1, 0, 0)
+                + "search --sync --onlyvisible --name \"^Print Preview$\" sleep 0.5 mousemove --window %1 20 12 click 1"));
+            Assert.True(terminal.Pump(() => mail.Count > 0 && terminal.Form.Controls[0] is SolleNia.ucKeyboard));
+            smtp.Stop();
+            Assert.Contains("RCPT TO:<office@acme.example>", mail.Single());
         }
 
         // A mail server on loopback: each message's commands and text go into the list.
