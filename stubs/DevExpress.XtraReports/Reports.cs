@@ -135,18 +135,24 @@ namespace DevExpress.XtraReports.UI
             }
         }
 
-        /// <summary>Shows the page, US Letter at 100 dots an inch with inch margins as printed, until Close is touched.</summary>
+        /// <summary>
+        /// Shows the page as printed (US Letter at 100 dots an inch, inch margins) on the calling thread until it is
+        /// closed, without the printing system, which under Mono needs an installed printer. It stays above the other
+        /// windows: a terminal in the same process waits on the call that shows it.
+        /// </summary>
         public void ShowPreviewDialog()
         {
             TextPage page = CreatePage();
-            using (Form dialog = new Form { Text = "Print Preview", Size = new Size(900, 700), StartPosition = FormStartPosition.CenterScreen, AutoScroll = true })
+            using (Form dialog = new Form { Text = "Print Preview", Size = new Size(900, 700), StartPosition = FormStartPosition.CenterScreen, TopMost = true })
             using (Font font = new Font(FontFamily.GenericSansSerif, 10))
             {
-                Panel sheet = new Panel { BackColor = Color.White, Bounds = new Rectangle(10, 40, 850, 1100) };
+                Panel view = new Panel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = SystemColors.AppWorkspace };
+                Panel sheet = new Panel { BackColor = Color.White, Bounds = new Rectangle(10, 10, 850, 1100) };
                 sheet.Paint += (sender, e) => page.Draw(e.Graphics, new Rectangle(100, 100, 650, 900), font);
+                view.Controls.Add(sheet);
                 ToolStrip tools = new ToolStrip();
                 tools.Items.Add("Close", null, (sender, e) => dialog.Close());
-                dialog.Controls.Add(sheet);
+                dialog.Controls.Add(view);
                 dialog.Controls.Add(tools);
                 dialog.ShowDialog();
             }
