@@ -62,6 +62,8 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
         readonly UnattendedStation station;
         readonly TerminalFixture terminal;
         StationManager manager;
+        ScaleManager scales;
+        TcpListener indicator;
 
         public StationServerTests(TerminalFixture terminal)
         {
@@ -85,6 +87,10 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
         {
             if (manager != null)
                 manager.Stop();
+            if (scales != null)
+                scales.Stop();
+            if (indicator != null)
+                indicator.Stop();
             session.Dispose();
         }
 
@@ -454,8 +460,8 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
             Assert.Equal(2, running.Step);
         }
 
-        [Fact]
-        public void ScaleManagerReadsAnIndicatorRebroadcastsItAndTheStationSeesATruck()
+        // A TCP indicator on loopback, sending the frame of weight() five times a second.
+        static TcpListener Indicator(Func<int> weight)
         {
             var indicator = new TcpListener(IPAddress.Loopback, 0);
             indicator.Start();
@@ -466,40 +472,74 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
                     using (var client = indicator.AcceptTcpClient())
                         while (true)
                         {
-                            var frame = Encoding.ASCII.GetBytes("\x02  012340LG \r");
+                            var frame = Encoding.ASCII.GetBytes(string.Format("\x02  {0:000000}LG \r", weight()));
                             client.GetStream().Write(frame, 0, frame.Length);
                             Thread.Sleep(200);
                         }
                 }
                 catch (Exception) { }
             }) { IsBackground = true }.Start();
+            return indicator;
+        }
+
+        [Fact]
+        public void ScaleManagerReadsAnIndicatorRebroadcastsItAndTheStationSeesATruck()
+        {
+            indicator = Indicator(() => 12340);
             int listen = CameraMonitorTests.FreePort();
             var scale = new ScaleDefinition(session) { Name = "Scale 1", Enabled = true, Mode = ScaleDefinition.ScaleMode.TCPIP, Host = "127.0.0.1",
                 Port = ((IPEndPoint)indicator.LocalEndpoint).Port, StringFormat = ScaleDefinition.StringFormatType.ZENDALIA, Listen = true, ListenPort = listen };
             scale.Save();
             station.ScaleId = scale.Oid;
-            var scales = new ScaleManager { ConnectionString = session.ConnectionString };
+            scales = new ScaleManager { ConnectionString = session.ConnectionString };
             OutsideTest(scales.Start);
-            try
+            var running = Start(Sequence("Start", null, Step(PromptType.AlphaKeyboard, "Driver", FieldDataType.String)), false);
+            for (int i = 0; i < 100 && scales.GetScaleWeight(scale.Oid) != 12340; i++)
+                Thread.Sleep(100);
+            Assert.Equal(12340, scales.GetScaleWeight(scale.Oid));
+            using (var client = new TcpClient("127.0.0.1", listen))
             {
-                var running = Start(Sequence("Start", null, Step(PromptType.AlphaKeyboard, "Driver", FieldDataType.String)), false);
-                for (int i = 0; i < 100 && scales.GetScaleWeight(scale.Oid) != 12340; i++)
-                    Thread.Sleep(100);
-                Assert.Equal(12340, scales.GetScaleWeight(scale.Oid));
-                using (var client = new TcpClient("127.0.0.1", listen))
-                {
-                    var reader = new StreamReader(client.GetStream(), Encoding.ASCII);
-                    Assert.Equal("\x02   12340LG ", reader.ReadLine().TrimEnd('\r'));
-                }
-                for (int i = 0; i < 50 && running.Sequence == null; i++)
-                    Thread.Sleep(100);
-                Assert.Equal("Start", running.SequenceName);
+                var reader = new StreamReader(client.GetStream(), Encoding.ASCII);
+                Assert.Equal("\x02   12340LG ", reader.ReadLine().TrimEnd('\r'));
             }
-            finally
+            for (int i = 0; i < 50 && running.Sequence == null; i++)
+                Thread.Sleep(100);
+            Assert.Equal("Start", running.SequenceName);
+        }
+
+        [Fact]
+        public void ASiteBuiltByTheDbWizardWeighsATruckInAndOut()
+        {
+            int weight = 32500;
+            indicator = Indicator(() => weight);
+            scales = new ScaleManager();
+            var scale = new Scale { ScaleID = 1, Host = "127.0.0.1", Port = ((IPEndPoint)indicator.LocalEndpoint).Port,
+                StringFormat = ScaleDefinition.StringFormatType.ZENDALIA, Configuration = new ScaleDefinition(session) };
+            scales.Scales.Add(scale);
+            OutsideTest(scale.Start);
+            station.ScaleId = 1;
+            WizardTests.RunDatabaseWizard(UiThread.Run(() => new Manager.DbWizard()), session, site, wizard => wizard.Controls.Find("rgMode", true).OfType<DevExpress.XtraEditors.RadioGroup>().Single().SelectedIndex = 0);
+            station.Host = "127.0.0.1";
+            station.Port = SolleNia.Controller.Port;
+            Start(session.FindObject<UnattendedSequence>(new DevExpress.Data.Filtering.BinaryOperator("Name", "Site Menu")), false);
+
+            // Once the station has reset for the truck on the scale, truck 100 weighs in, then out lighter:
+            // Weigh Truck, 1 0 0 ENTER on the keyboard, OK on the confirmation.
+            Assert.True(terminal.Pump(() => terminal.Traced.Contains("Truck on scale")));
+            foreach (int reading in new[] { 32500, 12040 })
             {
-                scales.Stop();
-                indicator.Stop();
+                weight = reading;
+                Assert.True(terminal.Touch("Scale 1: [Site Start]", () => terminal.Screen<SolleNia.ucMain>(), s => Touch(s, "galleryControl1", 2, 1, 0, 0)));
+                Assert.True(terminal.Touch("Scale 1: 100", () => terminal.Screen<SolleNia.ucKeyboard>(), s =>
+                    Touch(s, "customKeyboard1", 5, 4, 0, 0) + Touch(s, "customKeyboard1", 5, 4, 1, 3) + Touch(s, "customKeyboard1", 5, 4, 1, 3) + Touch(s, "customKeyboard1", 5, 4, 3, 2)));
+                Assert.True(terminal.Touch("Confirm Scale 1", () => terminal.Screen<SolleNia.ucConfirmation>(), s => Touch(s, "ButtonBar", 2, 1, 0, 0)));
             }
+
+            Assert.True(terminal.Pump(() => Repository.GetRecords(site, "SELECT * FROM Ticket").Rows.Count > 0));
+            var ticket = Ticket();
+            Assert.Equal(32500.0, Convert.ToDouble(ticket["Gross"]));
+            Assert.Equal(12040.0, Convert.ToDouble(ticket["Tare"]));
+            Assert.Equal(20460.0, Convert.ToDouble(ticket["Net"]));
         }
     }
 }

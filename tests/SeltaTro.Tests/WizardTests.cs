@@ -194,15 +194,23 @@ namespace SeltaTro.Tests
                 var site = new Database(session) { Name = "Site", Schema = schema };
                 new UnattendedStation(session) { Name = Environment.MachineName }.Save();
                 site.Save();
-                wizard.GetType().GetProperty("Database").SetValue(wizard, site);
-                wizard.GetType().GetProperty("Session").SetValue(wizard, session);
-                ShowAndRun(wizard, () =>
-                {
-                    AnswerWhenShown("Please Confirm", "Yes");
-                    Find<SimpleButton>(wizard, "btnFinish").PerformClick();
-                });
+                RunDatabaseWizard(wizard, session, site);
             }
             return Open(file);
+        }
+
+        // Runs a database wizard's Finish on the site of a configuration, with the options choose picks.
+        internal static void RunDatabaseWizard(Form wizard, Session session, Database site, Action<Form> choose = null)
+        {
+            wizard.GetType().GetProperty("Database").SetValue(wizard, site);
+            wizard.GetType().GetProperty("Session").SetValue(wizard, session);
+            ShowAndRun(wizard, () =>
+            {
+                if (choose != null)
+                    choose(wizard);
+                AnswerWhenShown("Please Confirm", "Yes");
+                Find<SimpleButton>(wizard, "btnFinish").PerformClick();
+            });
         }
 
         static string[] StepFields(Session session, string sequence)

@@ -627,7 +627,7 @@ namespace Manager
             if (rgMode.SelectedIndex == 2) // EM then lists
                 if (rgTruck.SelectedIndex == 1 || rgTruck.SelectedIndex == 2 || rgTruck.SelectedIndex == 5 )// keyed truck
                     AddAutoFillStep(ticket, "Truck", "TRUCK", string.Empty, Unattended.Database.FieldDataType.Integer, false);
-            AddAutoFillStep(ticket, "Inbound", "", "", Unattended.Database.FieldDataType.Integer, false);
+            AddAutoFillStep(ticket, "Inbound", "", "", Unattended.Database.FieldDataType.String, false);
             // WeightIn is read from the Inbound row whose Oid equals the Inbound field, the same
             // field name the Start sequence's first lookup fills before branching here.
             AddLookupStep(ticket, "WeightIn", "Weight In", "Inbound", "Inbound", "WeightIn", "Oid", false);
