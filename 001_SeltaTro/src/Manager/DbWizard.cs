@@ -724,7 +724,7 @@ namespace Manager
                     AddTruckLookup(seq);
             if (rgMode.SelectedIndex == 2) // EM then lists
                 if (rgTruck.SelectedIndex == 1 || rgTruck.SelectedIndex == 2 || rgTruck.SelectedIndex == 5 )// keyed truck
-                    AddAutoFillStep(seq, "Truck", "TRUCK", string.Empty, Unattended.Database.FieldDataType.Integer, false);
+                    AddAutoFillStep(seq, "Truck", "TRUCK", string.Empty, Unattended.Database.FieldDataType.String, false);
             // In the stored path WeightIn is the truck's stored Tare. Card and list modes already
             // hold the truck's Oid in Truck, so the lookup keys on Oid. Keyed modes hold only the
             // typed number and key on TruckNumber.
