@@ -172,12 +172,19 @@ namespace SeltaTro.Tests
             }
         }
 
-        [Fact]
-        public void DatabaseIsCopiedDownFromTheCloudAndBackUp()
+        // Points the Cloud setting at a new file of this machine and gives its path.
+        static string NewCloud()
         {
             string cloud = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vdb4");
             var settings = (System.Configuration.SettingsBase)typeof(MainForm).Assembly.GetType("Manager.Properties.Settings").GetProperty("Default").GetValue(null);
             settings["Cloud"] = Connection(cloud);
+            return cloud;
+        }
+
+        [Fact]
+        public void DatabaseIsCopiedDownFromTheCloudAndBackUp()
+        {
+            string cloud = NewCloud();
             Run(form =>
             {
                 Session session = Get<Session>(form, "session1");
@@ -229,9 +236,7 @@ namespace SeltaTro.Tests
         [Fact]
         public void UploadThenDownloadLeavesEachSequenceItsOwnSteps()
         {
-            string cloud = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".vdb4");
-            var settings = (System.Configuration.SettingsBase)typeof(MainForm).Assembly.GetType("Manager.Properties.Settings").GetProperty("Default").GetValue(null);
-            settings["Cloud"] = Connection(cloud);
+            string cloud = NewCloud();
             // Each sequence's steps: number, field, prompt type and the names of the rows they point at.
             Func<IEnumerable<UnattendedSequence>, string[]> steps = sequences => sequences.SelectMany(s => s.Steps.Select(t => string.Join(" ", s.Name, t.StepNumber,
                 t.FieldName, t.PromptType, t.LookupTable?.Table, t.OnSuccess?.Name, t.OnFail?.Name))).OrderBy(t => t).ToArray();

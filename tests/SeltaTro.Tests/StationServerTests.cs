@@ -154,6 +154,14 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
             return CoScaleService.Create(new RemObjects.SDK.SoapMessage(), channel);
         }
 
+        // The captions of the menu the terminal shows, none while it shows another screen.
+        string[] MenuCaptions()
+        {
+            if (!(terminal.Form.Controls[0] is SolleNia.ucMain))
+                return new string[0];
+            return ((SeltaTro.Controls.GalleryControl)terminal.Screen<SolleNia.ucMain>().Controls.Find("galleryControl1", true).First()).Items.Select(i => i.Caption).ToArray();
+        }
+
         DataRow Ticket()
         {
             return Repository.GetRecords(site, "SELECT * FROM Ticket").Rows.Cast<DataRow>().Single();
@@ -201,8 +209,7 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
             Start(Sequence("Start", null, menu), false);
 
             // The station connects, resets and shows its menu (not the menu another test left); each touch waits for the screen the station asked for.
-            Assert.True(terminal.Pump(() => terminal.Form.Controls[0] is SolleNia.ucMain
-                && ((SeltaTro.Controls.GalleryControl)terminal.Screen<SolleNia.ucMain>().Controls.Find("galleryControl1", true).First()).Items.Select(i => i.Caption).SequenceEqual(new[] { "Weigh", "Cancel" })));
+            Assert.True(terminal.Pump(() => MenuCaptions().SequenceEqual(new[] { "Weigh", "Cancel" })));
             Assert.True(terminal.Touch("Scale 1: [WEIGH]", () => terminal.Screen<SolleNia.ucMain>(), s => Touch(s, "galleryControl1", 2, 1, 0, 0)));
             Assert.True(terminal.Pump(() => terminal.Form.Controls[0] is SolleNia.ucKeyboard && terminal.Screen<SolleNia.ucKeyboard>().Entry == "T-1"));
             Assert.True(terminal.Touch("Scale 1: T-15", () => terminal.Screen<SolleNia.ucKeyboard>(), s => Touch(s, "customKeyboard1", 5, 4, 1, 1) + Touch(s, "customKeyboard1", 5, 4, 3, 2)));
@@ -551,8 +558,7 @@ CREATE TABLE ProductPricing (Product UNIQUEIDENTIFIER, MinWeight FLOAT, MaxWeigh
 
             // Once the station has reset for the truck on the scale, truck 100 weighs in, then out lighter:
             // Weigh Truck, 1 0 0 ENTER on the keyboard, OK on the confirmation.
-            Assert.True(terminal.Pump(() => terminal.Traced.Contains("Truck on scale") && terminal.Form.Controls[0] is SolleNia.ucMain
-                && ((SeltaTro.Controls.GalleryControl)terminal.Screen<SolleNia.ucMain>().Controls.Find("galleryControl1", true).First()).Items.Any(i => i.Caption == "Weigh Truck")));
+            Assert.True(terminal.Pump(() => terminal.Traced.Contains("Truck on scale") && MenuCaptions().Contains("Weigh Truck")));
             foreach (int reading in new[] { 32500, 12040 })
             {
                 weight = reading;
