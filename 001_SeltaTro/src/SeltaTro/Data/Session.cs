@@ -1154,10 +1154,9 @@ namespace SeltaTro.Data
                     }
                 }
             }
-            // AppendRecord's result is cast to int, and a value of 0 or more is taken as the new
-            // identity. With n = 42, every AutoIncrement property is set to 42 converted to its
-            // own type.
-            int n = (int)Session.AppendRecord(GetTableName(), names.ToArray(), values.ToArray());
+            // AppendRecord gives the number of rows added; the new identity is read back with
+            // GetIdentity, and every AutoIncrement property is set to it converted to its own type.
+            int n = (int)Session.AppendRecord(GetTableName(), names.ToArray(), values.ToArray()) > 0 ? Session.GetIdentity() : -1;
             if (n >= 0)
             {
                 //set auto increment value
