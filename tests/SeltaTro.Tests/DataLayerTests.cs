@@ -1,8 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
+using Point = System.Drawing.Point;
+using Rectangle = System.Drawing.Rectangle;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using SeltaTro.Forms;
 using SeltaTro.Data;
 using SeltaTro.Utility;
 using Xunit;
@@ -165,5 +171,120 @@ namespace SeltaTro.Tests
                 .Select(r => string.Format("{0} {1} {2:0}", r["Id"], r["Plate"], r["Tare"])).ToList();
             Assert.Equal(new[] { "1 AB-123 12100", "3 EF-789 7000" }, stored);
         }
-    }
+    
+        /// <summary>Two catalogs holding the Load table, each row given as "truck price" with its Guid key.</summary>
+        static Session LoadCatalog(string catalog, params object[] trucksAndPrices)
+        {
+            Session session = Open(catalog);
+            session.CreateUpdateSchema(new Version(1, 0), new[] { typeof(Load) });
+            for (int i = 0; i < trucksAndPrices.Length; i += 2)
+            {
+                session.AppendRecord("Load", new[] { "Oid", "Truck", "Price" }, Guid.NewGuid(), trucksAndPrices[i], trucksAndPrices[i + 1]);
+            }
+            return session;
+        }
+
+        static string[] Loads(Session session)
+        {
+            return session.GetAllRecords("Load").Rows.Cast<DataRow>().Select(r => string.Format("{0} {1:0.00}", r["Truck"], r["Price"])).OrderBy(l => l).ToArray();
+        }
+
+        /// <summary>Starts the sync, lets it run its jobs once, and stops it; the events of that pass are returned.</summary>
+        static List<string> OnePass(DataSync sync)
+        {
+            List<string> events = new List<string>();
+            using (ManualResetEvent passed = new ManualResetEvent(false))
+            {
+                sync.Interval = 0.1;
+                sync.AfterJob += a => { lock (events) events.Add("done " + a.Job); if (a.Job == sync.Jobs.Last()) passed.Set(); };
+                sync.OnJobError += a => { lock (events) events.Add("error " + a.Job); if (a.Job == sync.Jobs.Last()) passed.Set(); };
+                sync.Start();
+                Assert.True(passed.WaitOne(TimeSpan.FromSeconds(30)));
+                sync.Stop();
+                for (int i = 0; i < 100 && sync.Started; i++)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            return events.Distinct().ToList();
+        }
+
+        [Fact]
+        public void ALocalToRemoteJobCopiesNewAndChangedRowsRemovesRowsGoneLocallyAndAMissingTableIsAJobError()
+        {
+            Session site = LoadCatalog("SiteA", 1, 10m, 2, 20m), office = LoadCatalog("OfficeA", 9, 90m);
+            site.CreateUpdateSchema(new Version(1, 1), new[] { typeof(Load), typeof(Driver) });
+            DataRow changed = site.GetAllRecords("Load").Select("Truck = 2").Single();
+            office.AppendRecord("Load", new[] { "Oid", "Truck", "Price" }, changed["Oid"], 2, 25m);
+            DataSync sync = new DataSync { Local = site, Remote = office };
+            sync.Jobs.Add(new DataSyncJob("Driver") { Direction = DataSyncDirection.LocalToRemote });
+            sync.Jobs.Add(new DataSyncJob("Load") { Direction = DataSyncDirection.LocalToRemote });
+
+            Assert.Equal(new[] { "error Driver", "done Load" }, OnePass(sync).Take(2).ToArray());
+            Assert.Equal(new[] { "1 10.00", "2 20.00" }, Loads(office));
+            Assert.Equal(new[] { "1 10.00", "2 20.00" }, Loads(site));
+        }
+
+        [Fact]
+        public void ARemoteToLocalJobWithDeleteAfterCopyEmptiesTheSource()
+        {
+            Session site = LoadCatalog("SiteB", 1, 10m), office = LoadCatalog("OfficeB", 7, 70m, 8, 80m);
+            DataSync sync = new DataSync { Local = site, Remote = office };
+            sync.Jobs.Add(new DataSyncJob("Load") { Direction = DataSyncDirection.RemoteToLocal, DeleteAfterCopy = true });
+
+            OnePass(sync);
+            Assert.Equal(new[] { "1 10.00", "7 70.00", "8 80.00" }, Loads(site));
+            Assert.Empty(Loads(office));
+        }
+
+        [Fact]
+        public void ABothWaysJobMergesEachSidesNewRows()
+        {
+            Session site = LoadCatalog("SiteC", 1, 10m), office = LoadCatalog("OfficeC", 7, 70m);
+            DataSync sync = new DataSync { Local = site, Remote = office };
+            sync.Jobs.Add(new DataSyncJob("Load") { Direction = DataSyncDirection.Both, RemoveDeletedRecords = false });
+
+            OnePass(sync);
+            Assert.Equal(new[] { "1 10.00", "7 70.00" }, Loads(site));
+            Assert.Equal(new[] { "1 10.00", "7 70.00" }, Loads(office));
+        }
+
+        [Fact]
+        public void SelectionDialogListsARepositorysObjectsNarrowsAsTheUserTypesAndReturnsTheTouchedOne()
+        {
+            Open("Picks").CreateUpdateSchema(new Version(1, 0), new[] { typeof(Truck), typeof(Load) });
+            Scales scales = new Scales("Picks");
+            foreach (string plate in new[] { "CD-456", "AB-123", "EF-789", "CX-900" })
+            {
+                Truck truck = scales.CreateObject<Truck>();
+                truck.Plate = plate;
+                truck.Save();
+            }
+            string[] listed = null, narrowed = null;
+            Func<ListBox> list = () => (ListBox)Application.OpenForms.OfType<SelectionDialog>().Single().Controls.Find("listBox1", true).Single();
+            Func<string[]> plates = () => list().Items.Cast<object>().Select(list().GetItemText).ToArray();
+            Truck picked = (Truck)UiThread.Run(() =>
+            {
+                UiThread.After(1000, () =>
+                {
+                    listed = plates();
+                    Process.Start(new ProcessStartInfo("xdotool", "type C") { UseShellExecute = false });
+                    UiThread.After(1500, () =>
+                    {
+                        narrowed = plates();
+                        Rectangle row = list().GetItemRectangle(1);
+                        Point touch = list().PointToScreen(new Point(row.X + row.Width / 2, row.Y + row.Height / 2));
+                        Control bar = Application.OpenForms.OfType<SelectionDialog>().Single().Controls.Find("buttonBar1", true).Single();
+                        Point ok = bar.PointToScreen(new Point(bar.Width / 4, bar.Height / 2));
+                        Process.Start(new ProcessStartInfo("xdotool", string.Format("mousemove {0} {1} click 1 sleep 0.5 mousemove {2} {3} click 1", touch.X, touch.Y, ok.X, ok.Y)) { UseShellExecute = false });
+                    });
+                });
+                return SelectionDialog.Choose(scales, typeof(Truck), "Plate", "Trucks", true);
+            });
+            Assert.Equal(new[] { "AB-123", "CD-456", "CX-900", "EF-789" }, listed);
+            Assert.Equal(new[] { "CD-456", "CX-900" }, narrowed);
+            Assert.Equal("CX-900", picked.Plate);
+            Assert.Equal(4, picked.Id);
+        }
+}
 }

@@ -52,7 +52,7 @@ namespace SeltaTro.Tests
             After(500, () => System.Windows.Forms.SendKeys.Send(keys));
         }
 
-        static void After(int milliseconds, Action action)
+        public static void After(int milliseconds, Action action)
         {
             var timer = new System.Windows.Forms.Timer { Interval = milliseconds };
             timer.Tick += (s, e) => { timer.Stop(); timer.Dispose(); action(); };

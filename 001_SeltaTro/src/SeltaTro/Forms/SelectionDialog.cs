@@ -311,6 +311,8 @@ namespace SeltaTro.Forms
                 // local lists.
                 List<SimpleObject> SimpleObjectCollection = session.GetObjects(ItemType, CommandText, new object[] { "%" + textBox1.Text + "%" });
                 listBox1.DataSource = SimpleObjectCollection;
+                // Unbinding cleared DisplayMember, so it is set again, as in the local branch.
+                listBox1.DisplayMember = DisplayMember;
             }
             else
             {
