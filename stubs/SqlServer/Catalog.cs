@@ -4,8 +4,6 @@
 // views from the files' own tables. "master" is the catalog list itself and holds no tables.
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -462,7 +460,7 @@ namespace SqlServer
 			}
 			catch (Exception)
 			{
-				return ((IDataRecord)reader).GetString(i);
+				return reader.GetString(i);
 			}
 		}
 
