@@ -172,6 +172,21 @@ namespace SeltaTro.Tests
             Assert.Equal(new[] { "1 AB-123 12100", "3 EF-789 7000" }, stored);
         }
     
+        [Fact]
+        public void AWrongPasswordIsRefusedAndFailedCallsGiveTheirErrorValues()
+        {
+            Session refused = new Session { DataSource = "127.0.0.1", Port = Server.Port, Catalog = "Errors", UserID = "scale", Password = "wrong" };
+            Assert.Contains("Login failed for user 'scale'", Assert.ThrowsAny<Exception>(() => refused.Open()).Message);
+
+            Session session = Open("Errors");
+            session.CreateUpdateSchema(new Version(1, 0), new[] { typeof(Truck) });
+            session.AppendRecord("Truck", new[] { "Plate", "Tare" }, "AB-123", 1.0);
+            session.AppendRecord("Truck", new[] { "Plate", "Tare" }, "AB-123", 2.0);
+            Assert.Null(session.FindRecord("Truck", "Plate", "AB-123"));
+            Assert.Equal(-1, session.DeleteRecords("Missing", "Id", 1));
+            Assert.Throws<DBException>(() => session.ExecSQL("UPDATE [Missing] SET [Plate]=@Param1", "x"));
+        }
+
         /// <summary>Two catalogs holding the Load table, each row given as "truck price" with its Guid key.</summary>
         static Session LoadCatalog(string catalog, params object[] trucksAndPrices)
         {
