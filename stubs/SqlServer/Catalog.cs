@@ -54,6 +54,7 @@ namespace SqlServer
 		readonly string folder;
 		SqliteConnection connection;
 		object identity = DBNull.Value;
+		string viewsState;
 
 		public string Database { get; private set; }
 
@@ -108,8 +109,20 @@ namespace SqlServer
 				Run("CREATE TABLE IF NOT EXISTS main." + Identities + " (table_name text, column_name text, data_type text, PRIMARY KEY (table_name, column_name))");
 			}
 			Database = master ? "master" : database;
+			viewsState = null;
 			FormatOnly = false;
 			Browse = false;
+		}
+
+		/// <summary>sp_reset_connection: a pooled connection handed to a new user starts in its login catalog, with
+		/// FMTONLY and browse mode off; a connection still in that catalog keeps its SQLite connection.</summary>
+		public void Reset()
+		{
+			if (!string.Equals(Database, LoginDatabase ?? "master", StringComparison.OrdinalIgnoreCase))
+			{
+				Use(LoginDatabase ?? "master");
+			}
+			EndRequest(true);
 		}
 
 		/// <summary>Mono's SqlClient turns FMTONLY and browse mode off after a batch but not after an RPC, so they
@@ -543,15 +556,26 @@ namespace SqlServer
 			return columns;
 		}
 
-		/// <summary>Fills the sys and INFORMATION_SCHEMA views from the catalogs and the current catalog's tables.</summary>
+		/// <summary>Fills the sys and INFORMATION_SCHEMA views from the catalogs and the current catalog's tables, unless
+		/// neither the catalog list nor the current catalog's tables and identities changed since they were last filled.</summary>
 		void RefreshViews()
 		{
+			List<string> databases = new List<string> { "master" };
+			databases.AddRange(Directory.GetFiles(folder, "*.db").Select(f => Path.GetFileNameWithoutExtension(f)).OrderBy(n => n, StringComparer.OrdinalIgnoreCase));
+			string state = string.Join(",", databases);
+			using (SqliteCommand command = new SqliteCommand(Database == "master" ? "PRAGMA main.schema_version" : "SELECT (SELECT schema_version FROM pragma_schema_version) || '/' || (SELECT COUNT(*) FROM " + Identities + ")", connection))
+			{
+				state += ";" + command.ExecuteScalar();
+			}
+			if (state == viewsState)
+			{
+				return;
+			}
+			viewsState = state;
 			foreach (string view in new[] { "sys.databases", "sys.tables", "sys.columns", "sys.indexes", "sys.index_columns", "INFORMATION_SCHEMA.TABLES", "INFORMATION_SCHEMA.COLUMNS" })
 			{
 				Run("DELETE FROM " + view);
 			}
-			List<string> databases = new List<string> { "master" };
-			databases.AddRange(Directory.GetFiles(folder, "*.db").Select(f => Path.GetFileNameWithoutExtension(f)).OrderBy(n => n, StringComparer.OrdinalIgnoreCase));
 			for (int i = 0; i < databases.Count; i++)
 			{
 				Run("INSERT INTO sys.databases VALUES (@n, @i)", new SqliteParameter("@n", databases[i]), new SqliteParameter("@i", i + 1));

@@ -80,8 +80,7 @@ namespace SqlServer
 					{
 						if ((status & 0x08) != 0)
 						{
-							// sp_reset_connection: a pooled connection handed to a new user starts in its login catalog.
-							catalog.Use(catalog.LoginDatabase ?? "master");
+							catalog.Reset();
 						}
 						Tokens reply = new Tokens();
 						bool carried = catalog.FormatOnly || catalog.Browse;
