@@ -71,12 +71,13 @@ namespace Unattended
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Cancellation is checked only between passes. Stop can wait for a full scan plus up
-            // to 30 seconds.
+            // A pass runs every 30 seconds. The pause between passes ends within 100 ms of Stop,
+            // so a stopped monitor gives its thread pool thread back instead of holding it 30 s.
             while (!backgroundWorker1.CancellationPending)
             {
                 Scan();
-                Thread.Sleep(30000);
+                for (int i = 0; i < 300 && !backgroundWorker1.CancellationPending; i++)
+                    Thread.Sleep(100);
             }
         }
 
