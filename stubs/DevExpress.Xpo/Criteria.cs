@@ -49,6 +49,25 @@ namespace DevExpress.Data.Filtering {
 		}
 	}
 
+	/// <summary>The property equal to any of the values; no values match nothing.</summary>
+	public class InOperator : CriteriaOperator {
+		private readonly List<object> values = new List<object>();
+
+		public InOperator(string propertyName, System.Collections.IEnumerable values) {
+			PropertyName = propertyName;
+			foreach (object value in values)
+				this.values.Add(value);
+		}
+
+		internal string PropertyName { get; private set; }
+
+		internal override string ToSql(Func<string, string> column, Func<object, string> parameter) {
+			if (values.Count == 0)
+				return "1=0";
+			return column(PropertyName) + " IN (" + string.Join(", ", values.ConvertAll(v => parameter(v))) + ")";
+		}
+	}
+
 	public class OperandProperty : CriteriaOperator {
 		public OperandProperty(string propertyName) { PropertyName = propertyName; }
 

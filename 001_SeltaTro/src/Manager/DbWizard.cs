@@ -102,9 +102,9 @@ namespace Manager
         {
             using (XPCollection<UnattendedSequence> seqs = new XPCollection<UnattendedSequence>(Session))
             {
-                // This is a prefix match: every sequence whose Name starts with the database name
-                // is removed, which covers every name built as "{Database.Name} ...".
-                seqs.Criteria = new BinaryOperator("Name", string.Concat(Database.Name,"%"),BinaryOperatorType.Like);
+                // Every sequence whose Name is one this wizard builds as "{Database.Name} ..." is
+                // removed.
+                seqs.Criteria = new InOperator("Name", new string[] { "Inbound", "Stored", "Outbound", "Card Scanned", "Gross Ticket", "Update Tare", "Add Truck", "Start", "Menu" }.Select(n => string.Concat(Database.Name, " ", n)).ToArray());
                 seqs.Load();
                 // Each object leaves the collection before Delete, so Count shrinks and index 0 is
                 // always the next one. The loop ends on an empty collection.
@@ -703,7 +703,7 @@ namespace Manager
                 };
                 card.Save();
                 truck.Steps.Add(card);
-                AddLookupStep(truck, "AccessCard", "AccessCard", "AccessCard", "AccessCode", "Oid", "AccessCard", false);
+                AddLookupStep(truck, "AccessCard", "AccessCard", "AccessCard", "AccessCode", "Oid", "AccessCode", false);
             }
             if (rgTruck.SelectedIndex == 4 || rgTruck.SelectedIndex == 5) // HaulerTrucks
                 AddGalleryStep(truck, "Hauler", "HAULER", "Hauler", "CompanyName", "Oid", true);
@@ -849,6 +849,7 @@ namespace Manager
                     break;
                 case 2: // Keyed Truck with validation
                     CreateKeyedTruckStep(update);
+                    AddLookupStep(update, "Oid", "Oid", "Truck", "TruckNumber", "Oid", "TruckNumber", false);
                     break;
                 case 3: //Simple Truck list
                     // The gallery writes the chosen truck's Oid straight into Oid.
