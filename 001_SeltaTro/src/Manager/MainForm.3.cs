@@ -274,9 +274,11 @@ namespace Manager
                 tables.Load();
                 foreach (var table in tables)
                 {
-                    // Destination tables are matched on Table alone, so an existing row is reused
-                    // whatever database it belongs to. Database is set only on rows created here.
-                    UnattendedTable ut = destination.FindObject<UnattendedTable>(new BinaryOperator("Table", table.Table));
+                    // Destination tables are matched on Table within this database. Database is
+                    // set only on rows created here.
+                    UnattendedTable ut = destination.FindObject<UnattendedTable>(new GroupOperator(GroupOperatorType.And,
+                        new BinaryOperator("Database", db),
+                        new BinaryOperator("Table", table.Table)));
                     if (ut == null)
                     {
                         ut = new UnattendedTable(destination);
@@ -289,14 +291,14 @@ namespace Manager
             }
 
             // Runs after the tables loop because CopySequence resolves Table, LookupTable and
-            // ValidationTable by looking up the Table value in the destination. A table missing
-            // there resolves to null.
+            // ValidationTable by their Table value within the database of the same name in the
+            // destination. A table missing there resolves to null.
             using (var sequences = new XPCollection<UnattendedSequence>(source))
             {
                 // Sequences are picked by name prefix through LIKE. For database "Main" this takes
-                // "Main", "MainGate" and "Main-In". A % or _ inside the name also acts as a
-                // wildcard.
-                sequences.Criteria = new BinaryOperator("Name", database.Name + "%", BinaryOperatorType.Like);
+                // "Main In" and "Main Out" but not "MainGate In". A % or _ inside the name also
+                // acts as a wildcard.
+                sequences.Criteria = new BinaryOperator("Name", database.Name + " %", BinaryOperatorType.Like);
                 sequences.Load();
                 foreach (var seq in sequences)
                 {
@@ -327,7 +329,7 @@ namespace Manager
             // destination's previous Table unchanged.
             if (sequence.Table != null)
             {
-                seq.Table = destination.FindObject<UnattendedTable>(new BinaryOperator("Table", sequence.Table.Table));
+                seq.Table = FindTable(destination, sequence.Table);
             }
 
             if (sequence.PrintFormat != null)
@@ -388,7 +390,7 @@ namespace Manager
                     }
                     else
                     {
-                        seqstep.LookupTable = destination.FindObject<UnattendedTable>(new BinaryOperator("Table", step.LookupTable.Table));
+                        seqstep.LookupTable = FindTable(destination, step.LookupTable);
                     }
 
                     seqstep.LookupValueField = step.LookupValueField;
@@ -421,7 +423,7 @@ namespace Manager
                     }
                     else
                     {
-                        seqstep.ValidationTable = destination.FindObject<UnattendedTable>(new BinaryOperator("Table", step.ValidationTable.Table));
+                        seqstep.ValidationTable = FindTable(destination, step.ValidationTable);
                     }
 
                     foreach (StepItem item in step.Items)
@@ -469,12 +471,24 @@ namespace Manager
                 SequenceStep st = source.FindObject<SequenceStep>(find);
                 if (st == null) 
                 {
-                    sequence.Steps.Remove(current);
+                    seq.Steps.Remove(current);
                     current.Delete();
                 }
             }
 
             seq.Save();
+        }
+
+        /// <summary>
+        /// The destination's table with the same Table in the database of the same name, so a
+        /// table of the same Table in another database is not taken.
+        /// </summary>
+        private static UnattendedTable FindTable(Session destination, UnattendedTable table)
+        {
+            Database db = table.Database == null ? null : destination.FindObject<Database>(new BinaryOperator("Name", table.Database.Name));
+            return destination.FindObject<UnattendedTable>(new GroupOperator(GroupOperatorType.And,
+                new BinaryOperator("Database", db),
+                new BinaryOperator("Table", table.Table)));
         }
 
         private void CopyTable(UnattendedTable source, UnattendedTable destination)
