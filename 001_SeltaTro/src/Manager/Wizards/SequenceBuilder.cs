@@ -108,8 +108,8 @@ namespace Manager.Wizards
             XPCollection<UnattendedSequence> sequences = new XPCollection<UnattendedSequence>(Session);
 
             // Sequences are matched by name prefix, not by a database reference. For example,
-            // "Depot%" also matches a sequence named "Depot2 Orders".
-            sequences.Criteria = new FunctionOperator("Like", new OperandProperty("Name"), new OperandValue(string.Format("{0}%", Database.Name)));
+            // "Depot %" matches "Depot Orders" but not a sequence named "Depot2 Orders".
+            sequences.Criteria = new FunctionOperator("Like", new OperandProperty("Name"), new OperandValue(string.Format("{0} %", Database.Name)));
 
             sequences.Load();
 
