@@ -131,6 +131,7 @@ namespace SeltaTro.Controls
                 // Returns null over an arrow strip or an empty slot, so a press there leaves no
                 // button pending.
                 ButtonBarItem item = GetItemAtCoordinates(e.X, e.Y);
+                clicked = item;
                 if (item != null)
                 {
                     item.IsDown = true;
@@ -344,6 +345,8 @@ namespace SeltaTro.Controls
         {
             if (item.Image == null)
             {
+                if (Images != null && !string.IsNullOrEmpty(item.ImageName))
+                    return Images.Images.ContainsKey(item.ImageName) ? Images.Images[item.ImageName] : null;
                 if (Images != null && item.ImageIndex >= 0)
                     return Images.Images[Convert.ToInt32(item.ImageIndex)];
                 else
@@ -377,9 +380,8 @@ namespace SeltaTro.Controls
                 if (img == null)
                     return;
 
-                // Centred horizontally in rect. The vertical position is fixed at 5 pixels below
-                // the border and does not use rect.Y.
-                g.DrawImage(img, rect.X + (rect.Width / 2) - (img.Width / 2), BorderWidth + Convert.ToInt32(5));
+                // Centred horizontally in rect. The vertical position is rect.Y.
+                g.DrawImage(img, rect.X + (rect.Width / 2) - (img.Width / 2), rect.Y);
             }
             finally
             {
@@ -436,6 +438,40 @@ namespace SeltaTro.Controls
                             {
                                 // The pressed background is filled first so that the icon and
                                 // caption paint on top of it.
+                                g.FillRoundedRectangle(p, ButtonColorPressed, ItemRect, new Size(Convert.ToInt32(8), Convert.ToInt32(8)));
+                                DrawButtonImage(g, item, imgRect);
+                                g.Draw3DText(item.Caption, Font, pressedBrush, ItemRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
+                            }
+                            else
+                            {
+                                DrawButtonImage(g, item, imgRect);
+                                g.Draw3DText(item.Caption, Font, brush, ItemRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    int SingleHeight = rect.Height / ButtonsPerPage;
+                    ItemRect.X = rect.Left + BorderWidth + Convert.ToInt32(3);
+                    ItemRect.Width = rect.Width - BorderWidth * 2 - Convert.ToInt32(9);
+                    ItemRect.Height = SingleHeight - BorderWidth * 2 - Convert.ToInt32(6);
+
+                    for (int i = 0; i < ButtonsPerPage; i++)
+                    {
+                        if (First + i < Items.Count)
+                        {
+                            ItemRect.Y = i * SingleHeight + rect.Top + BorderWidth + Convert.ToInt32(2);
+                            ButtonBarItem item = Items[First + i];
+                            SizeF size = g.MeasureString(item.Caption, Font);
+                            Rectangle imgRect;
+                            imgRect = default(Rectangle);
+                            imgRect.Height = ItemRect.Height - Convert.ToInt32(4) - Convert.ToInt32(size.Height);
+                            imgRect.Width = imgRect.Height;
+                            imgRect.X = ItemRect.X + (ItemRect.Width / 2 - imgRect.Width / 2);
+                            imgRect.Y = ItemRect.Y + Convert.ToInt32(2);
+                            if (item.IsDown)
+                            {
                                 g.FillRoundedRectangle(p, ButtonColorPressed, ItemRect, new Size(Convert.ToInt32(8), Convert.ToInt32(8)));
                                 DrawButtonImage(g, item, imgRect);
                                 g.Draw3DText(item.Caption, Font, pressedBrush, ItemRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
@@ -508,6 +544,8 @@ namespace SeltaTro.Controls
                     DrawArrow(g, new Rectangle(0, Height - Convert.ToInt32(64), Width, Convert.ToInt32(64)), 3, ArrowColorPressed);
                 else
                     DrawArrow(g, new Rectangle(0, Height - Convert.ToInt32(64), Width, Convert.ToInt32(64)), 3, ArrowColor);
+
+                DrawButtons(g, new Rectangle(0, Convert.ToInt32(64), ClientRectangle.Width, ClientRectangle.Height - Convert.ToInt32(128)));
 
                 if (BorderWidth > 0 && BorderColor != Color.Transparent)
                 {
@@ -652,6 +690,7 @@ namespace SeltaTro.Controls
         {
             if (IndexOfItem(Caption) != -1)
                 Items.Remove(Items[IndexOfItem(Caption)]);
+            First = Math.Max(0, Math.Min(First, Items.Count - ButtonsPerPage));
         }
 
         // Event to be Raised to run methods subscribed to event.
