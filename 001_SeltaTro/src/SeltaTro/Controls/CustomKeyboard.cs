@@ -1055,11 +1055,9 @@ namespace SeltaTro.Controls
             int imageBytes = reader.ReadInt32();
             if (imageBytes > 0)
             {
-                using (System.IO.MemoryStream input = new System.IO.MemoryStream(reader.ReadBytes(imageBytes)))
-                {
-
-                    image = new Bitmap(input);
-                }
+                // The stream must stay open for the lifetime of the bitmap, so it is not disposed here.
+                System.IO.MemoryStream input = new System.IO.MemoryStream(reader.ReadBytes(imageBytes));
+                image = new Bitmap(input);
             }
             else
             {
