@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace SeltaTro.Controls
@@ -396,16 +397,16 @@ namespace SeltaTro.Controls
                             Text = s;
                         }
                     }
-                    else
+                    else if (Keyboard != KeypoardType.None)
                     {
                         double d = 0;
                         if (!string.IsNullOrEmpty(Text))
                         {
-                            d = Convert.ToDouble(Text);
+                            d = Convert.ToDouble(Text, CultureInfo.InvariantCulture);
                         }
                         if (Forms.KeyboardDialog.GetNumericValue(Caption, ref d) == DialogResult.OK)
                         {
-                            Text = d.ToString();
+                            Text = d.ToString(CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -553,7 +554,9 @@ namespace SeltaTro.Controls
 
         private void InitializeComponent()
         {
+            components = new System.ComponentModel.Container();
             timer1 = new Timer();
+            components.Add(timer1);
             SuspendLayout();
             timer1.Interval = 1000;
             timer1.Tick += new EventHandler(timer1_Tick);

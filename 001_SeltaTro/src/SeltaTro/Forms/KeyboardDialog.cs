@@ -223,7 +223,7 @@ namespace SeltaTro.Forms
                 if (value == 0)
                     dialog.Value = string.Empty;
                 else
-                    dialog.Value = value.ToString();
+                    dialog.Value = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 DialogResult rslt = dialog.ShowDialog();
                 if ((rslt == DialogResult.OK) && (!string.IsNullOrEmpty(dialog.Value)))
@@ -231,7 +231,7 @@ namespace SeltaTro.Forms
                     if (string.IsNullOrEmpty(dialog.Value))
                         value = 0;
                     else
-                        value = Convert.ToDouble(dialog.Value);
+                        value = Convert.ToDouble(dialog.Value, System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 Application.DoEvents();
