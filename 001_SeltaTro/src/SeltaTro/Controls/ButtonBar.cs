@@ -286,6 +286,9 @@ namespace SeltaTro.Controls
         {
             Point[] arrow = new Point[4];
 
+            using (SolidBrush fill = new SolidBrush(color))
+            using (Pen dark = new Pen(Color.DimGray))
+            using (Pen light = new Pen(Color.White))
             switch (direction)
             {
                 // The last point repeats the first so the polygon closes. The dim gray edge and
@@ -296,10 +299,10 @@ namespace SeltaTro.Controls
                     arrow[2] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + rect.Height - Convert.ToInt32(8) - BorderWidth);
                     arrow[3] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + rect.Height / 2);
 
-                    g.FillPolygon(new SolidBrush(color), arrow);
-                    g.DrawLine(new Pen(Color.DimGray), arrow[1], arrow[2]);
-                    g.DrawLine(new Pen(Color.White), arrow[2], arrow[3]);
-                    g.DrawLine(new Pen(Color.White), arrow[0], arrow[1]);
+                    g.FillPolygon(fill, arrow);
+                    g.DrawLine(dark, arrow[1], arrow[2]);
+                    g.DrawLine(light, arrow[2], arrow[3]);
+                    g.DrawLine(light, arrow[0], arrow[1]);
                     break;
                 case 2:  // Top
                     arrow[0] = new Point(rect.X + rect.Width / 2, rect.Y + BorderWidth + Convert.ToInt32(8));
@@ -307,10 +310,10 @@ namespace SeltaTro.Controls
                     arrow[2] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + rect.Height - Convert.ToInt32(8) - BorderWidth);
                     arrow[3] = new Point(rect.X + rect.Width / 2, rect.Y + BorderWidth + Convert.ToInt32(8));
 
-                    g.FillPolygon(new SolidBrush(color), arrow);
-                    g.DrawLine(new Pen(Color.DimGray), arrow[1], arrow[2]);
-                    g.DrawLine(new Pen(Color.White), arrow[2], arrow[3]);
-                    g.DrawLine(new Pen(Color.White), arrow[0], arrow[1]);
+                    g.FillPolygon(fill, arrow);
+                    g.DrawLine(dark, arrow[1], arrow[2]);
+                    g.DrawLine(light, arrow[2], arrow[3]);
+                    g.DrawLine(light, arrow[0], arrow[1]);
                     break;
                 case 3: // Bottom
                     arrow[0] = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height - BorderWidth - Convert.ToInt32(8));
@@ -318,10 +321,10 @@ namespace SeltaTro.Controls
                     arrow[2] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + Convert.ToInt32(8) + BorderWidth);
                     arrow[3] = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height - BorderWidth - Convert.ToInt32(8));
 
-                    g.FillPolygon(new SolidBrush(color), arrow);
-                    g.DrawLine(new Pen(Color.DimGray), arrow[1], arrow[2]);
-                    g.DrawLine(new Pen(Color.White), arrow[2], arrow[3]);
-                    g.DrawLine(new Pen(Color.White), arrow[0], arrow[1]);
+                    g.FillPolygon(fill, arrow);
+                    g.DrawLine(dark, arrow[1], arrow[2]);
+                    g.DrawLine(light, arrow[2], arrow[3]);
+                    g.DrawLine(light, arrow[0], arrow[1]);
                     break;
                 default:  // Left
                     arrow[0] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + rect.Height / 2);
@@ -329,10 +332,10 @@ namespace SeltaTro.Controls
                     arrow[2] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + rect.Height - Convert.ToInt32(8) - BorderWidth);
                     arrow[3] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + rect.Height / 2);
 
-                    g.FillPolygon(new SolidBrush(color), arrow);
-                    g.DrawLine(new Pen(Color.DimGray), arrow[1], arrow[2]);
-                    g.DrawLine(new Pen(Color.White), arrow[2], arrow[3]);
-                    g.DrawLine(new Pen(Color.White), arrow[0], arrow[1]);
+                    g.FillPolygon(fill, arrow);
+                    g.DrawLine(dark, arrow[1], arrow[2]);
+                    g.DrawLine(light, arrow[2], arrow[3]);
+                    g.DrawLine(light, arrow[0], arrow[1]);
                     break;
             }
         }

@@ -235,6 +235,10 @@ namespace SeltaTro.Controls
                 {
                     gi.Value = GetProperty(item, ValueMember);
                 }
+                else
+                {
+                    gi.Value = item;
+                }
                 Items.Add(gi);
             }
         }
@@ -1004,6 +1008,8 @@ namespace SeltaTro.Controls
                     }
                 }
             }
+            if (text_font != Font)
+                text_font.Dispose();
         }
         /// <summary>
         /// Paints into an off-screen bitmap and copies it in one step, which together with the
@@ -1236,7 +1242,7 @@ namespace SeltaTro.Controls
                     }
                     else
                     {
-                        BrdrPen = new Pen(BorderColor);
+                        BrdrPen = new Pen(ButtonBorderColor);
                     }
                     g.FillRoundedRectangle(BrdrPen, ButtonColorPressed, rect2,
                         new Size(16, 16));
@@ -1253,7 +1259,7 @@ namespace SeltaTro.Controls
                         }
                         else
                         {
-                            BrdrPen = new Pen(BorderColor);
+                            BrdrPen = new Pen(ButtonBorderColor);
                         }
                         g.FillRoundedRectangle(BrdrPen, ButtonColor, rect2,
                             new Size(16, 16));
@@ -1324,11 +1330,16 @@ namespace SeltaTro.Controls
                     points[1] = new Point(rect.X + rect.Width - Spacing - 4, rect.Y + Spacing + 4);
                     points[2] = new Point(rect.X + rect.Width - Spacing - 4, rect.Y + rect.Height - Spacing - 4);
                     points[3] = new Point(rect.X + Spacing + 4, rect.Y + rect.Height / 2);
-                    g.FillPolygon(new SolidBrush(color), points);
-                    // A dark back edge and white slanted edges give the arrow a bevel.
-                    g.DrawLine(new Pen(Color.DimGray), points[1], points[2]);
-                    g.DrawLine(new Pen(Color.White), points[2], points[3]);
-                    g.DrawLine(new Pen(Color.White), points[0], points[1]);
+                    using (SolidBrush fill = new SolidBrush(color))
+                    using (Pen dark = new Pen(Color.DimGray))
+                    using (Pen light = new Pen(Color.White))
+                    {
+                        g.FillPolygon(fill, points);
+                        // A dark back edge and white slanted edges give the arrow a bevel.
+                        g.DrawLine(dark, points[1], points[2]);
+                        g.DrawLine(light, points[2], points[3]);
+                        g.DrawLine(light, points[0], points[1]);
+                    }
                 }
                 else
                 {
@@ -1337,10 +1348,15 @@ namespace SeltaTro.Controls
                     points[1] = new Point(rect.X + Spacing + 4, rect.Y + Spacing + 4);
                     points[2] = new Point(rect.X + Spacing + 4, rect.Y + rect.Height - Spacing - 4);
                     points[3] = new Point(rect.X + rect.Width - Spacing - 4, rect.Y + rect.Height / 2);
-                    g.FillPolygon(new SolidBrush(color), points);
-                    g.DrawLine(new Pen(Color.DimGray), points[1], points[2]);
-                    g.DrawLine(new Pen(Color.White), points[2], points[3]);
-                    g.DrawLine(new Pen(Color.White), points[0], points[1]);
+                    using (SolidBrush fill = new SolidBrush(color))
+                    using (Pen dark = new Pen(Color.DimGray))
+                    using (Pen light = new Pen(Color.White))
+                    {
+                        g.FillPolygon(fill, points);
+                        g.DrawLine(dark, points[1], points[2]);
+                        g.DrawLine(light, points[2], points[3]);
+                        g.DrawLine(light, points[0], points[1]);
+                    }
                 }
             }
             finally

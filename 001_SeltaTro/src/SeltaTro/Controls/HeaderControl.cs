@@ -469,6 +469,9 @@ namespace SeltaTro.Controls
 		private void DrawArrow(Graphics g, Rectangle rect, int direction, Color color)
 		{
 			Point[] points = new Point[4];
+			using (SolidBrush fill = new SolidBrush(color))
+			using (Pen dark = new Pen(Color.DimGray))
+			using (Pen light = new Pen(Color.White))
 			switch (direction)
 			{
 				case 1:
@@ -476,41 +479,41 @@ namespace SeltaTro.Controls
 					points[1] = new Point(rect.X + BorderWidth + 8, rect.Y + 8 + BorderWidth);
 					points[2] = new Point(rect.X + BorderWidth + 8, rect.Y + rect.Height - 8 - BorderWidth);
 					points[3] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + rect.Height / 2);
-					g.FillPolygon(new SolidBrush(color), points);
+					g.FillPolygon(fill, points);
 					// A DimGray edge and two White edges give the arrow a bevelled look.
-					g.DrawLine(new Pen(Color.DimGray), points[1], points[2]);
-					g.DrawLine(new Pen(Color.White), points[2], points[3]);
-					g.DrawLine(new Pen(Color.White), points[0], points[1]);
+					g.DrawLine(dark, points[1], points[2]);
+					g.DrawLine(light, points[2], points[3]);
+					g.DrawLine(light, points[0], points[1]);
 					break;
 				case 2:
 					points[0] = new Point(rect.X + rect.Width / 2, rect.Y + BorderWidth + 8);
 					points[1] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + rect.Height - 8 - BorderWidth);
 					points[2] = new Point(rect.X + BorderWidth + 8, rect.Y + rect.Height - 8 - BorderWidth);
 					points[3] = new Point(rect.X + rect.Width / 2, rect.Y + BorderWidth + 8);
-					g.FillPolygon(new SolidBrush(color), points);
-					g.DrawLine(new Pen(Color.DimGray), points[1], points[2]);
-					g.DrawLine(new Pen(Color.White), points[2], points[3]);
-					g.DrawLine(new Pen(Color.White), points[0], points[1]);
+					g.FillPolygon(fill, points);
+					g.DrawLine(dark, points[1], points[2]);
+					g.DrawLine(light, points[2], points[3]);
+					g.DrawLine(light, points[0], points[1]);
 					break;
 				case 3:
 					points[0] = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height - BorderWidth - 8);
 					points[1] = new Point(rect.X + BorderWidth + 8, rect.Y + 8 + BorderWidth);
 					points[2] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + 8 + BorderWidth);
 					points[3] = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height - BorderWidth - 8);
-					g.FillPolygon(new SolidBrush(color), points);
-					g.DrawLine(new Pen(Color.DimGray), points[1], points[2]);
-					g.DrawLine(new Pen(Color.White), points[2], points[3]);
-					g.DrawLine(new Pen(Color.White), points[0], points[1]);
+					g.FillPolygon(fill, points);
+					g.DrawLine(dark, points[1], points[2]);
+					g.DrawLine(light, points[2], points[3]);
+					g.DrawLine(light, points[0], points[1]);
 					break;
 				default:
 					points[0] = new Point(rect.X + BorderWidth + 8, rect.Y + rect.Height / 2);
 					points[1] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + 8 + BorderWidth);
 					points[2] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + rect.Height - 8 - BorderWidth);
 					points[3] = new Point(rect.X + BorderWidth + 8, rect.Y + rect.Height / 2);
-					g.FillPolygon(new SolidBrush(color), points);
-					g.DrawLine(new Pen(Color.DimGray), points[1], points[2]);
-					g.DrawLine(new Pen(Color.White), points[2], points[3]);
-					g.DrawLine(new Pen(Color.White), points[0], points[1]);
+					g.FillPolygon(fill, points);
+					g.DrawLine(dark, points[1], points[2]);
+					g.DrawLine(light, points[2], points[3]);
+					g.DrawLine(light, points[0], points[1]);
 					break;
 			}
 
