@@ -35,6 +35,7 @@ namespace SeltaTro.Controls
 			// 3D border is drawn instead.
 			if (this.Dock == DockStyle.None)
 			{
+				base.OnPaintBackground(e);
 				Rectangle rCopy = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y,
 												this.ClientRectangle.Width - this.ShadowDepth,
                                                 this.ClientRectangle.Height - this.ShadowDepth);
