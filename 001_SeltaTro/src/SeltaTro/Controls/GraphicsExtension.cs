@@ -446,10 +446,10 @@ namespace SeltaTro.Controls
                 DrawBevel(g, ref rect, BorderColor, BorderColor, BorderWidth);
                 DrawBevel(g, ref rect, Color.DimGray, Color.White, 1);
                 // rect has already been shrunk by BorderWidth + 2 bevel passes, each adding 1 to X
-                // and Y, taking 2 from Width and 1 from Height. Example: BorderWidth 3 gives five
+                // and Y, taking 2 from Width and 2 from Height. Example: BorderWidth 3 gives five
                 // passes, so X + 5 and Width - 10, before BorderWidth is taken off again here.
                 return new Rectangle(rect.X, rect.Y, rect.Width - BorderWidth,
-                    rect.Height - BorderWidth - 1);
+                    rect.Height + 1);
             } else
                 return rect;
         }
@@ -461,13 +461,13 @@ namespace SeltaTro.Controls
             using (Pen pen = new Pen(ULColor))
             {
                 //draw top and left
-                g.DrawLine(pen, rect.X, rect.Y, rect.X, rect.Height - 1);
+                g.DrawLine(pen, rect.X, rect.Y, rect.X, rect.Y + rect.Height - 1);
                 g.DrawLine(pen, rect.X, rect.Y, rect.X + rect.Width - 1, rect.Y);
 
                 //draw right and bottom
                 pen.Color = LRColor;
-                g.DrawLine(pen, rect.X + rect.Width - 1, rect.Y, rect.X + rect.Width - 1, rect.Height - 1);
-                g.DrawLine(pen, rect.X, rect.Height - 1, rect.X + rect.Width - 1, rect.Height - 1);
+                g.DrawLine(pen, rect.X + rect.Width - 1, rect.Y, rect.X + rect.Width - 1, rect.Y + rect.Height - 1);
+                g.DrawLine(pen, rect.X, rect.Y + rect.Height - 1, rect.X + rect.Width - 1, rect.Y + rect.Height - 1);
             }
         }
         private static void DrawBevel(Graphics g, ref Rectangle rect, 
@@ -482,7 +482,7 @@ namespace SeltaTro.Controls
                 rect.X++;
                 rect.Y++;
                 rect.Width -= 2;
-                rect.Height -= 1;
+                rect.Height -= 2;
             }
         }
 
@@ -549,7 +549,8 @@ namespace SeltaTro.Controls
         public static void SendKeys(string Keys)
         {
             // These characters have special meaning to SendKeys, so each is wrapped in braces to
-            // be sent literally. No replacement produces another escaped character, so the order
+            // be sent literally. Braces are left as they are: callers pass key codes such as
+            // {CLEAR} and {{}. No replacement produces another escaped character, so the order
             // does not matter. A null argument throws here.
             string strSafeCommandText = Keys.Replace("+", "{+}");
             strSafeCommandText = strSafeCommandText.Replace("~", "{~}");
@@ -557,6 +558,8 @@ namespace SeltaTro.Controls
             strSafeCommandText = strSafeCommandText.Replace("%", "{%}");
             strSafeCommandText = strSafeCommandText.Replace("(", "{(}");
             strSafeCommandText = strSafeCommandText.Replace(")", "{)}");
+            strSafeCommandText = strSafeCommandText.Replace("[", "{[}");
+            strSafeCommandText = strSafeCommandText.Replace("]", "{]}");
             //available only on the Win32 desktop
             System.Windows.Forms.SendKeys.Send(strSafeCommandText);
         }
