@@ -440,13 +440,13 @@ namespace SeltaTro.Controls
 
 				// Only X is tested, so a press anywhere in the leftmost Icon.Width columns counts
 				// as an icon click.
-				if (Icon != null && e.X <= Icon.Width)
+				if (Icon != null && this.Items.Count == 0 && e.X <= Icon.Width)
 					if (OnIconClicked != null)
 						OnIconClicked();
 
 				// Returns right after closing so nothing more runs on a form that is closing; the
 				// finally still passes the event on.
-				if (ShowCloseButton)
+				if (ShowCloseButton && this.Items.Count == 0)
 					if (e.X >= ClientRectangle.Width - 64)
 					{
 						FindForm().Close();
