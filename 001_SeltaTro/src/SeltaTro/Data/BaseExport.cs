@@ -150,11 +150,17 @@ namespace SeltaTro.Data
 
             foreach (T item in items)
             {
+                bool match = KeyColumns.Length > 0;
                 for (int c = 0; c < KeyColumns.Length; c++)
                 {
-                    if (object.Equals(GetProperty(item, KeyColumns[c]) , keys[c]))
-                        return item;
+                    if (!object.Equals(GetProperty(item, KeyColumns[c]) , keys[c]))
+                    {
+                        match = false;
+                        break;
+                    }
                 }
+                if (match)
+                    return item;
             }
 
             return default(T);
