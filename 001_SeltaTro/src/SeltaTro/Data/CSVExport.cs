@@ -164,7 +164,7 @@ namespace SeltaTro.Data
 				// it. This lets quotes appear inside a value.
 				while ( index < buf.Length - 1 && buf[ index + 1 ] != ',' && buf[ index + 1] != '\t')
 					index = buf.IndexOfAny( terminators, index + 1 );
-				if ( index > 0 )
+				if ( index >= 0 )
 				{
 					value = buf.Substring( 0, index );
 					buf = buf.Remove( 0, value.Length + 1 );
@@ -179,9 +179,8 @@ namespace SeltaTro.Data
 			else
 			{
 				int index = buf.IndexOfAny( terminators );
-				// When the index is 0 (a line that starts with a separator), the whole remaining
-				// text becomes the value.
-				if ( index > 0 )
+				// When the index is 0 (a line that starts with a separator), the value is empty.
+				if ( index >= 0 )
 				{
 					value = buf.Substring( 0, index );
 					buf = buf.Remove( 0, index + 1 );
@@ -206,6 +205,8 @@ namespace SeltaTro.Data
 				buf = GetNextValue( buf, out val );
 				values.Add( val );
 			}
+			if ( line.Trim().EndsWith( "," ) )
+				values.Add( string.Empty );
 			return values;
 		}
 
