@@ -44,11 +44,11 @@ namespace SeltaTro.Data
 					if ( Attribute.IsDefined( p, typeof( NonPersistent ) ) )
 						continue;
 					Object value = GetProperty( Source, pi );
-					// Class-typed properties, strings included, are copied member by member into
-					// the destination's existing instance instead of being assigned.
-					if ( p.PropertyType.IsClass )
+					// Class-typed properties, strings excluded, are copied member by member into
+					// the destination's existing instance when there is one, else assigned.
+					object v = p.PropertyType.IsClass && p.PropertyType != typeof( string ) ? GetProperty( Destination, p ) : null;
+					if ( v != null && value != null )
 					{
-						object v = GetProperty( Destination, p );
 						CloneObject( value, v );
 					}
 					else
