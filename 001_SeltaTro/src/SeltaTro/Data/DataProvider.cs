@@ -107,10 +107,12 @@ namespace SeltaTro.Data
         public abstract int GetIdentity();
 
 		/// <summary>
-		/// Does nothing, so a subclass that holds connections must release them in Close.
+		/// Closes the provider even with KeepOpen set; a subclass that holds more releases it in an override.
 		/// </summary>
-		public void Dispose()
+		public virtual void Dispose()
 		{
+			KeepOpen = false;
+			Close();
 		}
 	}
 

@@ -24,9 +24,9 @@ namespace SeltaTro.Data
         /// Runs the base Dispose first and then releases the connection, so the connection is still
         /// there for anything the base cleanup does.
         /// </summary>
-        void IDisposable.Dispose()
+        public override void Dispose()
         {
-            Dispose();
+            base.Dispose();
             connection.Dispose();
         }
 
