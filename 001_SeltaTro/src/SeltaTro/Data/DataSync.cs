@@ -43,6 +43,7 @@ namespace SeltaTro.Data
 		private bool _Started = false;
 		private List<DataSyncJob> _Jobs = new List<DataSyncJob>();
 		private double _Interval = 1;
+		private Dictionary<DataRow, bool> _CopiedRows = new Dictionary<DataRow, bool>();
 
 		public DataSync()
 		{
@@ -408,6 +409,7 @@ namespace SeltaTro.Data
 				if (source.Rows.Find(keyValue) == null)
 				{
 					args.Destination = destinationRow;
+					args.Skip = false;
 					if (BeforeDelete != null)
 					{
 						BeforeDelete(args);
@@ -523,7 +525,13 @@ namespace SeltaTro.Data
 					return;
 				}
 
+				if (!_CopiedRows.ContainsKey(row))
+				{
+					continue;
+				}
 
+				args.Source = row;
+				args.Skip = false;
 				DoBeforeDelete(args);
 				if (args.Abort)
 				{
@@ -562,6 +570,7 @@ namespace SeltaTro.Data
 			DataSyncRowEventArgs args = new DataSyncRowEventArgs(this);
 			args.Job = job;
 			args.Direction = direction;
+			_CopiedRows.Clear();
 
 			for (int srcIndex = source.Rows.Count - 1; srcIndex >= 0; srcIndex--)
 			{
@@ -623,7 +632,7 @@ namespace SeltaTro.Data
 							// Decimal and double are compared as double so the same number stored
 							// with different types on each side counts as equal, e.g. 1.50m and
 							// 1.5.
-							if (column.DataType == typeof(decimal) || column.DataType == typeof(double))
+							if ((column.DataType == typeof(decimal) || column.DataType == typeof(double)) && !(sourceValue is DBNull) && !(destinationValue is DBNull))
 							{
 								sourceValue = Convert.ToDouble(sourceValue);
 								destinationValue = Convert.ToDouble(destinationValue);
@@ -653,6 +662,7 @@ namespace SeltaTro.Data
 							}
 						}
 					}
+					_CopiedRows[sourceRow] = true;
 					DoAfterRow(args);
 					if (args.Abort)
 					{
