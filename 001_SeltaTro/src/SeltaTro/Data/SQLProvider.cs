@@ -14,6 +14,7 @@ namespace SeltaTro.Data
     public class SQLProvider : DataProvider, IDisposable
     {
         private SqlConnection connection;
+        private bool updatingSchema;
 
         public SQLProvider()
         {
@@ -246,6 +247,19 @@ namespace SeltaTro.Data
         }
 
         /// <summary>
+        /// Gives the CLR type a column reads back as once stored, since float and TimeSpan are
+        /// written as numeric and GetSchema reads numeric as double.
+        /// </summary>
+        private Type StoredType(Type type)
+        {
+            if (type == typeof(float) || type == typeof(TimeSpan))
+            {
+                return typeof(double);
+            }
+            return type;
+        }
+
+        /// <summary>
         /// Brings the database in line with the given schema. Tables and columns missing from it
         /// are dropped first, then missing tables are created and missing columns are added.
         /// Existing columns are never altered in place.
@@ -270,9 +284,9 @@ namespace SeltaTro.Data
                     foreach (DataColumn column in table.Columns)
                     {
                         // A column whose CLR type differs is dropped too, and its data is lost.
-                        // Because currentSchema still lists that column, the second pass does not
-                        // re-add it in this run. A later call sees it missing and adds it.
-                        if (newTable.Columns.IndexOf(column.ColumnName) == -1 || column.DataType != newTable.Columns[column.ColumnName].DataType)
+                        // The second pass applies the same type test and adds it back with the
+                        // new type in this run.
+                        if (newTable.Columns.IndexOf(column.ColumnName) == -1 || StoredType(column.DataType) != StoredType(newTable.Columns[column.ColumnName].DataType))
                         {
                             // Existing column isn't there no longer
                             string sql = string.Format("ALTER TABLE [{0}] DROP COLUMN [{1}]", table.TableName, column.ColumnName);
@@ -361,7 +375,7 @@ namespace SeltaTro.Data
                     {
                         // An added column gets no IDENTITY or PRIMARY KEY. Added with NOT NULL and
                         // no default, it fails on a table that already has rows.
-                        if (currentTable.Columns.IndexOf(column.ColumnName) == -1)
+                        if (currentTable.Columns.IndexOf(column.ColumnName) == -1 || StoredType(currentTable.Columns[column.ColumnName].DataType) != StoredType(column.DataType))
                         {
                             // Add column
                             string sql = string.Format("ALTER TABLE [{0}] ADD [{1}] {2}", table.TableName, column.ColumnName, GetTypeName(column));
@@ -463,12 +477,19 @@ namespace SeltaTro.Data
             // reconciles the schema.
             if (Session != null)
             {
-                if (Session.Dictionary != null)
+                if (Session.Dictionary != null && !updatingSchema)
                 {
-                    // CreateUpdateSchema executes through ExecSQL, which calls Open again. The
-                    // connection string is not yet set at this point, so re-entry depends on the
-                    // state of the provider's connection.
-                    CreateUpdateSchema(this.Session.Dictionary);
+                    // CreateUpdateSchema executes through ExecSQL and GetRecords, which call Open
+                    // again; the flag stops those calls from starting the update again.
+                    updatingSchema = true;
+                    try
+                    {
+                        CreateUpdateSchema(this.Session.Dictionary);
+                    }
+                    finally
+                    {
+                        updatingSchema = false;
+                    }
                 }
             }
         }
