@@ -149,9 +149,8 @@ namespace SeltaTro.Data
             }
             set
             {
-                // The field is always set to true, whatever value is given; only the open provider
-                // receives the value.
-                _KeepOpen = true;
+                // The field stores the given value, and the open provider receives it too.
+                _KeepOpen = value;
                 if (provider != null)
                 {
                     provider.KeepOpen = value;
@@ -341,8 +340,7 @@ namespace SeltaTro.Data
             return t;
         }
         /// <summary>
-        /// The null check runs before Open, so on a closed session the table is cleared and nothing
-        /// is queried.
+        /// Open runs before the null check, so the table is cleared only when no provider is open.
         /// </summary>
         public void GetRecords(DataTable table, string sql, params object[] parameters)
         {
@@ -354,12 +352,12 @@ namespace SeltaTro.Data
             {
                 throw new Exception("Please pass a table!");
             }
+            Open();
             if (provider == null)
             {
                 table.Rows.Clear();
                 return;
             }
-            Open();
             provider.GetRecords(table, sql, parameters);
             table.AcceptChanges();
         }
@@ -588,8 +586,7 @@ namespace SeltaTro.Data
         public List<T> GetObjects<T>(string sql, params object[] parameters)
         {
             DataTable t = null;
-            // The finally block resets KeepOpen, but the setter stores true in the field whichever
-            // value is passed.
+            // The finally block sets KeepOpen to false.
             KeepOpen = true;
             try
             {
@@ -1035,13 +1032,13 @@ namespace SeltaTro.Data
                             if (typeof(SimpleObject).IsAssignableFrom(pi.PropertyType))
                             {
                                 //Type being referenced is another business object, need to load it
-                                if (!row.IsNull(pi.Name))
+                                if (!row.IsNull(c))
                                 {
-                                    object keyvalue = row[pi.Name];
+                                    object keyvalue = row[c];
                                     //Get key property
                                     PropertyInfo ki = GetKeyPropertyInfo(pi);
                                     string TableName = Session.GetTableName(pi.PropertyType);
-                                    DataRow r = Session.FindRecord(TableName, ki.Name, keyvalue);
+                                    DataRow r = Session.FindRecord(TableName, GetColumnName(ki), keyvalue);
                                     if (r != null)
                                     {
                                         //Create instance of business object
@@ -1142,9 +1139,9 @@ namespace SeltaTro.Data
                             }
                             else
                             {
-                                values.Add(ki.GetValue(o, null));
                                 //Save the referenced object if it doesn't exist yet
                                 o.Save();
+                                values.Add(ki.GetValue(o, null));
                             }
                         }
                         else
@@ -1195,9 +1192,9 @@ namespace SeltaTro.Data
                                 }
                                 else
                                 {
-                                    row[c] = ki.GetValue(o, null);
                                     //Save the referenced object
                                     o.Save();
+                                    row[c] = ki.GetValue(o, null);
                                 }
                             }
                             else
