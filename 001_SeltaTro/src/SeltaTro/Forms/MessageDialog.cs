@@ -226,6 +226,7 @@ namespace SeltaTro.Forms
                 // instance would otherwise leak into this call.
                 dialog.Counter = 0;
                 dialog.timer1.Enabled = false;
+                dialog.SelectedItem = null;
 
                 dialog.Items.Clear();
                 dialog.buttonBar1.Items.Clear();
@@ -233,8 +234,8 @@ namespace SeltaTro.Forms
                 for (int i = 0; i < buttons.Length; i++)
                 {
                     ButtonBarItem item = dialog.AddItem(buttons[i]);
-                    // A defaultindex outside 0..buttons.Length-1 leaves SelectedItem at whatever
-                    // the previous call set, since it is not cleared here.
+                    // A defaultindex outside 0..buttons.Length-1 leaves SelectedItem null, since
+                    // it is cleared above.
                     if (defaultindex == i)
                         dialog.SelectedItem = item;
                 }
@@ -287,6 +288,7 @@ namespace SeltaTro.Forms
                 dialog.Timer = timer;
                 dialog.Counter = 0;
                 dialog.timer1.Enabled = false;
+                dialog.SelectedItem = null;
 
                 dialog.Items.Clear();
                 dialog.buttonBar1.Items.Clear();
