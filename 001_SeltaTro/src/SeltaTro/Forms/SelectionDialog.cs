@@ -178,6 +178,8 @@ namespace SeltaTro.Forms
             try
             {
                 dlg.headerControl1.Text = Caption;
+                dlg.items = DataSource as IList;
+                dlg.ItemType = ListBindingHelper.GetListItemType(DataSource);
                 dlg.DisplayMember = DisplayMember;
                 dlg.listBox1.DisplayMember = DisplayMember;
                 dlg.listBox1.DataSource = DataSource;
@@ -299,7 +301,7 @@ namespace SeltaTro.Forms
             {
                 // Live filtering needs DisplayMember to name a property of ItemType. Otherwise the
                 // handler returns before clearing, so the list keeps its current contents.
-                if (ItemType.GetProperty(DisplayMember) == null) { return; }
+                if (string.IsNullOrEmpty(DisplayMember) || ItemType.GetProperty(DisplayMember) == null) { return; }
                 // The list is unbound before the new result is assigned, so it always rebinds to
                 // the fresh query result.
                 listBox1.DataSource = null;
@@ -317,6 +319,8 @@ namespace SeltaTro.Forms
             else
             {
                 List<Object> list = new List<Object>();
+
+                if (items == null) { return; }
 
                 listBox1.DataSource = null;
 
