@@ -282,6 +282,8 @@ namespace SeltaTro.Serial
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                Close();
             if (disposing && (components != null))
                 components.Dispose();
             base.Dispose(disposing);
