@@ -1070,7 +1070,7 @@ namespace SeltaTro.Controls
         {
             if (System.IO.File.Exists(filename))
             {
-                System.IO.FileStream file = new System.IO.FileStream(filename, System.IO.FileMode.Open);
+                System.IO.FileStream file = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
                 try
                 {
                     // Start at the very begining of the file

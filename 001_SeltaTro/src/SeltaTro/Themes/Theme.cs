@@ -132,7 +132,7 @@ namespace SeltaTro.Themes
 
 			if (File.Exists(strFilename))
 			{
-				FileStream stream = new FileStream(strFilename, FileMode.Open);
+				FileStream stream = new FileStream(strFilename, FileMode.Open, FileAccess.Read, FileShare.Read);
 				try
 				{
 					stream.Seek(0, SeekOrigin.Begin);

@@ -161,7 +161,7 @@ namespace SeltaTro.Themes
             string themeFile = string.Format(@"{0}\{1}.Theme", ThemesLocation, name);
             if (File.Exists(themeFile))
             {
-                FileStream fileStream = new FileStream(themeFile, FileMode.Open);
+                FileStream fileStream = new FileStream(themeFile, FileMode.Open, FileAccess.Read, FileShare.Read);
                 try
                 {
                     fileStream.Seek(0, System.IO.SeekOrigin.Begin);
