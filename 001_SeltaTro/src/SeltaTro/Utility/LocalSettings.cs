@@ -97,15 +97,22 @@ namespace SeltaTro.Utility
                 // Taken after the drive wait so that the mutex is not held while the user is being
                 // prompted.
                 m.WaitOne();
-                // Any earlier backup is removed first so the new one replaces it completely.
-                if (File.Exists(BackupFileName))
+                try
                 {
-                    File.Delete(BackupFileName);
-                }
+                    // Any earlier backup is removed first so the new one replaces it completely.
+                    if (File.Exists(BackupFileName))
+                    {
+                        File.Delete(BackupFileName);
+                    }
 
-                using (XmlWriter writer = XmlWriter.Create(BackupFileName))
+                    using (XmlWriter writer = XmlWriter.Create(BackupFileName))
+                    {
+                        xmlDoc.Save(writer);
+                    }
+                }
+                finally
                 {
-                    xmlDoc.Save(writer);
+                    m.ReleaseMutex();
                 }
             }
             catch (Exception exc)
@@ -130,18 +137,24 @@ namespace SeltaTro.Utility
                     // From here the whole in-memory document is replaced by the backup and then
                     // written over the live settings file.
                     m.WaitOne();
-                    
-                    xmlDoc = new XmlDocument();
-                    using (XmlReader reader = XmlReader.Create(BackupFileName))
+                    try
                     {
-                        xmlDoc.Load(reader);             // removes all children nodes
+                        xmlDoc = new XmlDocument();
+                        using (XmlReader reader = XmlReader.Create(BackupFileName))
+                        {
+                            xmlDoc.Load(reader);             // removes all children nodes
+                        }
+
+                        // If the backup has no "configuration" root, rootNode becomes null and later
+                        // SelectNode calls show "Parent node can not be null".
+                        rootNode = xmlDoc.SelectSingleNode("configuration");
+
+                        SaveConfig();
                     }
-
-                    // If the backup has no "configuration" root, rootNode becomes null and later
-                    // SelectNode calls show "Parent node can not be null".
-                    rootNode = xmlDoc.SelectSingleNode("configuration");
-
-                    SaveConfig();
+                    finally
+                    {
+                        m.ReleaseMutex();
+                    }
                 }
                 else
                 {
@@ -562,27 +575,37 @@ namespace SeltaTro.Utility
                 return;
             }
 
-            using (MemoryStream stream = new MemoryStream())
+            m.WaitOne();
+            try
             {
-                // The StreamWriter is left open until after the load, because disposing it would
-                // close the MemoryStream the reader still needs.
-                StreamWriter writer = new StreamWriter(stream);
-                writer.Write(Settings);
-                writer.Flush();
+                InitializeXmlDoc();
 
-                stream.Flush();
-                stream.Position = 0;
-
-                using (XmlReader reader = XmlReader.Create(stream))
+                using (MemoryStream stream = new MemoryStream())
                 {
-                    xmlDoc.Load(reader);
+                    // The StreamWriter is left open until after the load, because disposing it would
+                    // close the MemoryStream the reader still needs.
+                    StreamWriter writer = new StreamWriter(stream);
+                    writer.Write(Settings);
+                    writer.Flush();
+
+                    stream.Flush();
+                    stream.Position = 0;
+
+                    using (XmlReader reader = XmlReader.Create(stream))
+                    {
+                        xmlDoc.Load(reader);
+                    }
+
+                    rootNode = xmlDoc.SelectSingleNode("configuration");
+
+                    writer.Dispose();
                 }
-
-                rootNode = xmlDoc.SelectSingleNode("configuration");
-
-                writer.Dispose();
+                SaveConfig();
             }
-            SaveConfig();
+            finally
+            {
+                m.ReleaseMutex();
+            }
         }
     }
 }
