@@ -185,6 +185,7 @@ namespace SolleNia
             catch (Exception e)
             {
                 Trace.WriteLine(e.ToString());
+                MessageBox.Show(e.Message);
             }
             finally
             {
@@ -216,6 +217,7 @@ namespace SolleNia
             catch (Exception e)
             {
                 Trace.WriteLine(e.ToString());
+                MessageBox.Show(e.Message);
             }
             finally
             {
@@ -613,6 +615,7 @@ namespace SolleNia
             catch (Exception e)
             {
                 Trace.WriteLine(e.ToString());
+                MessageBox.Show(e.Message);
             }
             finally
             {
@@ -651,6 +654,7 @@ namespace SolleNia
             catch (Exception e)
             {
                 Trace.WriteLine(e.ToString());
+                MessageBox.Show(e.Message);
             }
             finally
             {

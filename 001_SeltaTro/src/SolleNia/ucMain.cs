@@ -126,7 +126,7 @@ namespace SolleNia {
             try {
                 // Items with a null Value are ignored. Rows whose value column was null carry an
                 // empty string, so they still complete a step with "". A failure inside
-                // CompleteStep is traced and swallowed.
+                // CompleteStep is traced and shown by CompleteStep.
                 if(Controller.MainForm != null) {
                     if(item.Value != null) {
                         Controller.MainForm.CompleteStep(item.Value.ToString());
