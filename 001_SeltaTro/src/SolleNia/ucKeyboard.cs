@@ -66,16 +66,15 @@ namespace SolleNia
         }
 
         /// <summary>
-        /// Only Enter and Backspace are mapped. Any other key code is forwarded without a special
-        /// code or keystrokes being set.
+        /// Only Enter is mapped. Backspace comes through ProcessKey as character 8, so mapping it
+        /// here too would delete twice. Any other key code is forwarded without a special code or
+        /// keystrokes being set.
         /// </summary>
         public void ProcessSpecialKey(KeyEventArgs e)
         {
             KeyboardKey key = new KeyboardKey();
             if (e.KeyCode == Keys.Enter)
                 key.SpecialKey = KeyboardKey.SpecialKeyCode.ENTER;
-            if (e.KeyCode == Keys.Back)
-                key.SpecialKey = KeyboardKey.SpecialKeyCode.BACKSPACE;
             KeyPreviewArgs args = new KeyPreviewArgs(key);
             customKeyboard1_OnKeyPreview(args);
         }
@@ -101,8 +100,8 @@ namespace SolleNia
         {
             // Every key is marked Ignore and applied to Entry here instead.
             args.Ignore = true;
-            // Enter, Cancel and Clear are tested before the length limit so they still work on a
-            // full entry.
+            // Enter, Cancel, Clear and Backspace are tested before the length limit so they still
+            // work on a full entry.
             if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.ENTER)
             {
                 if (OnEnter != null)
@@ -121,6 +120,13 @@ namespace SolleNia
             {
                 Entry = string.Empty;
                 FillMask();
+                return;
+            }
+
+            if (args.key.SpecialKey == KeyboardKey.SpecialKeyCode.BACKSPACE)
+            {
+                if (Entry.Length > 0)
+                    Entry = Entry.Substring(0, Entry.Length - 1);
                 return;
             }
 
@@ -162,6 +168,8 @@ namespace SolleNia
                 // Anything else is dropped.
                 char mask = Mask[Entry.Length];
                 Trace.WriteLine(string.Format("Mask character: {0}",mask));
+                if (string.IsNullOrEmpty(args.key.KeyStrokes))
+                    return;
                 char key = (char)args.key.KeyStrokes[0];
                 Trace.WriteLine(string.Format("Key pressed: {0}",key));
 
