@@ -203,9 +203,8 @@ namespace SolleNia {
                 string filename = string.Format(@"\NAND_Flash\Extern\Icons\{0}.jpg", Caption);
 
                 if(System.IO.File.Exists(filename)) {
-                    using(System.IO.Stream stream = System.IO.File.Open(filename, System.IO.FileMode.Open)) {
-                        return new Bitmap(stream);
-                    }
+                    // The bitmap reads from a memory copy that stays open as long as it lives.
+                    return new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filename)));
                 }
 
                 return null;
