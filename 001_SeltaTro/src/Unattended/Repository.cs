@@ -485,11 +485,10 @@ namespace Unattended
         private static int GetDepartmentID(Database.UnattendedSequence Sequence)
         {
             int DepartmentID = 1;
-            // GetParameterValue returns DBNull rather than null when no step matches. Converting
-            // DBNull to Int32 throws, so the default of 1 applies only when the value really is
-            // null.
+            // GetParameterValue returns DBNull rather than null when no step matches. Both null
+            // and DBNull keep the default of 1.
             object depart = GetParameterValue("DepartmentID", Sequence);
-            if (depart != null)
+            if ((depart != null) && (depart != DBNull.Value))
             {
                 DepartmentID = Convert.ToInt32(depart);
             }
@@ -1394,7 +1393,7 @@ namespace Unattended
                 }
                 if ((row.IsNull("Inbound")) && (!row.IsNull("Truck")))
                 {
-                    if ((!row.IsNull("Inbound")) && (!row.IsNull("Tare")))
+                    if (!row.IsNull("Tare"))
                     {
                         ExecSQL(connection, "UPDATE \"Truck\" SET \"Tare\"=@Tare,\"KeyedTare\"=@Keyed WHERE \"Oid\"=@Oid", row["Tare"], row["KeyedTare"], row["Truck"]);
 
