@@ -59,11 +59,20 @@ namespace ScaleServerService
 
 			tcpClient = new TcpClient();
 
-			// IPAddress.Parse needs a numeric address; a host name throws FormatException.
-			IPEndPoint ep = new IPEndPoint(IPAddress.Parse(Host), Port);
-			tcpClient.Connect(ep);
+			try
+			{
+				// IPAddress.Parse needs a numeric address; a host name throws FormatException.
+				IPEndPoint ep = new IPEndPoint(IPAddress.Parse(Host), Port);
+				tcpClient.Connect(ep);
 
-			dataStream = tcpClient.GetStream();
+				dataStream = tcpClient.GetStream();
+			}
+			catch
+			{
+				tcpClient.Close();
+				tcpClient = null;
+				throw;
+			}
 
 			thread = new Thread(PortMonitor);
 			thread.Start();
@@ -104,6 +113,7 @@ namespace ScaleServerService
 				catch (Exception ex)
 				{
 					Trace.WriteLine(ex.Message);
+					Close();
 				}
 			}
 		}
