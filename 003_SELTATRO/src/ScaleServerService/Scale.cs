@@ -266,9 +266,9 @@ namespace ScaleServerService
                     }
 
                     // Example: a weight of 1250 in motion gives STX, space, "   1250", 'L', 'G',
-                    // 'M', CR, LF. A negative weight keeps its own minus sign from ToString as
-                    // well as the '-' polarity character.
-                    String weight = String.Format("\x02{0}{1,7}{2}G{3}\r\n", polarity, Weight.ToString("00"), checksum, motion);
+                    // 'M', CR, LF. A negative weight is shown by the '-' polarity character only,
+                    // with the magnitude unsigned.
+                    String weight = String.Format("\x02{0}{1,7}{2}G{3}\r\n", polarity, Math.Abs(Weight).ToString("00"), checksum, motion);
 
                     SendToClients(weight);
                 }
@@ -450,9 +450,12 @@ namespace ScaleServerService
                     OpenPort();
 
                     PetTheDog();
-                    // Throws if the worker is still running from an earlier Stop, since
-                    // CancelAsync only requests a stop; the catch logs it.
-                    backgroundWorker1.RunWorkerAsync();
+                    // A worker still running from an earlier Stop carries on, since CancelAsync
+                    // only requests a stop and the loop also checks _Active.
+                    if (!backgroundWorker1.IsBusy)
+                    {
+                        backgroundWorker1.RunWorkerAsync();
+                    }
                     if (Listen && ListenPort > 0)
                     {
                         ServerPort.LocalPort = ListenPort;
@@ -695,7 +698,7 @@ namespace ScaleServerService
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            while (!backgroundWorker1.CancellationPending)
+            while (!backgroundWorker1.CancellationPending || _Active)
             {
                 try
                 {

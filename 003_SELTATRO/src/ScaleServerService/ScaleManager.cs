@@ -26,6 +26,7 @@ namespace ScaleServerService
         /// returned.
         /// </summary>
         private bool Refreshing = false;
+        private bool Running = false;
         List<string> errors = new List<string>();
 
         /// <summary>
@@ -341,8 +342,13 @@ namespace ScaleServerService
                 log.AppendLine("Starting service");
 
                 // Refreshes run on the worker about once a second, so scales appear only after the
-                // first pass.
-                backgroundWorker1.RunWorkerAsync();
+                // first pass. A worker still running from an earlier Stop carries on, since
+                // CancelAsync only requests a stop and the loop also checks Running.
+                Running = true;
+                if (!backgroundWorker1.IsBusy)
+                {
+                    backgroundWorker1.RunWorkerAsync();
+                }
 
                 log.AppendLine("Started");
 
@@ -372,6 +378,7 @@ namespace ScaleServerService
                 errors.Clear();
                 log.AppendLine("Cancel background workders");
 
+                Running = false;
                 backgroundWorker1.CancelAsync();
             }
             catch (Exception ex)
@@ -457,7 +464,7 @@ namespace ScaleServerService
 
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
-            while (!backgroundWorker1.CancellationPending)
+            while (!backgroundWorker1.CancellationPending || Running)
             {
                 try
                 {
