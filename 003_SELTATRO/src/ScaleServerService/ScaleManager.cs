@@ -203,16 +203,15 @@ namespace ScaleServerService
 
                 using (XPCollection<ScaleDefinition> tmpScales = new XPCollection<ScaleDefinition>(session1))
                 {
-                    tmpScales.Criteria = new DevExpress.Data.Filtering.BinaryOperator("Enabled", true, DevExpress.Data.Filtering.BinaryOperatorType.Equal);
-                    // Deleted rows are read as well so their running scales can be stopped and
-                    // dropped in this pass.
+                    // Disabled and deleted rows are read as well so their running scales can be
+                    // stopped and dropped in this pass.
                     tmpScales.SelectDeleted = true; // Read deleted items so we know which ones to close and remove from the list
 
                     tmpScales.Sorting = new SortingCollection(new SortProperty("Index", DevExpress.Xpo.DB.SortingDirection.Ascending));
                     tmpScales.Load();
                     foreach (ScaleDefinition scale in tmpScales)
                     {
-                        if (scale.IsDeleted) // No longer exists
+                        if (scale.IsDeleted || !scale.Enabled) // No longer exists or disabled
                         {
                             RemoveScale(scale.Oid);
                             continue;
