@@ -73,7 +73,7 @@ namespace SimpleExpressionEngine
 			{
 				// Every step with a matching name is updated, not only the first; a null value
 				// stores an empty entry.
-				if (step.FieldName.ToUpper() == name.ToUpper())
+				if (step.FieldName != null && step.FieldName.ToUpper() == name.ToUpper())
 				{
 					if (value == null)
 						step.Entry = String.Empty;

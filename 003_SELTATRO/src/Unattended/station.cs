@@ -2806,7 +2806,7 @@ namespace Unattended
             // with the record. Repeated calls return the same Oid.
             foreach (SequenceStep s in Sequence.Steps)
             {
-                if (s.FieldName.ToUpper() == "OID")
+                if (s.FieldName != null && s.FieldName.ToUpper() == "OID")
                 {
                     if (string.IsNullOrEmpty(s.Entry))
                     {
