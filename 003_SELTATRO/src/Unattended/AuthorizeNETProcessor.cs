@@ -279,10 +279,12 @@ namespace Unattended
 
         /// <summary>
         /// Returns a settled transaction's amount to the card by referencing the original
-        /// TransactionID. On success ErrorMessage is also filled with the success code and
-        /// description, so a non-empty ErrorMessage does not mean failure here.
+        /// TransactionID. CardNumber is that charge's card as stored with it (the CreditCard row's
+        /// AccountNumber); only its last four digits are sent. On success ErrorMessage is also
+        /// filled with the success code and description, so a non-empty ErrorMessage does not
+        /// mean failure here.
         /// </summary>
-        public bool Refund(decimal TransactionAmount, string TransactionID)
+        public bool Refund(decimal TransactionAmount, string TransactionID, string CardNumber)
         {
 
             Trace.WriteLine("Refund Transaction");
@@ -299,11 +301,11 @@ namespace Unattended
                   Item = ApiTransactionKey
               };
 
-            // Only refTransId identifies the original charge. These fixed card values just fill
-            // the payment element that this request includes.
+            // refTransId identifies the original charge; the gateway also checks the last four
+            // digits of that charge's card. The expiry is masked.
             var creditCard = new creditCardType
             {
-                cardNumber = "1111",
+                cardNumber = CardNumber.Substring(CardNumber.Length - 4),
                 expirationDate = "XXXX"
             };
 
