@@ -82,7 +82,10 @@ namespace Unattended
                 using (MemoryStream stream = new MemoryStream(http1.TransferredDataB))
                 {
                     // move the image from the temporary memory image to a fixed image (store that in the property)
-                    LastImage = Image.FromStream(stream);
+                    using (Image decoded = Image.FromStream(stream))
+                    {
+                        LastImage = new Bitmap(decoded);
+                    }
                 }
 
             } catch (Exception ex)
@@ -135,17 +138,22 @@ namespace Unattended
 
         #region Private Methods
 
+        private readonly object workLock = new object();
+
         public void DoWork()
         {
-            // regularly poll the camera for a new image
-            while (IsStarted)
+            lock (workLock)
             {
-                PollCamera();
+                // regularly poll the camera for a new image
+                while (IsStarted)
+                {
+                    PollCamera();
 
-                // A 25 ms pause between requests keeps the loop from spinning. The effective rate
-                // is still bounded by how long each blocking Get takes, up to the 5-second
-                // timeout.
-                Thread.Sleep(25);
+                    // A 25 ms pause between requests keeps the loop from spinning. The effective rate
+                    // is still bounded by how long each blocking Get takes, up to the 5-second
+                    // timeout.
+                    Thread.Sleep(25);
+                }
             }
         }
 
