@@ -112,6 +112,7 @@ namespace SeltaTro.Tests
             public short Axles { get; set; }
             public long Card { get; set; }
             public bool Active { get; set; }
+            public float Rate { get; set; }
         }
 
         [Persistent("Driver")]
@@ -127,7 +128,7 @@ namespace SeltaTro.Tests
             Session session = Open("Drivers");
             session.CreateUpdateSchema(new Version(1, 0), new[] { typeof(Driver), typeof(Truck) });
             Guid oid = Guid.NewGuid();
-            session.AppendRecord("Driver", new[] { "Oid", "Name", "Axles", "Card", "Active" }, oid, "Ann", (short)5, 4000000000L, true);
+            session.AppendRecord("Driver", new[] { "Oid", "Name", "Axles", "Card", "Active", "Rate" }, oid, "Ann", (short)5, 4000000000L, true, 1.5);
             session.Close();
 
             session = Open("Drivers");
@@ -135,7 +136,7 @@ namespace SeltaTro.Tests
             DataSet schema = session.GetSchema();
             Assert.Equal(new[] { "Driver", "Truck" }, schema.Tables.Cast<DataTable>().Select(t => t.TableName).OrderBy(n => n).ToArray());
             DataTable driver = schema.Tables["Driver"];
-            Assert.Equal(new[] { "Oid:Guid", "Name:String", "Axles:Int16", "Card:Int64", "Active:Boolean", "License:String" },
+            Assert.Equal(new[] { "Oid:Guid", "Name:String", "Axles:Int16", "Card:Int64", "Active:Boolean", "Rate:Double", "License:String" },
                 driver.Columns.Cast<DataColumn>().Select(c => c.ColumnName + ":" + c.DataType.Name).ToArray());
             Assert.Equal(30, driver.Columns["Name"].MaxLength);
             Assert.Equal(50, driver.Columns["License"].MaxLength);
@@ -147,6 +148,7 @@ namespace SeltaTro.Tests
             DataRow row = session.FindRecord("Driver", "Oid", oid);
             Assert.Equal("Ann", row["Name"]);
             Assert.Equal(4000000000L, row["Card"]);
+            Assert.Equal(1.5m, row["Rate"]);
             Assert.True(row.IsNull("License"));
         }
 
@@ -241,7 +243,7 @@ namespace SeltaTro.Tests
         }
 
         [Fact]
-        public void ARemoteToLocalJobWithDeleteAfterCopyEmptiesTheSource()
+        public void ARemoteToLocalJobWithDeleteAfterCopyRemovesTheCopiedRowsFromTheSource()
         {
             Session site = LoadCatalog("SiteB", 1, 10m), office = LoadCatalog("OfficeB", 7, 70m, 8, 80m);
             DataSync sync = new DataSync { Local = site, Remote = office };
@@ -250,6 +252,16 @@ namespace SeltaTro.Tests
             OnePass(sync);
             Assert.Equal(new[] { "1 10.00", "7 70.00", "8 80.00" }, Loads(site));
             Assert.Empty(Loads(office));
+
+            // A row that BeforeRow skips is not copied, so it stays in the source.
+            site = LoadCatalog("SiteD", 1, 10m);
+            office = LoadCatalog("OfficeD", 7, 70m, 8, 80m);
+            sync = new DataSync { Local = site, Remote = office };
+            sync.Jobs.Add(new DataSyncJob("Load") { Direction = DataSyncDirection.RemoteToLocal, DeleteAfterCopy = true });
+            sync.BeforeRow += a => a.Skip = Convert.ToInt32(a.Source["Truck"]) == 8;
+            OnePass(sync);
+            Assert.Equal(new[] { "1 10.00", "7 70.00" }, Loads(site));
+            Assert.Equal(new[] { "8 80.00" }, Loads(office));
         }
 
         [Fact]

@@ -194,6 +194,8 @@ namespace SeltaTro.Tests
                 var site = new Database(session) { Name = "Site", Schema = schema };
                 new UnattendedStation(session) { Name = Environment.MachineName }.Save();
                 site.Save();
+                // Another database's sequence, whose name starts with this one's.
+                new UnattendedSequence(session) { Name = "Site2 Start" }.Save();
                 RunDatabaseWizard(wizard, session, site);
             }
             return Open(file);
@@ -232,6 +234,7 @@ namespace SeltaTro.Tests
                 var station = session.FindObject<UnattendedStation>(new BinaryOperator("Name", Environment.MachineName));
                 Assert.Equal("Site Menu", station.StartSeqeunce.Name);
                 Assert.Equal(new[] { "[Site Start]", "[Site Update Tare]", "[Site Gross Ticket]" }, station.StartSeqeunce.Steps.Single().Items.Select(i => i.Entry));
+                Assert.NotNull(session.FindObject<UnattendedSequence>(new BinaryOperator("Name", "Site2 Start")));
             }
         }
 
@@ -250,6 +253,7 @@ namespace SeltaTro.Tests
                 var station = session.FindObject<UnattendedStation>(new BinaryOperator("Name", Environment.MachineName));
                 Assert.Equal("Site Menu", station.StartSeqeunce.Name);
                 Assert.Equal("Site Card Scan", station.CardSequence.Name);
+                Assert.NotNull(session.FindObject<UnattendedSequence>(new BinaryOperator("Name", "Site2 Start")));
             }
         }
     }
