@@ -45,7 +45,7 @@ namespace SeltaTro.Controls
         private int _BorderWidth;
         private ImageList _Images;
         private ButtonBarOrientation _Orientation;
-        private int _Offset = System.Convert.ToInt32(2);
+        private int _Offset = 2;
         private TextStyle _TextStyle;
         private System.ComponentModel.IContainer components;
         #endregion
@@ -118,13 +118,13 @@ namespace SeltaTro.Controls
                         // An arrow only arms if it can actually move the page. Left needs First >
                         // 0; right needs items past the last visible slot. With 10 items, 3 per
                         // page and First = 7, the right arrow stays unarmed.
-                        Arrow1Down = (e.X < Convert.ToInt32(65) && First > 0);
-                        Arrow2Down = (e.X > Width - Convert.ToInt32(65) && Items.Count - First > ButtonsPerPage);
+                        Arrow1Down = (e.X < 65 && First > 0);
+                        Arrow2Down = (e.X > Width - 65 && Items.Count - First > ButtonsPerPage);
                     }
                     else
                     {
-                        Arrow1Down = (e.Y < Convert.ToInt32(65) && First > 0);
-                        Arrow2Down = (e.Y > Height - Convert.ToInt32(65) && Items.Count - First > ButtonsPerPage);
+                        Arrow1Down = (e.Y < 65 && First > 0);
+                        Arrow2Down = (e.Y > Height - 65 && Items.Count - First > ButtonsPerPage);
                     }
                 }
 
@@ -294,10 +294,10 @@ namespace SeltaTro.Controls
                 // The last point repeats the first so the polygon closes. The dim gray edge and
                 // the two white edges give a raised look.
                 case 1:  // right
-                    arrow[0] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + rect.Height / 2);
-                    arrow[1] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + Convert.ToInt32(8) + BorderWidth);
-                    arrow[2] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + rect.Height - Convert.ToInt32(8) - BorderWidth);
-                    arrow[3] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + rect.Height / 2);
+                    arrow[0] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + rect.Height / 2);
+                    arrow[1] = new Point(rect.X + BorderWidth + 8, rect.Y + 8 + BorderWidth);
+                    arrow[2] = new Point(rect.X + BorderWidth + 8, rect.Y + rect.Height - 8 - BorderWidth);
+                    arrow[3] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + rect.Height / 2);
 
                     g.FillPolygon(fill, arrow);
                     g.DrawLine(dark, arrow[1], arrow[2]);
@@ -305,10 +305,10 @@ namespace SeltaTro.Controls
                     g.DrawLine(light, arrow[0], arrow[1]);
                     break;
                 case 2:  // Top
-                    arrow[0] = new Point(rect.X + rect.Width / 2, rect.Y + BorderWidth + Convert.ToInt32(8));
-                    arrow[1] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + rect.Height - Convert.ToInt32(8) - BorderWidth);
-                    arrow[2] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + rect.Height - Convert.ToInt32(8) - BorderWidth);
-                    arrow[3] = new Point(rect.X + rect.Width / 2, rect.Y + BorderWidth + Convert.ToInt32(8));
+                    arrow[0] = new Point(rect.X + rect.Width / 2, rect.Y + BorderWidth + 8);
+                    arrow[1] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + rect.Height - 8 - BorderWidth);
+                    arrow[2] = new Point(rect.X + BorderWidth + 8, rect.Y + rect.Height - 8 - BorderWidth);
+                    arrow[3] = new Point(rect.X + rect.Width / 2, rect.Y + BorderWidth + 8);
 
                     g.FillPolygon(fill, arrow);
                     g.DrawLine(dark, arrow[1], arrow[2]);
@@ -316,10 +316,10 @@ namespace SeltaTro.Controls
                     g.DrawLine(light, arrow[0], arrow[1]);
                     break;
                 case 3: // Bottom
-                    arrow[0] = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height - BorderWidth - Convert.ToInt32(8));
-                    arrow[1] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + Convert.ToInt32(8) + BorderWidth);
-                    arrow[2] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + Convert.ToInt32(8) + BorderWidth);
-                    arrow[3] = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height - BorderWidth - Convert.ToInt32(8));
+                    arrow[0] = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height - BorderWidth - 8);
+                    arrow[1] = new Point(rect.X + BorderWidth + 8, rect.Y + 8 + BorderWidth);
+                    arrow[2] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + 8 + BorderWidth);
+                    arrow[3] = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height - BorderWidth - 8);
 
                     g.FillPolygon(fill, arrow);
                     g.DrawLine(dark, arrow[1], arrow[2]);
@@ -327,10 +327,10 @@ namespace SeltaTro.Controls
                     g.DrawLine(light, arrow[0], arrow[1]);
                     break;
                 default:  // Left
-                    arrow[0] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + rect.Height / 2);
-                    arrow[1] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + Convert.ToInt32(8) + BorderWidth);
-                    arrow[2] = new Point(rect.X + rect.Width - BorderWidth - Convert.ToInt32(8), rect.Y + rect.Height - Convert.ToInt32(8) - BorderWidth);
-                    arrow[3] = new Point(rect.X + BorderWidth + Convert.ToInt32(8), rect.Y + rect.Height / 2);
+                    arrow[0] = new Point(rect.X + BorderWidth + 8, rect.Y + rect.Height / 2);
+                    arrow[1] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + 8 + BorderWidth);
+                    arrow[2] = new Point(rect.X + rect.Width - BorderWidth - 8, rect.Y + rect.Height - 8 - BorderWidth);
+                    arrow[3] = new Point(rect.X + BorderWidth + 8, rect.Y + rect.Height / 2);
 
                     g.FillPolygon(fill, arrow);
                     g.DrawLine(dark, arrow[1], arrow[2]);
@@ -351,7 +351,7 @@ namespace SeltaTro.Controls
                 if (Images != null && !string.IsNullOrEmpty(item.ImageName))
                     return Images.Images.ContainsKey(item.ImageName) ? Images.Images[item.ImageName] : null;
                 if (Images != null && item.ImageIndex >= 0)
-                    return Images.Images[Convert.ToInt32(item.ImageIndex)];
+                    return Images.Images[item.ImageIndex];
                 else
                     return null;
             }
@@ -416,9 +416,9 @@ namespace SeltaTro.Controls
                     // taken off each side. With a width of 372, 3 per page and a border of 1,
                     // slots are 124 wide and buttons 124 - 2 - 6 = 116.
                     int SingleWidth = rect.Width / ButtonsPerPage;
-                    ItemRect.Y = BorderWidth + Convert.ToInt32(3);
-                    ItemRect.Width = SingleWidth - BorderWidth * 2 - Convert.ToInt32(6);
-                    ItemRect.Height = rect.Height - BorderWidth * 2 - Convert.ToInt32(9);
+                    ItemRect.Y = BorderWidth + 3;
+                    ItemRect.Width = SingleWidth - BorderWidth * 2 - 6;
+                    ItemRect.Height = rect.Height - BorderWidth * 2 - 9;
 
                     // Always loops over every slot. Slots past the end of Items on the last page
                     // stay empty.
@@ -426,22 +426,22 @@ namespace SeltaTro.Controls
                     {
                         if (First + i < Items.Count)
                         {
-                            ItemRect.X = i * SingleWidth + rect.Left + BorderWidth + Convert.ToInt32(2);
+                            ItemRect.X = i * SingleWidth + rect.Left + BorderWidth + 2;
                             ButtonBarItem item = Items[First + i];
                             SizeF size = g.MeasureString(item.Caption, Font);
                             Rectangle imgRect;
                             imgRect = default(Rectangle);
                             // The icon is a square that fills the height left after the caption
                             // and a 4-pixel gap. The caption is drawn at the bottom centre.
-                            imgRect.Height = ItemRect.Height - Convert.ToInt32(4) - Convert.ToInt32(size.Height);
+                            imgRect.Height = ItemRect.Height - 4 - Convert.ToInt32(size.Height);
                             imgRect.Width = imgRect.Height;
                             imgRect.X = ItemRect.X + (ItemRect.Width / 2 - imgRect.Width / 2);
-                            imgRect.Y = ItemRect.Y + Convert.ToInt32(2);
+                            imgRect.Y = ItemRect.Y + 2;
                             if (item.IsDown)
                             {
                                 // The pressed background is filled first so that the icon and
                                 // caption paint on top of it.
-                                g.FillRoundedRectangle(p, ButtonColorPressed, ItemRect, new Size(Convert.ToInt32(8), Convert.ToInt32(8)));
+                                g.FillRoundedRectangle(p, ButtonColorPressed, ItemRect, new Size(8, 8));
                                 DrawButtonImage(g, item, imgRect);
                                 g.Draw3DText(item.Caption, Font, pressedBrush, ItemRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
                             }
@@ -456,26 +456,26 @@ namespace SeltaTro.Controls
                 else
                 {
                     int SingleHeight = rect.Height / ButtonsPerPage;
-                    ItemRect.X = rect.Left + BorderWidth + Convert.ToInt32(3);
-                    ItemRect.Width = rect.Width - BorderWidth * 2 - Convert.ToInt32(9);
-                    ItemRect.Height = SingleHeight - BorderWidth * 2 - Convert.ToInt32(6);
+                    ItemRect.X = rect.Left + BorderWidth + 3;
+                    ItemRect.Width = rect.Width - BorderWidth * 2 - 9;
+                    ItemRect.Height = SingleHeight - BorderWidth * 2 - 6;
 
                     for (int i = 0; i < ButtonsPerPage; i++)
                     {
                         if (First + i < Items.Count)
                         {
-                            ItemRect.Y = i * SingleHeight + rect.Top + BorderWidth + Convert.ToInt32(2);
+                            ItemRect.Y = i * SingleHeight + rect.Top + BorderWidth + 2;
                             ButtonBarItem item = Items[First + i];
                             SizeF size = g.MeasureString(item.Caption, Font);
                             Rectangle imgRect;
                             imgRect = default(Rectangle);
-                            imgRect.Height = ItemRect.Height - Convert.ToInt32(4) - Convert.ToInt32(size.Height);
+                            imgRect.Height = ItemRect.Height - 4 - Convert.ToInt32(size.Height);
                             imgRect.Width = imgRect.Height;
                             imgRect.X = ItemRect.X + (ItemRect.Width / 2 - imgRect.Width / 2);
-                            imgRect.Y = ItemRect.Y + Convert.ToInt32(2);
+                            imgRect.Y = ItemRect.Y + 2;
                             if (item.IsDown)
                             {
-                                g.FillRoundedRectangle(p, ButtonColorPressed, ItemRect, new Size(Convert.ToInt32(8), Convert.ToInt32(8)));
+                                g.FillRoundedRectangle(p, ButtonColorPressed, ItemRect, new Size(8, 8));
                                 DrawButtonImage(g, item, imgRect);
                                 g.Draw3DText(item.Caption, Font, pressedBrush, ItemRect, TextAlignment.BottomCenter, TextStyle, Offset, HighlightColor, ShadowColor, 0);
                             }
@@ -506,28 +506,28 @@ namespace SeltaTro.Controls
             if (Items.Count > ButtonsPerPage)
             {
                 if (Arrow1Down)
-                    DrawArrow(g, new Rectangle(0, 0, Convert.ToInt32(64), Height), 0, ArrowColorPressed);
+                    DrawArrow(g, new Rectangle(0, 0, 64, Height), 0, ArrowColorPressed);
                 else if (First > 0)
-                    DrawArrow(g, new Rectangle(0, 0, Convert.ToInt32(64), Height), 0, ArrowColor);
+                    DrawArrow(g, new Rectangle(0, 0, 64, Height), 0, ArrowColor);
                 else
-                    DrawArrow(g, new Rectangle(0, 0, Convert.ToInt32(64), Height), 0, ArrowColorDisabled);
+                    DrawArrow(g, new Rectangle(0, 0, 64, Height), 0, ArrowColorDisabled);
 
                 if (Arrow2Down)
-                    DrawArrow(g, new Rectangle(ClientRectangle.Width - Convert.ToInt32(64) - Convert.ToInt32(4), 0, Convert.ToInt32(64), ClientRectangle.Height), 1, ArrowColorPressed);
+                    DrawArrow(g, new Rectangle(ClientRectangle.Width - 64 - 4, 0, 64, ClientRectangle.Height), 1, ArrowColorPressed);
                 else if (Items.Count - First > ButtonsPerPage)
-                    DrawArrow(g, new Rectangle(ClientRectangle.Width - Convert.ToInt32(64) - Convert.ToInt32(4), 0, Convert.ToInt32(64), ClientRectangle.Height), 1, ArrowColor);
+                    DrawArrow(g, new Rectangle(ClientRectangle.Width - 64 - 4, 0, 64, ClientRectangle.Height), 1, ArrowColor);
                 else
-                    DrawArrow(g, new Rectangle(ClientRectangle.Width - Convert.ToInt32(64) - Convert.ToInt32(4), 0, Convert.ToInt32(64), ClientRectangle.Height), 1, ArrowColorDisabled);
+                    DrawArrow(g, new Rectangle(ClientRectangle.Width - 64 - 4, 0, 64, ClientRectangle.Height), 1, ArrowColorDisabled);
 
                 // Same 64-pixel strips and 128-pixel reduction that GetButtonIndex uses, so hit
                 // testing matches what is drawn.
-                DrawButtons(g, new Rectangle(Convert.ToInt32(64), 0, ClientRectangle.Width - Convert.ToInt32(128), ClientRectangle.Height));
+                DrawButtons(g, new Rectangle(64, 0, ClientRectangle.Width - 128, ClientRectangle.Height));
 
                 // The dividers are drawn only if a border would actually be visible.
                 if (BorderWidth > 0 && BorderColor != Color.Transparent)
                 {
-                    DrawVerticalDivider(g, new Rectangle(Convert.ToInt32(64), 0, BorderWidth + 2, Height), BorderColor);
-                    DrawVerticalDivider(g, new Rectangle(Width - Convert.ToInt32(64), 0, BorderWidth + 2, Height), BorderColor);
+                    DrawVerticalDivider(g, new Rectangle(64, 0, BorderWidth + 2, Height), BorderColor);
+                    DrawVerticalDivider(g, new Rectangle(Width - 64, 0, BorderWidth + 2, Height), BorderColor);
                 }
             }
             else
@@ -539,21 +539,21 @@ namespace SeltaTro.Controls
             {
                 // Directions 2 and 3 point the arrows up and down.
                 if (Arrow1Down)
-                    DrawArrow(g, new Rectangle(0, 0, Width, Convert.ToInt32(64)), 2, ArrowColorPressed);
+                    DrawArrow(g, new Rectangle(0, 0, Width, 64), 2, ArrowColorPressed);
                 else
-                    DrawArrow(g, new Rectangle(0, 0, Width, Convert.ToInt32(64)), 2, ArrowColor);
+                    DrawArrow(g, new Rectangle(0, 0, Width, 64), 2, ArrowColor);
 
                 if (Arrow2Down)
-                    DrawArrow(g, new Rectangle(0, Height - Convert.ToInt32(64), Width, Convert.ToInt32(64)), 3, ArrowColorPressed);
+                    DrawArrow(g, new Rectangle(0, Height - 64, Width, 64), 3, ArrowColorPressed);
                 else
-                    DrawArrow(g, new Rectangle(0, Height - Convert.ToInt32(64), Width, Convert.ToInt32(64)), 3, ArrowColor);
+                    DrawArrow(g, new Rectangle(0, Height - 64, Width, 64), 3, ArrowColor);
 
-                DrawButtons(g, new Rectangle(0, Convert.ToInt32(64), ClientRectangle.Width, ClientRectangle.Height - Convert.ToInt32(128)));
+                DrawButtons(g, new Rectangle(0, 64, ClientRectangle.Width, ClientRectangle.Height - 128));
 
                 if (BorderWidth > 0 && BorderColor != Color.Transparent)
                 {
-                    DrawHorizontalDivider(g, new Rectangle(0, Convert.ToInt32(64), Width, BorderWidth + 2), BorderColor);
-                    DrawHorizontalDivider(g, new Rectangle(0, Height - Convert.ToInt32(64), Width, BorderWidth + 2), BorderColor);
+                    DrawHorizontalDivider(g, new Rectangle(0, 64, Width, BorderWidth + 2), BorderColor);
+                    DrawHorizontalDivider(g, new Rectangle(0, Height - 64, Width, BorderWidth + 2), BorderColor);
                 }
             }
             else
@@ -565,15 +565,15 @@ namespace SeltaTro.Controls
         /// </summary>
         private void DrawHorizontalDivider(Graphics g, Rectangle rect, Color color)
         {
-            g.DrawLine(new Pen(color, Convert.ToSingle(BorderWidth)), rect.X + 1, rect.Y, rect.Width - Convert.ToInt32(2), rect.Y);
-            g.DrawLine(new Pen(System.Drawing.Color.White), rect.X + BorderWidth + Convert.ToInt32(2), rect.Y - BorderWidth / 2 - Convert.ToInt32(1), rect.Width - BorderWidth * 2 + 1, rect.Y - BorderWidth / 2 - Convert.ToInt32(1));
-            g.DrawLine(new Pen(System.Drawing.Color.DimGray), rect.X + BorderWidth + Convert.ToInt32(2), rect.Y + BorderWidth / 2, rect.Width - BorderWidth * 2 + 1, rect.Y + BorderWidth / 2);
+            g.DrawLine(new Pen(color, BorderWidth), rect.X + 1, rect.Y, rect.Width - 2, rect.Y);
+            g.DrawLine(new Pen(System.Drawing.Color.White), rect.X + BorderWidth + 2, rect.Y - BorderWidth / 2 - 1, rect.Width - BorderWidth * 2 + 1, rect.Y - BorderWidth / 2 - 1);
+            g.DrawLine(new Pen(System.Drawing.Color.DimGray), rect.X + BorderWidth + 2, rect.Y + BorderWidth / 2, rect.Width - BorderWidth * 2 + 1, rect.Y + BorderWidth / 2);
         }
         private void DrawVerticalDivider(Graphics g, Rectangle rect, Color color)
         {
-            g.DrawLine(new Pen(color, Convert.ToSingle(BorderWidth)), rect.X, rect.Y + 1, rect.X, rect.Y + rect.Height - Convert.ToInt32(1));
-            g.DrawLine(new Pen(System.Drawing.Color.White), rect.X - BorderWidth / 2 - Convert.ToInt32(1), rect.Y + BorderWidth + Convert.ToInt32(1), rect.X - BorderWidth / 2 - Convert.ToInt32(1), rect.Y + rect.Height - BorderWidth - Convert.ToInt32(2));
-            g.DrawLine(new Pen(System.Drawing.Color.DimGray), rect.X + BorderWidth / 2, rect.Y + BorderWidth + Convert.ToInt32(1), rect.X + BorderWidth / 2, rect.Y + rect.Height - BorderWidth - Convert.ToInt32(2));
+            g.DrawLine(new Pen(color, BorderWidth), rect.X, rect.Y + 1, rect.X, rect.Y + rect.Height - 1);
+            g.DrawLine(new Pen(System.Drawing.Color.White), rect.X - BorderWidth / 2 - 1, rect.Y + BorderWidth + 1, rect.X - BorderWidth / 2 - 1, rect.Y + rect.Height - BorderWidth - 2);
+            g.DrawLine(new Pen(System.Drawing.Color.DimGray), rect.X + BorderWidth / 2, rect.Y + BorderWidth + 1, rect.X + BorderWidth / 2, rect.Y + rect.Height - BorderWidth - 2);
         }
 
         /// <summary>

@@ -541,7 +541,7 @@ namespace SeltaTro.Controls
                     // Draw all of the keyboard keys
                     for (int i = 0; i < this.Keys.Count; i++)
                     {
-                        KeyboardKey key = (KeyboardKey)this.Keys[i];
+                        KeyboardKey key = this.Keys[i];
                         if (key.Visible)
                         {
                             this.DrawKey(key);
@@ -1010,8 +1010,8 @@ namespace SeltaTro.Controls
                 // If this is the logo key then do not save the images
                 if (key.SpecialKey == KeyboardKey.SpecialKeyCode.LOGO)
                 {
-                    writer.Write((int)0);
-                    writer.Write((int)0);
+                    writer.Write(0);
+                    writer.Write(0);
                 }
                 else
                 {
@@ -1026,7 +1026,7 @@ namespace SeltaTro.Controls
         {
             if (image == null)
             {
-                writer.Write((int)0);
+                writer.Write(0);
                 return;
             }
 

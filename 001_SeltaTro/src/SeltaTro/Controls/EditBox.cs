@@ -318,10 +318,10 @@ namespace SeltaTro.Controls
                 //Numeric key input handling
                 if (DataType == EditValueType.Integer)
                 {
-                    if (inchar == (char)'.')
+                    if (inchar == '.')
                         return;
 
-                    if (inchar == (char)'-')
+                    if (inchar == '-')
                     {
                         // A minus sign is accepted only as the first character. After Text becomes
                         // "-", the digit check below rejects '-', so the sign is not appended a
@@ -337,7 +337,7 @@ namespace SeltaTro.Controls
                 }
                 else if (DataType == EditValueType.Double)
                 {
-                    if (inchar == (char)'-')
+                    if (inchar == '-')
                     {
                         // Same rule as for Integer: a minus sign only into empty text. The digit
                         // check keeps it from being appended again.
@@ -347,7 +347,7 @@ namespace SeltaTro.Controls
                             return;
                     }
 
-                    if (inchar == (char)'.')
+                    if (inchar == '.')
                     {
                         if (Text.IndexOf('.') > 0)
                             return;
@@ -360,7 +360,7 @@ namespace SeltaTro.Controls
                             Text += ".";
                     }
 
-                    if (((int)inchar < 48) || ((int)inchar > (int)57))
+                    if (((int)inchar < 48) || ((int)inchar > 57))
                         return;         //Numeric value beyond 0 to 9
                 }
 

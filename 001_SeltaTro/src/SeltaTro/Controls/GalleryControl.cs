@@ -1190,7 +1190,7 @@ namespace SeltaTro.Controls
                 if (position == TextAlignment.Center)
                     rect.Y += rect.Height / 2 - (height / 2);
                 else
-                    rect.Y += rect.Height - height - (int)ButtonBorderWidth - 2;
+                    rect.Y += rect.Height - height - ButtonBorderWidth - 2;
 
                 foreach (var caption in lines)
                 {

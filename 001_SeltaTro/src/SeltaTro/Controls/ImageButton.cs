@@ -166,7 +166,7 @@ namespace SeltaTro.Controls
                         }                        
 
                         // Drawn after the shadow so the body covers the shared area.
-                        gfx.FillRoundedRectangle(rimPen, enderColor, endColor, baseRect, (int)this.Radius);
+                        gfx.FillRoundedRectangle(rimPen, enderColor, endColor, baseRect, this.Radius);
 
                         gfx.Draw3DText(this.Text, this.Font, new SolidBrush(this.ForeColor), baseRect, this.TextPosition, this.TextStyle, 2, Color.White, Color.DarkGray);
 
