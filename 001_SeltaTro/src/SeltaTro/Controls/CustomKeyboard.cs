@@ -722,8 +722,6 @@ namespace SeltaTro.Controls
 
             f = new Font(f.Name, newSize, f.Style);
 
-            extent = g.MeasureString(s, f);
-
             return f;
         }
 

@@ -917,14 +917,12 @@ namespace SeltaTro.Controls
                 canclick = false;
                 try
                 {
-                    Rectangle rectangleLeft = new Rectangle(ClientRectangle.X + BorderWidth + 4, ClientRectangle.Height / 2 - 16, 32, 32);
                     if (leftDown)
                     {
                         timer1.Enabled = false;
                         leftDown = false;
                     }
 
-                    rectangleLeft.X = ClientRectangle.Width - BorderWidth - 36;
                     if (rightDown)
                     {
                         timer1.Enabled = false;

@@ -287,8 +287,7 @@ namespace SeltaTro.Data
 				object[] attributes = type.GetCustomAttributes( typeof( Persistent ), true );
 				if ( attributes != null && attributes.Length > 0 )
 				{
-					Persistent cc = (Persistent)attributes[0];
-					return cc.Name;
+					return ((Persistent)attributes[0]).Name;
 				}
 			}
 			return type.Name;

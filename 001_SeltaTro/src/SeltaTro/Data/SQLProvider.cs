@@ -823,7 +823,6 @@ namespace SeltaTro.Data
             SQLStmt.Append(")");
             Open();
             SqlCommand cmd = new SqlCommand(SQLStmt.ToString(), this.connection);
-            SqlDataAdapter adapter = new SqlDataAdapter();
             try
             {
                 if (values != null && values.Length > 0)
@@ -852,7 +851,6 @@ namespace SeltaTro.Data
             }
             finally
             {
-                adapter.Dispose();
                 cmd.Dispose();
                 Close();
             }

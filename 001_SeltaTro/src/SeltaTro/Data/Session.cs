@@ -867,8 +867,7 @@ namespace SeltaTro.Data
                         object[] attrsSize = pi.GetCustomAttributes(typeof(Size), true);
                         if (attrsSize != null && attrsSize.Length > 0)
                         {
-                            Size mla = (Size)attrsSize[0];
-                            maxLength = mla.MaxLength;
+                            maxLength = ((Size)attrsSize[0]).MaxLength;
                         }
                         else
                         {
