@@ -28,7 +28,7 @@ namespace SeltaTro.Controls
 		/// <summary>
 		/// This is the Shift (uppercase) template; lowercase Alpha uses LowerCaseKeyboardTemplate.
 		/// </summary>
-		private const string AlphaKeyboardTemplate = KeyboardPath + "\\UPPER_CASE.KB";
+		private const string UpperCaseKeyboardTemplate = KeyboardPath + "\\UPPER_CASE.KB";
 		private const string LowerCaseKeyboardTemplate = KeyboardPath + "\\LOWER_CASE.KB";
 		private const string SymbolKeyboardTemplate = KeyboardPath + "\\SYMBOL_KEYS.KB";
 		#endregion
@@ -253,12 +253,12 @@ namespace SeltaTro.Controls
 				if (Mode == KeyboardMode.Shift)
 				{
 					// If the template exists, load it
-					if (File.Exists(AlphaKeyboardTemplate))
-						this.LoadFromFile(AlphaKeyboardTemplate);
+					if (File.Exists(UpperCaseKeyboardTemplate))
+						this.LoadFromFile(UpperCaseKeyboardTemplate);
 					else
 					{
 						// The Shift layout matches Alpha in every position but takes its letters
-						// from shift_keys and saves to AlphaKeyboardTemplate.
+						// from shift_keys and saves to UpperCaseKeyboardTemplate.
 						Rows = shift_keys.GetLength(0) + 1;
 						Columns = shift_keys.GetLength(1);
 						// Create the self contained keys
@@ -339,7 +339,7 @@ namespace SeltaTro.Controls
 						enter.TextColor = Color.White;
 						Keys.Add(enter);
 						// SAVE OUT THE TEMPLATE
-						SaveToFile(AlphaKeyboardTemplate);
+						SaveToFile(UpperCaseKeyboardTemplate);
 					}
 				}
 				// Alpha-Numeric keypad

@@ -137,12 +137,12 @@ namespace SeltaTro.Controls
 
                     Size cornerSize = new Size(this.Radius, this.Radius);
 
-                    Color enderColor = this.GradientStart;
+                    Color startColor = this.GradientStart;
                     Color endColor = this.GradientEnd;
 
                     if (IsPressed)
                     {
-                        enderColor = this.GradientEnd;
+                        startColor = this.GradientEnd;
                         endColor = this.GradientStart;
                     }
 
@@ -166,7 +166,7 @@ namespace SeltaTro.Controls
                         }                        
 
                         // Drawn after the shadow so the body covers the shared area.
-                        gfx.FillRoundedRectangle(rimPen, enderColor, endColor, baseRect, this.Radius);
+                        gfx.FillRoundedRectangle(rimPen, startColor, endColor, baseRect, this.Radius);
 
                         gfx.Draw3DText(this.Text, this.Font, new SolidBrush(this.ForeColor), baseRect, this.TextPosition, this.TextStyle, 2, Color.White, Color.DarkGray);
 

@@ -42,27 +42,27 @@ namespace SeltaTro.Controls
                     {
                         string[] strings = Text.Split(' ');
                         float height = 4;
-                        string s3 = string.Empty;
+                        string line = string.Empty;
                         for (int i = 0; i < strings.Length; i++)
                         {
-                            SizeF stringLength = g.MeasureString(s3, Font);
+                            SizeF stringLength = g.MeasureString(line, Font);
                             SizeF wordLength = g.MeasureString(strings[i] + " ", Font);
                             if (ClientRectangle.Width > (int)(stringLength.Width + wordLength.Width))
                             {
-                                if (string.IsNullOrEmpty(s3))
-                                    s3 = strings[i];
+                                if (string.IsNullOrEmpty(line))
+                                    line = strings[i];
                                 else
-                                    s3 = string.Format("{0} {1}", s3, strings[i]);
+                                    line = string.Format("{0} {1}", line, strings[i]);
                             }
                             else
                             {
                                 height += (int)stringLength.Height;
-                                s3 = strings[i];
+                                line = strings[i];
                             }
                         }
-                        if (!string.IsNullOrEmpty(s3))
+                        if (!string.IsNullOrEmpty(line))
                         {
-                            SizeF stringLength = g.MeasureString(s3, Font);
+                            SizeF stringLength = g.MeasureString(line, Font);
                             height += stringLength.Height;
                         }
                         size.Height = (int)height;
@@ -124,35 +124,35 @@ namespace SeltaTro.Controls
                             rect.Y = ClientRectangle.Height - txtsize.Height - inset;
 
                         string[] strings = Text.Split(' ');
-                        string s3 = string.Empty;
+                        string line = string.Empty;
                         for (int i = 0; i < strings.Length; i++)
                         {
-                            SizeF stringLength = gfx.MeasureString(s3, Font);
+                            SizeF stringLength = gfx.MeasureString(line, Font);
                             SizeF wordLength = gfx.MeasureString(strings[i] + " ", Font);
                             if (ClientRectangle.Width - 7 > (int)(stringLength.Width + wordLength.Width))
                             {
-                                if (string.IsNullOrEmpty(s3))
-                                    s3 = strings[i];
+                                if (string.IsNullOrEmpty(line))
+                                    line = strings[i];
                                 else
-                                    s3 = string.Format("{0} {1}", s3, strings[i]);
+                                    line = string.Format("{0} {1}", line, strings[i]);
                             }
                             else
                             {
                                 rect.Height = (int)stringLength.Height;
                                 using (SolidBrush drawBrush = new SolidBrush(ForeColor))
                                 {
-                                    gfx.Draw3DText(s3, drawFont, drawBrush, rect, TextPosition, TextStyle, Offset, HighlightColor, ShadowColor, Rotation);
+                                    gfx.Draw3DText(line, drawFont, drawBrush, rect, TextPosition, TextStyle, Offset, HighlightColor, ShadowColor, Rotation);
                                 }
                                 rect.Y += rect.Height;
-                                s3 = strings[i];
+                                line = strings[i];
                             }
                         }
-                        if (!string.IsNullOrEmpty(s3))
+                        if (!string.IsNullOrEmpty(line))
                         {
-                            rect.Height = (int)gfx.MeasureString(s3, Font).Height;
+                            rect.Height = (int)gfx.MeasureString(line, Font).Height;
                             using (SolidBrush drawBrush = new SolidBrush(ForeColor))
                             {
-                                gfx.Draw3DText(s3, drawFont, drawBrush, rect, TextPosition, TextStyle, Offset, HighlightColor, ShadowColor, Rotation);
+                                gfx.Draw3DText(line, drawFont, drawBrush, rect, TextPosition, TextStyle, Offset, HighlightColor, ShadowColor, Rotation);
                             }
                         }
                     }

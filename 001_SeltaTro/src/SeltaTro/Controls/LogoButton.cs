@@ -228,8 +228,8 @@ namespace SeltaTro.Controls
 
 				if (result == "3304718900")
 				{
-					var ble = MessageDialog.ShowMessage("Password Reset", "Reset User and Tech passwords?", new[] {"YES", "NO"});
-					if (ble.Caption == "YES")
+					var answer = MessageDialog.ShowMessage("Password Reset", "Reset User and Tech passwords?", new[] {"YES", "NO"});
+					if (answer.Caption == "YES")
 					{
 						LocalSettings.WriteString("Passwords", "User", _UserPassword);
 						LocalSettings.WriteString("Passwords", "Tech", _TechPassword);

@@ -216,8 +216,8 @@ namespace SeltaTro.Data
             {
                 string title = "Not Found";
                 string message = "The specified path could not be found. If you just inserted the USB Flash Drive or SD card please wait a moment and try again.";
-                var b = Forms.MessageDialog.ShowMessage(title, message, new string[] { "OK", "Cancel" });
-                if (b.Caption == "Cancel")
+                var answer = Forms.MessageDialog.ShowMessage(title, message, new string[] { "OK", "Cancel" });
+                if (answer.Caption == "Cancel")
                     return false;
             }
             return true;

@@ -373,10 +373,10 @@ namespace SeltaTro.Data
 			if ( !DbCreated )
 			{
 				Trace.WriteLine( string.Format( "scanning '{0}' for business objects", assembly.FullName ));
-				Type SimpleObject = typeof( SimpleObject );
+				Type baseType = typeof( SimpleObject );
 				foreach ( Type type in assembly.GetTypes() )
 				{
-					if ( SimpleObject.IsAssignableFrom( type ) )
+					if ( baseType.IsAssignableFrom( type ) )
 						BusinessObjects.Add( type );
 					if ( Attribute.IsDefined( type, typeof( Exportable ) ) )
 					{
@@ -384,9 +384,9 @@ namespace SeltaTro.Data
 						object[] attributes = type.GetCustomAttributes( typeof( Exportable ), true );
 						if ( attributes != null && attributes.Length > 0 )
 						{
-							Exportable cc = (Exportable)attributes[ 0 ];
+							Exportable exportable = (Exportable)attributes[ 0 ];
 							if ( exporter.ExportableTypes.IndexOf( type ) == -1
-								&& cc.IsExportable)
+								&& exportable.IsExportable)
 								exporter.ExportableTypes.Add( type );
 						}
 					}

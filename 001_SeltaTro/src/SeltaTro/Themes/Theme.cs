@@ -98,9 +98,9 @@ namespace SeltaTro.Themes
 		/// </summary>
 		public void SaveToStream(Stream stream)
 		{
-			using (BinaryWriter br = new BinaryWriter(stream))
+			using (BinaryWriter writer = new BinaryWriter(stream))
 			{
-				SaveToWriter(br);
+				SaveToWriter(writer);
 			}
 		}
 

@@ -128,9 +128,9 @@ namespace SeltaTro.Themes
         {
             List<string> names = new List<string>();
 
-            foreach (Theme APTheme in RegisteredThemes)
-                if (!string.IsNullOrEmpty(APTheme.ThemeName))
-                    names.Add(APTheme.ThemeName);
+            foreach (Theme theme in RegisteredThemes)
+                if (!string.IsNullOrEmpty(theme.ThemeName))
+                    names.Add(theme.ThemeName);
 
             if (!Directory.Exists(ThemesLocation))
                 Directory.CreateDirectory(ThemesLocation);

@@ -24,7 +24,7 @@ namespace SeltaTro.Utility
         /// ReadString calls WriteString while holding it, which works because a Mutex is reentrant
         /// for the thread that owns it.
         /// </summary>
-        private static Mutex m = new Mutex();
+        private static Mutex mutex = new Mutex();
 
         /// <summary>
         /// Creates and loads the document on first use only, so a later change to FileName does not
@@ -96,7 +96,7 @@ namespace SeltaTro.Utility
 
                 // Taken after the drive wait so that the mutex is not held while the user is being
                 // prompted.
-                m.WaitOne();
+                mutex.WaitOne();
                 try
                 {
                     // Any earlier backup is removed first so the new one replaces it completely.
@@ -112,7 +112,7 @@ namespace SeltaTro.Utility
                 }
                 finally
                 {
-                    m.ReleaseMutex();
+                    mutex.ReleaseMutex();
                 }
             }
             catch (Exception exc)
@@ -136,7 +136,7 @@ namespace SeltaTro.Utility
                 {
                     // From here the whole in-memory document is replaced by the backup and then
                     // written over the live settings file.
-                    m.WaitOne();
+                    mutex.WaitOne();
                     try
                     {
                         xmlDoc = new XmlDocument();
@@ -153,7 +153,7 @@ namespace SeltaTro.Utility
                     }
                     finally
                     {
-                        m.ReleaseMutex();
+                        mutex.ReleaseMutex();
                     }
                 }
                 else
@@ -364,7 +364,7 @@ namespace SeltaTro.Utility
         /// </summary>
         public static void WriteString(string strNode, string strKey, string strValue)
         {
-            m.WaitOne();
+            mutex.WaitOne();
             try
             {
                 Trace.WriteLine(string.Format("Write: '{0}', '{1}', '{2}'", strNode, strKey, strValue));
@@ -385,7 +385,7 @@ namespace SeltaTro.Utility
             }
             finally
             {
-                m.ReleaseMutex();
+                mutex.ReleaseMutex();
             }
         }
 
@@ -405,7 +405,7 @@ namespace SeltaTro.Utility
                 throw new Exception("Key name cannot be an empty string");
             }
 
-            m.WaitOne();
+            mutex.WaitOne();
             try
             {
                 InitializeXmlDoc();
@@ -427,7 +427,7 @@ namespace SeltaTro.Utility
             }
             finally
             {
-                m.ReleaseMutex();
+                mutex.ReleaseMutex();
             }            
         }
 
@@ -575,7 +575,7 @@ namespace SeltaTro.Utility
                 return;
             }
 
-            m.WaitOne();
+            mutex.WaitOne();
             try
             {
                 InitializeXmlDoc();
@@ -604,7 +604,7 @@ namespace SeltaTro.Utility
             }
             finally
             {
-                m.ReleaseMutex();
+                mutex.ReleaseMutex();
             }
         }
     }
