@@ -308,7 +308,7 @@ namespace SeltaTro.Controls
                     return;
                 }
 
-                if (inchar == (char)8) //Keys.Back:
+                if (inchar == (char)Keys.Back)
                 {
                     if (!string.IsNullOrEmpty(Text))
                         Text = Text.Remove(Text.Length - 1, 1) ;

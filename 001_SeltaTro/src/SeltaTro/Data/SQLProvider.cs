@@ -776,10 +776,10 @@ namespace SeltaTro.Data
                     foreach (DataRow key in keys.Rows)
                     {
                         string columnName = (string)key["ColumnName"];
-                        int column = table.Columns.IndexOf(columnName);
-                        if (column >= 0)
+                        int columnIndex = table.Columns.IndexOf(columnName);
+                        if (columnIndex >= 0)
                         {
-                            columns.Add(table.Columns[column]);
+                            columns.Add(table.Columns[columnIndex]);
                         }
                     }
                     // The key is set in index column order, so a composite key is listed the same

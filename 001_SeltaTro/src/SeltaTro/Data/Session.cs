@@ -1152,15 +1152,15 @@ namespace SeltaTro.Data
             }
             // AppendRecord gives the number of rows added; the new identity is read back with
             // GetIdentity, and every AutoIncrement property is set to it converted to its own type.
-            int n = (int)Session.AppendRecord(GetTableName(), names.ToArray(), values.ToArray()) > 0 ? Session.GetIdentity() : -1;
-            if (n >= 0)
+            int identity = (int)Session.AppendRecord(GetTableName(), names.ToArray(), values.ToArray()) > 0 ? Session.GetIdentity() : -1;
+            if (identity >= 0)
             {
                 //set auto increment value
                 foreach (PropertyInfo pi in properties)
                 {
                     if (Attribute.IsDefined(pi, typeof(AutoIncrement)))
                     {
-                        pi.SetValue(this, Convert.ChangeType(n, pi.PropertyType), null);
+                        pi.SetValue(this, Convert.ChangeType(identity, pi.PropertyType), null);
                     }
                 }
             }

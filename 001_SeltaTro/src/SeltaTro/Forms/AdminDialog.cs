@@ -148,13 +148,13 @@ namespace SeltaTro.Forms
         /// </summary>
         private void ScanAssembly(Assembly asm, AdminGroup mode)
         {
-            Type display = typeof(AdminPanel);
+            Type panelType = typeof(AdminPanel);
            
             foreach (Type type in asm.GetTypes())
             {
-                if (display.IsAssignableFrom(type))
+                if (panelType.IsAssignableFrom(type))
                 {
-                    if (type != display)
+                    if (type != panelType)
                     {
                         // The instance is only read for its caption, group, icon and mode, then
                         // disposed; the item keeps just the type.

@@ -525,31 +525,31 @@ namespace SeltaTro.Forms
                         // MinWidth 960 and BorderWidth 1 lines wrap at 954 px.
                         int width = size.Width - this.gradientPanel1.BorderWidth * 2 - 4;
 
-                        String lines = String.Empty;
+                        String line = String.Empty;
                         for (int i = 0; i < words.Length; i++)
                         {
-                            SizeF n = g.MeasureString(lines, this.Font);
-                            SizeF w = g.MeasureString(words[i] + " ", this.Font);
-                            if (width > (int)(n.Width + w.Width))
+                            SizeF lineSize = g.MeasureString(line, this.Font);
+                            SizeF wordSize = g.MeasureString(words[i] + " ", this.Font);
+                            if (width > (int)(lineSize.Width + wordSize.Width))
                             {
-                                if (String.IsNullOrEmpty(lines))
-                                    lines = words[i];
+                                if (String.IsNullOrEmpty(line))
+                                    line = words[i];
                                 else
-                                    lines = String.Format("{0} {1}", lines, words[i]);
+                                    line = String.Format("{0} {1}", line, words[i]);
                             }
                             else
                             {
-                                height += (int)n.Height;
-                                lines = words[i];
+                                height += (int)lineSize.Height;
+                                line = words[i];
                             }
                         }
 
                         // The last partial line is not counted inside the loop, so its height is
                         // added here.
-                        if (!String.IsNullOrEmpty(lines))
+                        if (!String.IsNullOrEmpty(line))
                         {
-                            SizeF n = g.MeasureString(lines, this.Font);
-                            height += n.Height;
+                            SizeF lineSize = g.MeasureString(line, this.Font);
+                            height += lineSize.Height;
                         }
                         // Only the height is derived when wrapping; width stays at MinWidth.
                         size.Height = (int)height + this.headerControl1.Height + this.buttonBar1.Height + this.gradientPanel1.BorderWidth * 2 + 10;
