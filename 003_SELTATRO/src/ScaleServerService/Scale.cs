@@ -251,7 +251,7 @@ namespace ScaleServerService
                 if (StringFormat == ScaleDefinition.StringFormatType.Generic || StringFormat == ScaleDefinition.StringFormatType.ZENDALIA)
                 {
                     // Use the same string format the KL520/KL550 uses
-                    char checksum = 'L';
+                    char unit = 'L';
                     char polarity = ' ';
                     char motion = ' ';
 
@@ -268,7 +268,7 @@ namespace ScaleServerService
                     // Example: a weight of 1250 in motion gives STX, space, "   1250", 'L', 'G',
                     // 'M', CR, LF. A negative weight is shown by the '-' polarity character only,
                     // with the magnitude unsigned.
-                    String weight = String.Format("\x02{0}{1,7}{2}G{3}\r\n", polarity, Math.Abs(Weight).ToString("00"), checksum, motion);
+                    String weight = String.Format("\x02{0}{1,7}{2}G{3}\r\n", polarity, Math.Abs(Weight).ToString("00"), unit, motion);
 
                     SendToClients(weight);
                 }
@@ -577,7 +577,7 @@ namespace ScaleServerService
                     Trace.WriteLine(string.Format("Opening COM{0}", Port));
 
                     // Unlisted baud rates, including 9600 itself, fall back to 9600.
-                    switch ((int)Configuration.Baud)
+                    switch (Configuration.Baud)
                     {
                         case 300:
                             this.port.BaudRate = SerialPort.SerialBaudRate.Baud300;

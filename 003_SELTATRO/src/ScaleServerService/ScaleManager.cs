@@ -96,11 +96,11 @@ namespace ScaleServerService
         /// Never returns null: an unknown id adds a new blank scale with ScaleID 0, and later
         /// lookups of another unknown id then find nothing matching and add yet another.
         /// </summary>
-        public Scale GetScale(int scale)
+        public Scale GetScale(int scaleId)
         {
             foreach (Scale s in Scales)
             {
-                if (scale == s.ScaleID)
+                if (scaleId == s.ScaleID)
                 {
                     return s;
                 }
@@ -159,13 +159,13 @@ namespace ScaleServerService
             return s1;
         }
 
-        private void RemoveScale(int scale)
+        private void RemoveScale(int scaleId)
         {
             try
             {
                 for (int i = Scales.Count - 1; i >= 0; i--)
                 {
-                    if (Scales[i].ScaleID == scale)
+                    if (Scales[i].ScaleID == scaleId)
                     {
                         try
                         {
@@ -182,7 +182,7 @@ namespace ScaleServerService
             {
                 for (int i = ScaleService.Scales.Count - 1; i >= 0; i--)
                 {
-                    if (ScaleService.Scales[i].Oid == scale)
+                    if (ScaleService.Scales[i].Oid == scaleId)
                     {
                         ScaleService.Scales.RemoveAt(i);
                     }
@@ -252,12 +252,12 @@ namespace ScaleServerService
                     {
                         // GetScale adds a blank scale for an Oid with no running scale, so these
                         // two values are never null.
-                        Scale i1 = GetScale(ScaleService.Scales[j].Oid);
-                        Scale i2 = GetScale(ScaleService.Scales[j + 1].Oid);
-                        if (i1 != null && i2 != null)
+                        Scale current = GetScale(ScaleService.Scales[j].Oid);
+                        Scale next = GetScale(ScaleService.Scales[j + 1].Oid);
+                        if (current != null && next != null)
                         {
                             // Compare scales
-                            if (i1.Index > i2.Index)
+                            if (current.Index > next.Index)
                             {
                                 // Move the scales in the wrong order
                                 ScaleData tmp = ScaleService.Scales[j + 1];

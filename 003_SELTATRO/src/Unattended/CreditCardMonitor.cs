@@ -49,10 +49,10 @@ namespace Unattended
             Trace.WriteLine(Message);
             // The message always goes to Trace. It reaches the station log only when a
             // StationManager instance exists.
-            var Binding = StationManager.Instance;
-            if (Binding != null)
+            var manager = StationManager.Instance;
+            if (manager != null)
             {
-                Binding.LogEvent(ScaleEvent.EventCategory.Station, Severity,
+                manager.LogEvent(ScaleEvent.EventCategory.Station, Severity,
                     Message);
             }
         }
@@ -87,10 +87,10 @@ namespace Unattended
             {
                 session.ConnectionString = ConnectionString;
                 session.Connect();
-                var mappingCollection = session.Dictionary.GetClassInfo(typeof(Unattended.Database.Database));
+                var classInfo = session.Dictionary.GetClassInfo(typeof(Unattended.Database.Database));
                 // At most 1000 database records are read per pass.
-                var _objects = session.GetObjects(mappingCollection, null, null, 1000, false, true);
-                foreach (Database.Database item in _objects)
+                var databases = session.GetObjects(classInfo, null, null, 1000, false, true);
+                foreach (Database.Database item in databases)
                 {
                     // Databases with CardTimer zero or below are never scanned.
                     if (item.CardTimer > 0)
@@ -137,12 +137,12 @@ namespace Unattended
                     // The cutoff is now minus AutoCaptureTime minutes. With AutoCaptureTime 60 at
                     // 14:00, only pre-authorizations timed at or before 13:00 for this company are
                     // selected.
-                    var _dt = Repository.GetRecords(db, "SELECT [CreditCard].[Oid],[TransactionId],[Amount],[Inbound].[Company] FROM [CreditCard] " +
+                    var preauthorizations = Repository.GetRecords(db, "SELECT [CreditCard].[Oid],[TransactionId],[Amount],[Inbound].[Company] FROM [CreditCard] " +
                     "INNER JOIN [Inbound] ON [CreditCard].[Inbound]=[Inbound].[Oid] WHERE " +
                     "[CreditCard].[IsPreauth]=1 AND [Time] <= @CutOff AND [Inbound].[Company]=@Company",
                     DateTime.Now.AddMinutes(0 - AutoCaptureTime), Company);
 
-                    foreach (DataRow item in _dt.Rows)
+                    foreach (DataRow item in preauthorizations.Rows)
                     {
                         Capture(db, item);
                     }

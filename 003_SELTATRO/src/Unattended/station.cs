@@ -975,7 +975,7 @@ namespace Unattended
         {
             if (Ping())
             {
-                lService.SetMode(11);
+                lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.Scales);
                 lService.SetCaption(Item.Prompt);
             }
         }
@@ -1011,7 +1011,7 @@ namespace Unattended
 
         private string PerformSubstitutions(string Source)
         {
-            var i = Source;
+            var result = Source;
             if (Sequence != null)
             {
                 foreach (SequenceStep s in Sequence.Steps)
@@ -1021,16 +1021,16 @@ namespace Unattended
                     // are visible on screen.
                     if (string.IsNullOrEmpty(s.Entry))
                     {
-                        i = i.Replace(k, "??");
+                        result = result.Replace(k, "??");
                     }
                     else
                     {
-                        i = i.Replace(k, s.Entry);
+                        result = result.Replace(k, s.Entry);
                     }
                 }
             }
 
-            return i;
+            return result;
         }
 
         private void ShowMessage(SequenceStep Step)
@@ -1416,7 +1416,7 @@ namespace Unattended
                     return;
                 }
 
-                lService.SetMode(1);
+                lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.MainMenu);
 
                 lService.ClearItems();
 
@@ -1458,11 +1458,11 @@ namespace Unattended
             {
                 if (Step.PromptType == PromptType.AlphaKeyboard)
                 {
-                    lService.SetMode(2);
+                    lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.AlphaKeyboard);
                 }
                 else
                 {
-                    lService.SetMode(3);
+                    lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.NumberKeyboard);
                 }
 
                 lService.SetCaption(Step.Prompt);
@@ -1482,7 +1482,7 @@ namespace Unattended
         {
             if (Ping())
             {
-                lService.SetMode(9);
+                lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.CreditCard);
             }
         }
 
@@ -1498,7 +1498,7 @@ namespace Unattended
         {
             if (Ping())
             {
-                lService.SetMode(8);
+                lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.Idle);
                 lService.SetCaption(Caption);
             }
         }
@@ -1507,7 +1507,7 @@ namespace Unattended
         {
             if (Ping())
             {
-                lService.SetMode(10);
+                lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.Signature);
             }
         }
 
@@ -1530,7 +1530,7 @@ namespace Unattended
 
             if (Ping())
             {
-                lService.SetMode(4);
+                lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.Gallery);
 
                 lService.SetCaption(Step.Prompt);
 
@@ -1616,7 +1616,7 @@ namespace Unattended
 
             if (Ping())
             {
-                lService.SetMode(5);
+                lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.List);
 
                 lService.SetCaption(Step.Prompt);
 
@@ -2733,7 +2733,7 @@ namespace Unattended
             {
                 if (this.lService != null)
                 {
-                    lService.SetMode(8);
+                    lService.SetMode((int)SolleNia.UnattendedForm.OperatingMode.Idle);
                 }
             }
             catch (Exception ex)
@@ -3279,7 +3279,7 @@ namespace Unattended
 
                         if (FieldName == "TAG")
                         {
-                            S.Entry = Number.ToString();
+                            S.Entry = Number;
                             S.FieldType = FieldDataType.Integer;
                         }
 
