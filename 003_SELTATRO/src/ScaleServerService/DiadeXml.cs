@@ -137,8 +137,7 @@ namespace ScaleServerService
 			success = false;
 			// string.Format puts the parameters into the template's {0}; templates without
 			// placeholders are sent unchanged.
-			string temp = $"<Command>{string.Format(Command, parameters)}</Command>\0";
-			SendData(temp);
+			SendData($"<Command>{string.Format(Command, parameters)}</Command>\0");
 
 			//See about 2 seconds or until a result is received.
 			DateTime dt = DateTime.Now.AddSeconds(2);

@@ -32,8 +32,7 @@ namespace SimpleExpressionEngine
 				if (String.IsNullOrEmpty(step.FieldName) || String.IsNullOrEmpty(step.Entry))
 					continue;
 
-				string UpperName = step.FieldName.ToUpper();
-				if (UpperName == sname)
+				if (step.FieldName.ToUpper() == sname)
 				{
 					if (String.IsNullOrEmpty(step.Entry))
 						return null;
@@ -122,8 +121,7 @@ namespace SimpleExpressionEngine
 			}
 			else if (sname == "ABS")
 			{
-				double d = Convert.ToDouble(arguments[0]);
-				return Math.Abs(d);
+				return Math.Abs(Convert.ToDouble(arguments[0]));
 			}
 			else if (sname == "ASSIGN")
 			{
@@ -164,8 +162,7 @@ namespace SimpleExpressionEngine
 			{
 				if ((arguments == null) || (arguments.Length < 1) || (StationManager.Instance == null))
 					return 0;
-				int index = Convert.ToInt32(arguments[0]);
-				return ScaleServerService.ScaleManager.Instance.GetScaleWeight(index);
+				return ScaleServerService.ScaleManager.Instance.GetScaleWeight(Convert.ToInt32(arguments[0]));
 			}
 
 			throw new InvalidDataException($"Unknown function: '{name}'");

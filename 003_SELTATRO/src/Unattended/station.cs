@@ -297,8 +297,6 @@ namespace Unattended
                 this.ScaleId = ScaleId;
 
                 this.Session = new DevExpress.Xpo.Session();
-                var DataFolder = string.Format("{0}\\B-TEK Scales LLC\\SolleNia Unattended",
-                    Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
 
                 this.Session.ConnectionString = StationManager.Instance.ConnectionString;
                 this.Session.Connect();
@@ -932,8 +930,7 @@ namespace Unattended
                             if ((I.Entry.StartsWith("[")) &&
                                 (I.Entry.EndsWith("]")))
                             {
-                                var e = I.Entry.Trim(new char[] { '[', ']' });
-                                GotoSequence(e);
+                                GotoSequence(I.Entry.Trim(new char[] { '[', ']' }));
                                 return;
                             }
 
@@ -2376,8 +2373,7 @@ namespace Unattended
                             (Sequence.Table.Database != null) &&
                             (Sequence.Table.Database.Schema == Unattended.Database.Database.DbSchema.SolleNia))
                         {
-                            var db = Sequence.Table.Database;
-                            EmailTicket(Report, reportData, db);
+                            EmailTicket(Report, reportData, Sequence.Table.Database);
                         }
                     }
                 }
