@@ -250,18 +250,19 @@ namespace Manager
                     return;
                 }
 
-                string cc = string.Empty;
-                string cm = string.Empty;
-                string cy = string.Empty;
+                string cardNumber = string.Empty;
+                string month = string.Empty;
+                string year = string.Empty;
 
                 string[] tokens = textEdit1.Text.Split(';');
 
                 // Format is "<2 chars><number>;<month>;<year>". For example, "ab1234;05;27" gives
-                // cc "1234", cm "05", cy "27". Missing month or year stay empty. A first token
-                // shorter than two characters throws here, and the catch below reports it.
-                cc = tokens[0].Remove(0, 2);
-                if (tokens.Length > 1) cm = tokens[1];
-                if (tokens.Length > 2) cy = tokens[2];
+                // cardNumber "1234", month "05", year "27". Missing month or year stay empty. A
+                // first token shorter than two characters throws here, and the catch below reports
+                // it.
+                cardNumber = tokens[0].Remove(0, 2);
+                if (tokens.Length > 1) month = tokens[1];
+                if (tokens.Length > 2) year = tokens[2];
 
                 // The kiosk form is set to its main menu before the card reaches the station, and
                 // only the station named after this machine receives it.
@@ -269,7 +270,7 @@ namespace Manager
                 foreach (Unattended.Station s in Unattended.StationManager.Stations)
                 {
                     if (s.Name == Environment.MachineName)
-                        s.CreditCard(cc, cm, cy);
+                        s.CreditCard(cardNumber, month, year);
                 }
             }
             catch (Exception ex)

@@ -79,11 +79,11 @@ namespace Manager
 
         private void ShowSolleNiaWizard(Database db)
         {
-            using (DbWizard designer = new DbWizard())
+            using (DbWizard wizard = new DbWizard())
             {
-                designer.Database = db;
-                designer.Session = session1;
-                designer.ShowDialog();
+                wizard.Database = db;
+                wizard.Session = session1;
+                wizard.ShowDialog();
             }
         }
 

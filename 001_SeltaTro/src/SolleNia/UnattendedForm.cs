@@ -233,13 +233,12 @@ namespace SolleNia
                 // Fields are cleared before disposing, so Connected reads false even if Dispose
                 // throws. Each service call connects through Ping and ends here, so no channel
                 // outlives one request.
-                RemObjects.SDK.IpHttpClientChannel hcc = lClientChannel;
+                RemObjects.SDK.IpHttpClientChannel channel = lClientChannel;
                 lClientChannel = null;
                 lService = null;
-                if (hcc != null)
+                if (channel != null)
                 {
-                    hcc.Dispose();
-                    hcc = null;
+                    channel.Dispose();
                 }
                 if (lMessage != null)
                     lMessage.Dispose();

@@ -88,7 +88,7 @@ namespace SolleNia
             KeyboardKey key = new KeyboardKey();
             if (e.KeyChar == '\r')
                 key.SpecialKey = KeyboardKey.SpecialKeyCode.ENTER;
-            else if (e.KeyChar == 8)
+            else if (e.KeyChar == (char)Keys.Back)
                 key.SpecialKey = KeyboardKey.SpecialKeyCode.BACKSPACE;
             else
                 key.KeyStrokes = string.Format("{0}", e.KeyChar);
@@ -170,7 +170,7 @@ namespace SolleNia
                 Trace.WriteLine(string.Format("Mask character: {0}",mask));
                 if (string.IsNullOrEmpty(args.key.KeyStrokes))
                     return;
-                char key = (char)args.key.KeyStrokes[0];
+                char key = args.key.KeyStrokes[0];
                 Trace.WriteLine(string.Format("Key pressed: {0}",key));
 
                 if (mask == '#' && (key >= '0' && key <= '9'))

@@ -39,13 +39,13 @@ namespace SolleNia
                 // The resource name is the module name with its extension cut but the dot kept.
                 // For example, "App.exe" gives "App.SIDEKEYBOARD.kb". Without the resource, the
                 // default layout stays.
-                Assembly SelfRef = Assembly.GetExecutingAssembly();
-                string fileStream = string.Format("{0}SIDEKEYBOARD.kb", Path.ChangeExtension(SelfRef.ManifestModule.Name, ""));
-                Stream Stream = SelfRef.GetManifestResourceStream(fileStream);
+                Assembly assembly = Assembly.GetExecutingAssembly();
+                string resourceName = string.Format("{0}SIDEKEYBOARD.kb", Path.ChangeExtension(assembly.ManifestModule.Name, ""));
+                Stream stream = assembly.GetManifestResourceStream(resourceName);
 
-                if (Stream != null)
+                if (stream != null)
                 {
-                    Keyboard.LoadFromStream(Stream);
+                    Keyboard.LoadFromStream(stream);
                 }
                 this.headerControl1.Icon = Manager.Properties.Resources.home_48;
             }

@@ -85,9 +85,7 @@ namespace SolleNia {
 
         private void buttonBar1_ButtonClick(ButtonBarItem item) {
             if(Controller.MainForm != null) {
-                string result = item.Value.ToString();
-
-                Controller.MainForm.CompleteStep(result);
+                Controller.MainForm.CompleteStep(item.Value.ToString());
             }
         }
         private void headerControl1_OnIconClicked() {

@@ -342,10 +342,9 @@ namespace Unattended
                         cmd.CommandText = SQL;
                         using (UniDataAdapter da = new UniDataAdapter(cmd))
                         {
-                            foreach (UniParameter uni in cmd.Parameters)
+                            foreach (UniParameter parameter in cmd.Parameters)
                             {
-                                DbParameter p = uni;
-                                p.Value = GetParameterValue(p.ParameterName, Step.Sequence);
+                                parameter.Value = GetParameterValue(parameter.ParameterName, Step.Sequence);
                             }
                             da.Fill(table);
                             da.FillSchema(table, SchemaType.Source);
@@ -886,13 +885,13 @@ namespace Unattended
             dataTable.Rows.Add(row);
             WriteRecord(connection, row);
             Sequence.Record = row;
-            object o = GetParameterValue("AccessCard", Sequence);
+            object accessCard = GetParameterValue("AccessCard", Sequence);
             // When an access card was entered, it is linked to the new truck, passing the truck's
             // Oid and number.
-            if (o != DBNull.Value)
+            if (accessCard != DBNull.Value)
             {
                 SQL = "UPDATE \"AccessCard\" SET \"Truck\"=@Truck, \"TruckNumber\"=@TruckNumber WHERE \"Oid\"=@AccessCard";
-                ExecSQL(connection, SQL, row["Oid"], row["TruckNumber"], o);
+                ExecSQL(connection, SQL, row["Oid"], row["TruckNumber"], accessCard);
             }
             return true;
         }
@@ -1780,10 +1779,9 @@ namespace Unattended
                     {
                         using (UniDataAdapter da = new UniDataAdapter(cmd))
                         {
-                            foreach (UniParameter uni in cmd.Parameters)
+                            foreach (UniParameter parameter in cmd.Parameters)
                             {
-                                DbParameter p = uni;
-                                p.Value = GetParameterValue(p.ParameterName, Step.Sequence);
+                                parameter.Value = GetParameterValue(parameter.ParameterName, Step.Sequence);
                             }
                             da.Fill(table);
                             da.FillSchema(table, SchemaType.Source);

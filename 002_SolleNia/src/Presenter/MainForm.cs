@@ -166,23 +166,23 @@ namespace Presenter
                 // Disabled first so this setup runs only once, even when a later step throws.
                 timer1.Enabled = false;
                 this.FormBorderStyle = FormBorderStyle.None;
-                SolleNia.UnattendedForm mf = new SolleNia.UnattendedForm();
-                mf.WindowState = FormWindowState.Normal;
-                mf.FormBorderStyle = FormBorderStyle.None;
+                SolleNia.UnattendedForm form = new SolleNia.UnattendedForm();
+                form.WindowState = FormWindowState.Normal;
+                form.FormBorderStyle = FormBorderStyle.None;
                 // A Form can only be placed inside a panel once it is no longer top-level.
-                mf.TopLevel = false;
-                mf.Parent = pnlEmulator;
-                mf.Dock = DockStyle.Fill;
-                mf.Visible = true;
-                mf.Host = "127.0.0.1";
+                form.TopLevel = false;
+                form.Parent = pnlEmulator;
+                form.Dock = DockStyle.Fill;
+                form.Visible = true;
+                form.Host = "127.0.0.1";
                 // Must match the port given to SolleNia.Controller in StartDiagnostics, because
                 // the embedded screen connects to that local server.
-                mf.Port = 8185;
-                pnlEmulator.Controls.Add(mf);
+                form.Port = 8185;
+                pnlEmulator.Controls.Add(form);
 
                 // FormClosing and UpdateStarting stop features through this property, so they
                 // depend on this assignment.
-                SolleNia.Controller.MainForm = mf;
+                SolleNia.Controller.MainForm = form;
 
                 SolleNia.Controller.MainForm.ResetStation();
             }

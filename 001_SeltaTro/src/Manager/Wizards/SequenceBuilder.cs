@@ -115,9 +115,9 @@ namespace Manager.Wizards
 
             for (int i = sequences.Count - 1; i >= 0; i -= 1)
             {
-                UnattendedSequence t = sequences[i];
-                System.Diagnostics.Trace.WriteLine(string.Format("Deleting '{0}'", t.Name));
-                t.Delete();
+                UnattendedSequence sequence = sequences[i];
+                System.Diagnostics.Trace.WriteLine(string.Format("Deleting '{0}'", sequence.Name));
+                sequence.Delete();
             }
         }
 

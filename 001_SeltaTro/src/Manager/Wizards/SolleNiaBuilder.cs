@@ -49,14 +49,14 @@ namespace Manager.Wizards {
             // The station is matched by this computer's name, so the wizard has to run on the
             // kiosk itself. If no station has that name, the sequences are still built but nothing
             // starts them.
-            var scale = Session.FindObject<Unattended.Database.UnattendedStation>(new DevExpress.Data.Filtering.BinaryOperator("Name", System.Environment.MachineName));
-            if (scale != null) {
+            var station = Session.FindObject<Unattended.Database.UnattendedStation>(new DevExpress.Data.Filtering.BinaryOperator("Name", System.Environment.MachineName));
+            if (station != null) {
                 // "Menu" becomes the idle start point and "Scan Card" runs when a card is read.
                 // Both are always created at the end of CreateSequences, so these lookups have
                 // targets.
-                scale.StartSeqeunce = GetSequence("Menu");
-                scale.CardSequence = GetSequence("Scan Card");
-                scale.Save();
+                station.StartSeqeunce = GetSequence("Menu");
+                station.CardSequence = GetSequence("Scan Card");
+                station.Save();
             }
         }
 
@@ -174,7 +174,7 @@ namespace Manager.Wizards {
             // straight from the menu ("Weigh In"). It has to gather the truck itself, so the
             // shared truck and card steps are placed at the front.
             if (ModeSelection == 2 && TruckSelection > 1) {
-                CreateStartSequence(sequence);
+                AddStartPrompts(sequence);
             }
 
             AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.String, true);
@@ -249,16 +249,16 @@ namespace Manager.Wizards {
         /// </summary>
         private void CreateMenuSequence() {
             var sequence = CreateSequence("Menu", false, string.Empty);
-            var menuItem = AddMenuStep(sequence, string.Empty, false, null);
+            var menuStep = AddMenuStep(sequence, string.Empty, false, null);
 
             if (WeighTruckItem) {
                 // Weigh Truck goes to Stored in mode 1 because no Start sequence is built in that
                 // mode.
                 if (ModeSelection == 1) {
-                    AddMenuItem(menuItem, "Weigh Truck", GetSequence("Stored").Name);
+                    AddMenuItem(menuStep, "Weigh Truck", GetSequence("Stored").Name);
                 }
                 else {
-                    AddMenuItem(menuItem, "Weigh Truck", GetSequence("Start").Name);
+                    AddMenuItem(menuStep, "Weigh Truck", GetSequence("Start").Name);
                 }
             }
 
@@ -266,19 +266,19 @@ namespace Manager.Wizards {
             // the same condition as in CreateInboundSequence. Otherwise Inbound is reached only
             // through Start.
             if (ModeSelection == 2 && TruckSelection > 1) {
-                AddMenuItem(menuItem, "Weigh In", GetSequence("Inbound").Name);
+                AddMenuItem(menuStep, "Weigh In", GetSequence("Inbound").Name);
             }
 
             if (UpdateTareItem) {
-                AddMenuItem(menuItem, "Update Tare", GetSequence("Update Tare").Name);
+                AddMenuItem(menuStep, "Update Tare", GetSequence("Update Tare").Name);
             }
 
             if (AddTruckItem) {
-                AddMenuItem(menuItem, "Add Truck", GetSequence("Add Truck").Name);
+                AddMenuItem(menuStep, "Add Truck", GetSequence("Add Truck").Name);
             }
 
             if (PrintGrossTicketItem) {
-                AddMenuItem(menuItem, "Print Gross Ticket", GetSequence("Print Gross").Name);
+                AddMenuItem(menuStep, "Print Gross Ticket", GetSequence("Print Gross").Name);
             }
 
             sequence.Save();
@@ -293,7 +293,7 @@ namespace Manager.Wizards {
             sequence.Confirm = true;
 
             if (ModeSelection == 2 && TruckSelection > 1) {
-                CreateStartSequence(sequence);
+                AddStartPrompts(sequence);
             }
 
             AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.String, true);
@@ -409,7 +409,7 @@ namespace Manager.Wizards {
         /// </summary>
         private void CreateStartSequence() {
             var sequence = CreateSequence("Start", false, string.Empty);
-            CreateStartSequence(sequence);
+            AddStartPrompts(sequence);
 
             // TruckSelection 1 and the default branch key the Inbound lookup by typed TruckNumber.
             // Selections 2 and 3 key it by the Truck Oid chosen from the gallery. In mode 1, Start
@@ -481,7 +481,7 @@ namespace Manager.Wizards {
         /// only label card-supplied fields ("From Access Card") with no default, so they keep any
         /// value already set by the card sequence.
         /// </summary>
-        private void CreateStartSequence(Unattended.Database.UnattendedSequence sequence) {
+        private void AddStartPrompts(Unattended.Database.UnattendedSequence sequence) {
             AddAutoFillStep(sequence, "AccessCard", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
             AddAutoFillStep(sequence, "Driver", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
             AddAutoFillStep(sequence, "LoadPoint", "From Access Card", null, Unattended.Database.FieldDataType.String, false);
@@ -548,7 +548,7 @@ namespace Manager.Wizards {
             sequence.Confirm = true;
 
             if (ModeSelection == 2 && TruckSelection > 1) {
-                CreateStartSequence(sequence);
+                AddStartPrompts(sequence);
             }
 
             AddAutoFillStep(sequence, "TruckNumber", "Truck Number", "", Unattended.Database.FieldDataType.String, true);
