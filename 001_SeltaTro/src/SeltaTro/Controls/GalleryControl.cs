@@ -1328,16 +1328,6 @@ namespace SeltaTro.Controls
                     points[1] = new Point(rect.X + rect.Width - Spacing - 4, rect.Y + Spacing + 4);
                     points[2] = new Point(rect.X + rect.Width - Spacing - 4, rect.Y + rect.Height - Spacing - 4);
                     points[3] = new Point(rect.X + Spacing + 4, rect.Y + rect.Height / 2);
-                    using (SolidBrush fill = new SolidBrush(color))
-                    using (Pen dark = new Pen(Color.DimGray))
-                    using (Pen light = new Pen(Color.White))
-                    {
-                        g.FillPolygon(fill, points);
-                        // A dark back edge and white slanted edges give the arrow a bevel.
-                        g.DrawLine(dark, points[1], points[2]);
-                        g.DrawLine(light, points[2], points[3]);
-                        g.DrawLine(light, points[0], points[1]);
-                    }
                 }
                 else
                 {
@@ -1346,15 +1336,16 @@ namespace SeltaTro.Controls
                     points[1] = new Point(rect.X + Spacing + 4, rect.Y + Spacing + 4);
                     points[2] = new Point(rect.X + Spacing + 4, rect.Y + rect.Height - Spacing - 4);
                     points[3] = new Point(rect.X + rect.Width - Spacing - 4, rect.Y + rect.Height / 2);
-                    using (SolidBrush fill = new SolidBrush(color))
-                    using (Pen dark = new Pen(Color.DimGray))
-                    using (Pen light = new Pen(Color.White))
-                    {
-                        g.FillPolygon(fill, points);
-                        g.DrawLine(dark, points[1], points[2]);
-                        g.DrawLine(light, points[2], points[3]);
-                        g.DrawLine(light, points[0], points[1]);
-                    }
+                }
+                using (SolidBrush fill = new SolidBrush(color))
+                using (Pen dark = new Pen(Color.DimGray))
+                using (Pen light = new Pen(Color.White))
+                {
+                    g.FillPolygon(fill, points);
+                    // A dark back edge and white slanted edges give the arrow a bevel.
+                    g.DrawLine(dark, points[1], points[2]);
+                    g.DrawLine(light, points[2], points[3]);
+                    g.DrawLine(light, points[0], points[1]);
                 }
             }
             finally
