@@ -186,7 +186,7 @@ namespace SeltaTro.Tests
 
         // Runs a database wizard's Finish on a new configuration with this machine's station, and
         // gives back a fresh session on the file.
-        static Session RunDatabaseWizard(Form wizard, Database.DbSchema schema, out string file)
+        static Session RunDatabaseWizard(Form wizard, Database.DbSchema schema, out string file, Action<Form> choose = null)
         {
             file = NewFile();
             using (Session session = Open(file))
@@ -196,7 +196,7 @@ namespace SeltaTro.Tests
                 site.Save();
                 // Another database's sequence, whose name starts with this one's.
                 new UnattendedSequence(session) { Name = "Site2 Start" }.Save();
-                RunDatabaseWizard(wizard, session, site);
+                RunDatabaseWizard(wizard, session, site, choose);
             }
             return Open(file);
         }
@@ -215,9 +215,14 @@ namespace SeltaTro.Tests
             });
         }
 
+        static XPCollection<SequenceStep> Steps(Session session, string sequence)
+        {
+            return session.FindObject<UnattendedSequence>(new BinaryOperator("Name", sequence)).Steps;
+        }
+
         static string[] StepFields(Session session, string sequence)
         {
-            return session.FindObject<UnattendedSequence>(new BinaryOperator("Name", sequence)).Steps.Select(s => s.FieldName).ToArray();
+            return Steps(session, sequence).Select(s => s.FieldName).ToArray();
         }
 
         [Fact]
@@ -246,6 +251,9 @@ namespace SeltaTro.Tests
             {
                 Assert.NotNull(session.FindObject<UnattendedTable>(new BinaryOperator("Table", "Site Orders")));
                 Assert.Equal(new[] { "VehicleRegNo", "OrderID" }, StepFields(session, "Site Start"));
+                // The order gallery offers the vehicle's open orders only, and weighing in records the scale's weight.
+                Assert.Equal("\"Status\"=1 AND \"VehicleRegNo\"=@VehicleRegNo AND \"RecordDeleted\"=0", Steps(session, "Site Start").Last().LookupFilter);
+                Assert.Equal("[SCALE]", Steps(session, "Site Inbound").Single(s => s.FieldName == "WeightIn").DefaultValue);
                 // The card sequence ends by branching to "Unknown Truck" or "Start", both created.
                 var card = session.FindObject<UnattendedSequence>(new BinaryOperator("Name", "Site Card Scan")).Steps.Last();
                 Assert.Equal("Site Unknown Truck", card.OnFail.Name);
@@ -254,6 +262,18 @@ namespace SeltaTro.Tests
                 Assert.Equal("Site Menu", station.StartSeqeunce.Name);
                 Assert.Equal("Site Card Scan", station.CardSequence.Name);
                 Assert.NotNull(session.FindObject<UnattendedSequence>(new BinaryOperator("Name", "Site2 Start")));
+            }
+        }
+
+        [Fact]
+        public void ScaleITWizard_ClientThenVehicleListKeepsTheChosenClient()
+        {
+            string file;
+            Action<Form> clientThenVehicleList = wizard => All(wizard).OfType<GroupControl>().Single(g => g.Text == "Vehicle Selection").Controls.OfType<RadioGroup>().Single().SelectedIndex = 3;
+            using (Session session = RunDatabaseWizard(UiThread.Run(() => new ScaleITWizard()), Database.DbSchema.ScaleIt, out file, clientThenVehicleList))
+            {
+                // Only the client gallery fills ClientID, so the next sequence carries the chosen client over.
+                Assert.Equal(new[] { "ClientID", "ClientRefNo", "ClientName" }, StepFields(session, "Site Start").Take(3));
             }
         }
     }

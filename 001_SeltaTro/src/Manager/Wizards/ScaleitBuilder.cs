@@ -259,6 +259,8 @@ namespace Manager.Wizards
             // is 1.
             AddAutoFillStep(seq, "Status", "Status", "1", FieldDataType.Integer, false);
             AddAutoFillStep(seq, "TimeIn", "Time In", "[NOW]", FieldDataType.DateTime, false);
+            // WeightIn is taken from the live scale reading, as WeightOut is on the way out.
+            AddAutoFillStep(seq, "WeightIn", "Weight In", "[SCALE]", FieldDataType.Double, true);
             AddCommonSteps(seq, 1);
             seq.Save();
         }
@@ -334,7 +336,7 @@ namespace Manager.Wizards
                 default:
                     // With no open order the flow goes to "Inbound", and with an existing order it
                     // goes to "Outbound".
-                    AddGalleryStep(Sequence, "OrderID", "Order", "Orders", "VehicleRegNo", "ID", true, "\"RecordDeleted\"=0", "Inbound", "Outbound");
+                    AddGalleryStep(Sequence, "OrderID", "Order", "Orders", "VehicleRegNo", "ID", true, "\"Status\"=1 AND \"VehicleRegNo\"=@VehicleRegNo AND \"RecordDeleted\"=0", "Inbound", "Outbound");
                     break;
             }
         }
@@ -357,9 +359,8 @@ namespace Manager.Wizards
                 case 3:
                 case 4:
                     AddGalleryStep(Sequence, "ClientID", "Client", "Clients", "Name", "ID", Sequence.Confirm, "\"RecordDeleted\"=0", null, null);
-                    // Overwrites the ClientID chosen from the gallery with the one found by
-                    // ClientRefNo.
-                    AddLookupStep(Sequence, "ClientID", "ID", "Clients", "ClientRefNo", "ID", "RefNo", false, null, null, "\"RecordDeleted\"=0");
+                    // Fills ClientRefNo from the ClientID chosen in the gallery.
+                    AddLookupStep(Sequence, "ClientRefNo", "Client Ref No", "Clients", "ClientID", "RefNo", "ID", false, null, null, "\"RecordDeleted\"=0");
                     AddLookupStep(Sequence, "ClientName", "Client", "Clients", "ClientID", "Name", "ID", Sequence.Confirm, null, null, "\"RecordDeleted\"=0");
                     AddLookupStep(Sequence, "ClientAddress1", "Address 1", "Clients", "ClientID", "Address1", "ID", false, null, null, "\"RecordDeleted\"=0");
                     AddLookupStep(Sequence, "ClientAddress2", "Address 2", "Clients", "ClientID", "Address2", "ID", false, null, null, "\"RecordDeleted\"=0");
