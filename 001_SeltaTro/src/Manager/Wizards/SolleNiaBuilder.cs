@@ -133,10 +133,9 @@ namespace Manager.Wizards {
             AddLookupStep(sequence, "ProductName", "Product", "Product", "Product", "ProductName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
             AddLookupStep(sequence, "PONumber", "P.O. Number", "SalesOrder", "SalesOrder", "PurchaseOrderNumber", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
 
-            // Mode 0 carries on into Start, where an open Inbound record decides between weigh-in
-            // and weigh-out. Modes 1 and 2 go straight to the single-pass Stored sequence. In mode
-            // 2 that means a card never reaches the in/out pair.
-            if (ModeSelection == 0) {
+            // Every mode but 1 carries on into Start, where an open Inbound record decides the next
+            // sequence. Mode 1 has no Start and goes straight to the single-pass Stored sequence.
+            if (ModeSelection != 1) {
                 sequence.OnComplete = GetSequence("Start");
             }
             else {
@@ -304,6 +303,10 @@ namespace Manager.Wizards {
             AddLookupStep(sequence, "WeightIn", "Weight In", "Inbound", "Inbound", "WeightIn", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
             AddAutoFillStep(sequence, "WeightOut", "Weight Out", "[SCALE]", Unattended.Database.FieldDataType.Double, false);
 
+            if (Container1Selection == 1) {
+                AddLookupStep(sequence, "Container", "Container", "Inbound", "Inbound", "Container", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
+            }
+
             if (Container1Selection == 2) {
                 AddGalleryStep(sequence, "Container", "Container", "Container", "Number", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1", null, null);
             }
@@ -342,6 +345,10 @@ namespace Manager.Wizards {
 
             if (ProductSelection == 1) {
                 AddLookupStep(sequence, "Product", "Product", "Inbound", "Inbound", "Product", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
+
+                if (UnitSelection == ProductSelection) {
+                    AddLookupStep(sequence, "Units", "Units", "Inbound", "Inbound", "Units", "Oid", false, null, null, null, Unattended.Database.FieldDataType.String);
+                }
             }
 
             if (ProductSelection == 2) {
@@ -518,9 +525,7 @@ namespace Manager.Wizards {
                     break;
                 case 3:
                     AddGalleryStep(sequence, "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", false, null, null, null);
-                    AddGalleryStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1", null, null);
-                    // The Hauler filter is on the truck-number lookup. The gallery just above lists
-                    // every active truck, not only the chosen hauler's.
+                    AddGalleryStep(sequence, "Truck", "Truck", "Truck", "TruckNumber", "Oid", true, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Hauler\"=@Hauler", null, null);
                     AddLookupStep(sequence, "TruckNumber", "Truck Number", "Truck", "Truck", "TruckNumber", "Oid", false, null, null, "\"GCRecord\" is NULL AND \"Active\"=1 AND \"Hauler\"=@Hauler", Unattended.Database.FieldDataType.Double);
                     AddLookupStep(sequence, "Customer", "Customer", "Truck", "Truck", "Customer", "Oid", false, null, null, null, Unattended.Database.FieldDataType.Double);
                     AddLookupStep(sequence, "HaulerName", "Hauler", "Hauler", "Hauler", "CompanyName", "Oid", true, null, null, null, Unattended.Database.FieldDataType.Double);
