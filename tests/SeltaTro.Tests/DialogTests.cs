@@ -70,5 +70,30 @@ namespace SeltaTro.Tests
             });
             Assert.Equal("Banana", picked);
         }
+
+        [Fact]
+        public void AGallerysSelectedItemIsNotReportedByATouchElsewhere()
+        {
+            var clicked = new List<string>();
+            GalleryItem selected = null;
+            UiThread.Run(() =>
+            {
+                using (var form = new Form { Width = 400, Height = 300 })
+                {
+                    var gallery = new GalleryControl { Dock = DockStyle.Fill, Columns = 2, Rows = 2 };
+                    form.Controls.Add(gallery);
+                    selected = gallery.AddItem("A", -1, "A");
+                    gallery.AddItem("B", -1, "B");
+                    gallery.SelectItem(selected);
+                    gallery.ItemClicked += (sender, item) => clicked.Add(item.Caption);
+                    // An empty cell, then B.
+                    UiThread.ClickWhenShown(() => new[] { gallery.PointToScreen(new Point(3 * gallery.Width / 4, 3 * gallery.Height / 4)), gallery.PointToScreen(new Point(3 * gallery.Width / 4, gallery.Height / 4)) });
+                    UiThread.After(3500, form.Close);
+                    return form.ShowDialog();
+                }
+            });
+            Assert.Equal(new[] { "B" }, clicked);
+            Assert.True(selected.IsDown);
+        }
     }
 }

@@ -55,6 +55,7 @@ namespace SeltaTro.Controls
 
         private bool leftDown;
         private bool rightDown;
+        private GalleryItem pressedItem;
 
         private DateTime StepTime;
         private System.ComponentModel.IContainer components;
@@ -854,8 +855,8 @@ namespace SeltaTro.Controls
             if (gi != null)
             {
                 // Multi-select toggles membership and the highlight together, so SelectedItems and
-                // IsDown stay in step. Single-select only marks the press and never touches
-                // SelectedItems.
+                // IsDown stay in step. Single-select only marks the press and keeps the pressed item
+                // for OnMouseUp, and never touches SelectedItems.
                 if (MultiSelect)
                 {
                     if (SelectedItems.IndexOf(gi) == -1)
@@ -872,6 +873,7 @@ namespace SeltaTro.Controls
                 else
                 {
                     gi.IsDown = true;
+                    pressedItem = gi;
                 }
             }
             Refresh();
@@ -902,8 +904,9 @@ namespace SeltaTro.Controls
 
         /// <summary>
         /// In single-select mode, the item pressed in OnMouseDown is reported here and released,
-        /// even if the pointer has moved off it. In multi-select mode no events are raised, and
-        /// IsDown stays set as the selection mark.
+        /// even if the pointer has moved off it. An item marked by SelectItem and not pressed is
+        /// neither reported nor released. In multi-select mode no events are raised, and IsDown
+        /// stays set as the selection mark.
         /// </summary>
         protected override void OnMouseUp(MouseEventArgs e)
         {
@@ -932,7 +935,7 @@ namespace SeltaTro.Controls
                     for (int i = 0; i < Items.Count; i++)
                     {
                         GalleryItem item = Items[i];
-                        if (item.IsDown && !MultiSelect)
+                        if (item == pressedItem && !MultiSelect)
                         {
                             if (SelectedIndexChanged != null)
                             {
@@ -947,6 +950,7 @@ namespace SeltaTro.Controls
                             item.IsDown = false;
                         }
                     }
+                    pressedItem = null;
                     Refresh();
                 }
                 finally
