@@ -46,9 +46,13 @@ namespace SeltaTro.Forms
 
         public void AddItem(object item)
         {
-            // Add returns the new row's index, and selecting that row makes it what OK returns.
-            // Items cannot be modified while a DataSource is bound.
-            listBox1.SelectedIndex = listBox1.Items.Add(item);
+            // Items cannot be modified while a DataSource is bound, so the item joins the dialog's
+            // items, which are bound again. Selecting the new row makes it what OK returns.
+            items.Add(item);
+            listBox1.DataSource = null;
+            listBox1.DataSource = items;
+            listBox1.DisplayMember = DisplayMember;
+            listBox1.SelectedItem = item;
         }
 
         public SelectionDialog()
