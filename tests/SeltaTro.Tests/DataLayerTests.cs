@@ -313,5 +313,24 @@ namespace SeltaTro.Tests
             Assert.Equal("CX-900", picked.Plate);
             Assert.Equal(4, picked.Id);
         }
+
+        [Fact]
+        public void ACsvExportUnderADecimalCommaCultureKeepsEachValueInItsColumn()
+        {
+            DataTable table = new DataTable("Truck");
+            table.Columns.Add("Plate", typeof(string));
+            table.Columns.Add("Tare", typeof(double));
+            table.Columns.Add("Axles", typeof(int));
+            table.Rows.Add("AB-123", 12040.5, 5);
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                MemoryStream stream = new MemoryStream();
+                new CSVExport { IncludeHeader = false }.ExportData(table, stream);
+                Assert.Equal("\"AB-123\",\"12040,5\",5", System.Text.Encoding.UTF8.GetString(stream.ToArray()).Trim());
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+        }
 }
 }

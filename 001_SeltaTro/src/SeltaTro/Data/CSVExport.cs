@@ -116,7 +116,9 @@ namespace SeltaTro.Data
 						fieldData = string.Format( "{0}", val );
 					else
 						fieldData = string.Format( string.Format( "{{0:{0}}}", sFormat ), val );
-					if ( isStringField )
+					// A value holding a separator, such as a number under a decimal-comma culture,
+					// is quoted as well, so it stays one field.
+					if ( isStringField || fieldData.IndexOfAny( new char[] { ',', '\t' } ) >= 0 )
 						line = string.Format( "{0}\"{1}\"", line, fieldData );
 					else
 						line = string.Format( "{0}{1}", line, fieldData );
@@ -366,7 +368,7 @@ namespace SeltaTro.Data
 								fieldData = string.Format( "{0}", val );
 							else
 								fieldData = string.Format( string.Format( "{{0:{0}}}", column.DataFormat ), val );
-							if ( isStringField )
+							if ( isStringField || fieldData.IndexOfAny( new char[] { ',', '\t' } ) >= 0 )
 								line = string.Format( "{0}\"{1}\"", line, fieldData );
 							else
 								line = string.Format( "{0}{1}", line, fieldData );
