@@ -1152,7 +1152,13 @@ namespace SeltaTro.Data
             }
             // AppendRecord gives the number of rows added; the new identity is read back with
             // GetIdentity, and every AutoIncrement property is set to it converted to its own type.
-            int identity = (int)Session.AppendRecord(GetTableName(), names.ToArray(), values.ToArray()) > 0 ? Session.GetIdentity() : -1;
+            // The connection is kept open in between, since a new session has no @@IDENTITY;
+            // GetIdentity then closes it as before.
+            bool keepOpen = Session.KeepOpen;
+            Session.KeepOpen = true;
+            bool added = (int)Session.AppendRecord(GetTableName(), names.ToArray(), values.ToArray()) > 0;
+            Session.KeepOpen = keepOpen;
+            int identity = added ? Session.GetIdentity() : -1;
             if (identity >= 0)
             {
                 //set auto increment value
