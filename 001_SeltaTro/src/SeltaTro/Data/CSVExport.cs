@@ -14,6 +14,11 @@ namespace SeltaTro.Data
 	public class CSVExport : BaseExport
 	{
 		/// <summary>
+		/// A comma or a tab separates fields; the export quotes a value that holds one.
+		/// </summary>
+		private static readonly char[] terminators = new char[] { ',','\t' };
+
+		/// <summary>
 		/// Exports the data to a file
 		/// </summary>
 		/// <param name="table">data to export</param>
@@ -118,7 +123,7 @@ namespace SeltaTro.Data
 						fieldData = string.Format( string.Format( "{{0:{0}}}", sFormat ), val );
 					// A value holding a separator, such as a number under a decimal-comma culture,
 					// is quoted as well, so it stays one field.
-					if ( isStringField || fieldData.IndexOfAny( new char[] { ',', '\t' } ) >= 0 )
+					if ( isStringField || fieldData.IndexOfAny( terminators ) >= 0 )
 						line = string.Format( "{0}\"{1}\"", line, fieldData );
 					else
 						line = string.Format( "{0}{1}", line, fieldData );
@@ -154,7 +159,6 @@ namespace SeltaTro.Data
 				value = string.Empty;
 				return line;
 			}
-			char[] terminators = new char[] { ',','\t' };
 			string buf = line;
 			Trace.WriteLine( buf );
 			if ( buf[ 0 ] == '"' )
@@ -368,7 +372,7 @@ namespace SeltaTro.Data
 								fieldData = string.Format( "{0}", val );
 							else
 								fieldData = string.Format( string.Format( "{{0:{0}}}", column.DataFormat ), val );
-							if ( isStringField || fieldData.IndexOfAny( new char[] { ',', '\t' } ) >= 0 )
+							if ( isStringField || fieldData.IndexOfAny( terminators ) >= 0 )
 								line = string.Format( "{0}\"{1}\"", line, fieldData );
 							else
 								line = string.Format( "{0}{1}", line, fieldData );
